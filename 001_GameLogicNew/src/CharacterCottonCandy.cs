@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to CharacterBase.
+/// </summary>
+public class CharacterCottonCandy : CharacterBase {
+}

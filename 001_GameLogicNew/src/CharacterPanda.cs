@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to CharacterBase.
+/// </summary>
+public class CharacterPanda : CharacterBase {}

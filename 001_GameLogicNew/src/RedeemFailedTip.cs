@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// Redeem-failure popup. Init must run before closing, because closing goes through
+/// PopPackageLogic.
+/// </summary>
+public class RedeemFailedTip : MonoBehaviour {
+
+    PopPackageLogic popPackageLogic;
+    //默认的初始化函数
+    public void Init(PopPackageLogic _popPackageLogic)
+    {
+        popPackageLogic = _popPackageLogic;
+    }
+
+    /// <summary>
+    /// 弹窗显示
+    /// </summary>
+    public void Show(bool _state)
+    {
+        gameObject.SetActive(_state);
+    }
+
+    public void Invoke_CloseRedeemFailedPanel()
+    {
+        popPackageLogic.Invoke_CloseRedeemFailedPanel();
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// The empty Unity messages do nothing yet.
+/// </summary>
+public class StuffFishMoveLogic : MonoBehaviour 
+{
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}
