@@ -27,6 +27,7 @@ public enum PANEL_NAME
     MAIL_PANEL,
     MAILDETAIL_PANEL,
     LANTERNSHOPPANEL,
+    NULL_PANEL,
 }
 
 /// <summary>
@@ -331,11 +332,13 @@ public enum MonsterState
 /// <summary>
 /// 路边的怪物类型，要在每个板块预置要添加的障碍物的数量
 /// </summary>
+#if false // second copy of RoadSideMonsterType: the one in SectionData.cs builds (PrefabInterface's random slots 9 and 10)
 public enum RoadSideMonsterType
 {
     Dog_M = 0x01,
     Cat_W,
 }
+#endif
 
 // 路边怪物
 public interface IRoadSideMonster
@@ -499,6 +502,39 @@ public enum PayType
 
     Item21 = 202,
 
+    // The names PGIAPManager.Init gives the same products (its second column is the number).
+    PAY_TEST = Test,
+    PAY_FREE = Item1,
+    PAY_LOVE = Item2,
+    PAY_SUPER = Item3,
+    PAY_RICH = Item4,
+    PAY_WEEK = Item5,
+    PAY_PACK1 = Item6,
+    PAY_PACK2 = Item7,
+    PAY_PACK3 = Item8,
+    PAY_DIAMOND1 = Item9,
+    PAY_DIAMOND2 = Item10,
+    PAY_DIAMOND3 = Item11,
+    PAY_PROP = Item12,
+    PAY_5 = Item13,
+    PAY_6 = Item14,
+    PAY_8 = Item15,
+    PAY_9 = Item22,
+    PAY_0 = Item23,
+    PAY_10 = Item24,
+    PAY_11 = Item25,
+    PAY_12 = Item26,
+    PAY_3 = Item27,
+    PAY_4 = Item28,
+    PAY_15 = Item29,
+    PAY_14 = Item30,
+    PAY_FISH1 = Item16,
+    PAY_FISH2 = Item17,
+    PAY_FISH3 = Item18,
+    PAY_COMMON_PROP = Item19,
+    PAY_151 = Item20,
+    PAY_PROP2 = Item21,
+
 }
 
 // 支付渠道
@@ -507,6 +543,7 @@ public enum PAY_CHANNEL
     PC_SMS = 0x00,
     PC_GOOGLE,
     PC_APPLE,
+    IAP_DEFAULT = PC_SMS,   // the channel a PGIAPManager has when none is set
 }
 
 /// <summary>
@@ -587,11 +624,13 @@ public enum BlockID
 
 
 //回调函数类型
+#if false // second copy of PANEL_FOLD_STATE: the one in UI_SlotMachine.cs builds
 public enum PANEL_FOLD_STATE
 {
     FOLD = 0x01,
     UNFOLD = 0x02,
 }
+#endif
 
 //怪物攻击性
 public enum AttackLevel
@@ -763,6 +802,9 @@ public enum HERO_STATE : uint
     UNLOCK = 0x00,
     ACTIVE,
     EQUIP,
+    // Other names of the not-yet-unlocked state that the panels compare against.
+    LOCK = UNLOCK,
+    ABSENT = UNLOCK,
 }
 
 
@@ -896,6 +938,7 @@ public enum LotteryItemType
 }
 
 // 老虎机状态
+#if false // second copy of MACHINE_STATE: the one in UI_SlotMachine.cs builds
 public enum MACHINE_STATE
 {
     SLOT_STOP = 0x00,
@@ -904,6 +947,7 @@ public enum MACHINE_STATE
     SLOT_DISPLAY,
     SLOT_BEGINNING,
 }
+#endif
 
 public enum DB_ENV
 {
@@ -962,6 +1006,7 @@ public enum CURRENCY_TYPE
 
 }
 
+#if false // second copy of DRIVE_TYPE: the one in Timer.cs builds
 public enum DRIVE_TYPE
 {
     NONE = 0,
@@ -970,6 +1015,7 @@ public enum DRIVE_TYPE
 
     TIMES,
 }
+#endif
 
 
 #region Activity 广场活动

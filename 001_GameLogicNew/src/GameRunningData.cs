@@ -710,9 +710,9 @@ public class GameRunningData : MonoBehaviour {
             CollectionManager.GetItem(StudyItemType.LANTERN, _count);
         } else if (_type.IsRoleCloth()) {
             Singleton<ChangeSuitManager>.Instance.UnlockRoleOneSuit(_type);
-        } else if (_type != ChipType.Null) {
+        } else if (_type != ChipType.None) {
             // Any other non-Null type is granted as an item keyed by its enum name, with the force
-            // flag set. Null grants nothing.
+            // flag set. None grants nothing.
             ItemClassManager.m_pIns.ItemRunningObj.GetItem(_type.ToString(), _count, true);
         }
     }

@@ -73,7 +73,7 @@ public class NeedMoreCoinCandyTip : MonoBehaviour
                 CoinOrCandy[1].SetActive(false);
                 text_Tips.SetText("好可惜，金币不够了……");
                 break;
-            case CURRENCY_TYPE.CANDY:
+            case CURRENCY_TYPE.GEM:
             // Any type that is not gold is handled as candy.
             default:
                 DesObj.transform.localPosition = new Vector3(-75.77515f, 17.99927f, 0);

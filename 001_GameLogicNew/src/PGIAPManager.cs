@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
+#if false // second copies of PAY_CHANNEL, DB_ENV and the pay delegates: those in EnumConfig.cs build (ServerLogic's DB_ENV.DEV, CollectInfoManager's handlers)
 public enum PAY_CHANNEL
 {
 	KAPAY,
@@ -21,6 +22,7 @@ public enum DB_ENV
 public delegate void EventResultWithPayItem(PayItem product, SKProduct skProduct, string error);
 public delegate void EventResultWithPayItemResult(PayItem product, bool result);
 public delegate void EventResultNoParam();
+#endif
 
 public class PGIAPManager : PGIAPManagerBase{
   public PAY_CHANNEL payChannel;

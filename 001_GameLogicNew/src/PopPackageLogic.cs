@@ -798,7 +798,7 @@ public class PopPackageLogic : MonoBehaviour
     int computeIndex(CURRENCY_TYPE _type, PayType _payType)
     {
         int _index = 0;
-        if (_type == CURRENCY_TYPE.CURRENCY_GEM)
+        if (_type == CURRENCY_TYPE.GEM)
         {
             switch (_payType)
             {

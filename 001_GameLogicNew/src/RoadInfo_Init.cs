@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
+#if false // second copies of RoadType, RoadHardLevel, RoadShapeType: SectionData.cs (ROAD_BOTH_TURN, the from*10+to shapes) and EnumConfig.cs build
 public enum RoadType
 {
     ROAD_LEFT = 1,      // 向左转
@@ -37,6 +38,7 @@ public enum RoadShapeType
     ROAD_WALL_TO_HIGH = 16,         // 城墙_高架 过渡道路
     ROAD_INVALID = 0,               // 无效
 }
+#endif
 
 public class RoadInfo
 {

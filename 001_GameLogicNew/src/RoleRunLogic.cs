@@ -221,7 +221,7 @@ public class RoleRunLogic : UnityEngine.MonoBehaviour {
                 curHeroType = value;
                 ModelLogicObj.InitRoleModel("role" + value);
 
-                m_pIns.ModelLogicObj.CurrentModel.GetComponent<HeroSuitManager> ().ChangeSuit(ChangeSuitManager.Instance.ThisRoleNowSuitIndex(value));
+                m_pIns.ModelLogicObj.CurrentModel.GetComponent<HeroSuitManager> ().ChangeSuit(Singleton<ChangeSuitManager>.Instance.ThisRoleNowSuitIndex(value));
 
                 HPTipManager.m_pIns.SetWorldTrans(ModelLogicObj.CurrentHPTipTrans);
             }

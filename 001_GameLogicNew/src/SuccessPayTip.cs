@@ -48,8 +48,8 @@ public class SuccessPayTip : MonoBehaviour {
         }
 
         Show(true);
-        // Every type other than COIN is shown as lollipops.
-        if (_type == CURRENCY_TYPE.COIN)
+        // Every type other than GOLD is shown as lollipops.
+        if (_type == CURRENCY_TYPE.GOLD)
         {
             SuccessIntroduce.SetText("金币X"+_number.ToString());
             // Only the upper bound of the index is clamped: 7 with 4 pictures shows entry 3.

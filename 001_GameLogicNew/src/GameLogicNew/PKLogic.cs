@@ -392,9 +392,9 @@ namespace GameLogicNew
                 string[] curPair = _strArr[i].Split(':');
                 ChipType curType = curPair[0].Convert2EnumType<ChipType>();
 
-                // Chip types from Role upward are character chips, which enum order places after
+                // Chip types from MotherChip upward are character chips, which enum order places after
                 // the currency types.
-                if (curType >= ChipType.Role)//如果是芯片
+                if (curType >= ChipType.MotherChip)//如果是芯片
                 {
                     int roleType = RoleLogicNew.HeroType.GetRoleTypeByChipType(curType);
                     //如果已拥有角色

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Bounce pad; BounceTrickLogic.StartBounce reads its forward speed, jump height and speed factor.
+/// </summary>
+public class BounceTrick : MonoBehaviour
+{
+    public BounceType BType;
+    public float ZSpeed;
+    public float YHeight;
+    public float SpeedFactor;
+
+    public void Init(BounceInfo _info)
+    {
+        BType = _info.BType;
+        ZSpeed = _info.ZSpeed;
+        YHeight = _info.YHeight;
+        SpeedFactor = _info.SpeedFactor;
+    }
+}

@@ -1,0 +1,36 @@
+using System;
+
+/// <summary>
+/// 每日登录: the daily log is shown on the first entry of each day (the date is saved under
+/// "DailyLogDate").
+/// </summary>
+public class DayilyLoginLogic
+{
+    private static DayilyLoginLogic _pInstance = null;
+
+    public static DayilyLoginLogic m_pInstance
+    {
+        get
+        {
+            if (_pInstance == null)
+            {
+                _pInstance = new DayilyLoginLogic();
+            }
+            return _pInstance;
+        }
+    }
+
+    /// <summary>
+    /// True once a day: the first call of a day records the day.
+    /// </summary>
+    public bool whetherShowDailyLog()
+    {
+        string today = DateTime.Now.ToString("yyyy-MM-dd");
+        if (LocalInfoLogic.m_pIns.GetString("DailyLogDate", string.Empty).Equals(today))
+        {
+            return false;
+        }
+        LocalInfoLogic.m_pIns.SetString("DailyLogDate", today);
+        return true;
+    }
+}

@@ -1,0 +1,3 @@
+global using GameLogicNew;
+global using ItemLogic = GameLogicNew.ItemLogic;
+global using RoleLogicNew = GameLogicNew.RoleLogicNew;

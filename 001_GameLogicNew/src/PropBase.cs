@@ -1,0 +1,12 @@
+/// <summary>
+/// 老虎机道具 (GameRunningData.PropMap, keyed by PROP_TYPE: boost ahead, double coin, double
+/// soul): won on the slot machine, it takes effect for the next run.
+/// </summary>
+public class PropBase
+{
+    // 老虎机赢得，下一局生效
+    public bool BuffPropItemFlagBySlot;
+
+    // 本局生效中
+    public bool BeInUse;
+}

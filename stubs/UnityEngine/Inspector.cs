@@ -1,0 +1,174 @@
+// Stand-in for Unity's serialization (engine): which fields of a component Unity keeps (public or
+// [SerializeField], not static, readonly or [NonSerialized], of a type Unity can store), how Instantiate copies
+// them, and what the inspector would have filled in a prefab or a scene: a null field of a Component type gets
+// a blank child object named after the field carrying that component (a GameObject field gets the child
+// itself), a null field of another engine asset type a blank placeholder, a null array, List<T> or
+// [Serializable] class an empty one. Children made so are filled too, down to a depth of 3; a field of the
+// component's own class is left null.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+namespace UnityEngine
+{
+    public static partial class Engine
+    {
+        const int FillDepth = 3;
+        static readonly Dictionary<Type, FieldInfo[]> s_Fields = new Dictionary<Type, FieldInfo[]>();
+
+        public static void FillInspectorFields(Component component) { Fill(component, 0); }
+
+        static void Fill(Component c, int depth)
+        {
+            foreach (FieldInfo f in SerializedFields(c.GetType()))
+            {
+                Type t = f.FieldType;
+                if (f.GetValue(c) != null) continue;
+                if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
+                {
+                    // A field of the component's own class is a link between peers: no copy of itself is made.
+                    if (depth >= FillDepth || t.IsAbstract || t.IsInterface || t.IsInstanceOfType(c)) continue;
+                    GameObject child = new GameObject(f.Name);
+                    child.SetActive(false);
+                    child.transform.SetParent(c.transform, false);
+                    if (t == typeof(GameObject)) f.SetValue(c, child);
+                    else
+                    {
+                        Component added = child.AddComponent(t);
+                        f.SetValue(c, added);
+                        Fill(added, depth + 1);
+                    }
+                    child.SetActive(true);
+                }
+                else if (typeof(Object).IsAssignableFrom(t))
+                {
+                    if (t.IsAbstract || t == typeof(Object) || t == typeof(TextAsset)) continue;
+                    Object asset = (Object)Activator.CreateInstance(t, true);
+                    asset.name = f.Name;
+                    f.SetValue(c, asset);
+                }
+                else if (t.IsArray) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
+                else if (t.IsClass && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                    f.SetValue(c, Activator.CreateInstance(t, true));
+            }
+        }
+
+        /// <summary>The fields Unity serializes on a type, its base classes' private [SerializeField] ones included.</summary>
+        internal static FieldInfo[] SerializedFields(Type type)
+        {
+            FieldInfo[] found;
+            if (s_Fields.TryGetValue(type, out found)) return found;
+            List<FieldInfo> list = new List<FieldInfo>();
+            const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(flags))
+                    if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && IsSerializable(f.FieldType))
+                        list.Add(f);
+            return s_Fields[type] = list.ToArray();
+        }
+
+        static bool IsList(Type t) { return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>); }
+
+        static bool IsSerializable(Type t)
+        {
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
+            if (t.IsArray) return t.GetArrayRank() == 1 && !t.GetElementType().IsArray && !IsList(t.GetElementType()) && IsSerializable(t.GetElementType());
+            if (IsList(t)) return !t.GetGenericArguments()[0].IsArray && IsSerializable(t.GetGenericArguments()[0]);
+            if (t.IsValueType) return !t.IsGenericType;
+            return t.IsClass && !t.IsAbstract && !t.IsGenericType && t.IsDefined(typeof(SerializableAttribute), false)
+                && !typeof(Delegate).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly;
+        }
+
+        // ---- Instantiate ----
+
+        /// <summary>A copy of the object; for a GameObject (or a component: its object) the whole hierarchy with
+        /// its components and serialized fields, references inside the hierarchy pointing at the copy. The copy
+        /// is a root of the scene, and its scripts wake.</summary>
+        internal static Object Clone(Object original)
+        {
+            if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
+            GameObject src = original as GameObject ?? (original is Component ? ((Component)original).gameObject : null);
+            if (src == null) return original.Copy();
+            Dictionary<Object, Object> map = new Dictionary<Object, Object>();
+            GameObject dst;
+            s_MakingAsset++;
+            try { dst = CloneTree(src, null, map); }
+            finally { s_MakingAsset--; }
+            foreach (KeyValuePair<Object, Object> pair in map)
+                if (pair.Key is Component && !(pair.Key is Transform))
+                    foreach (FieldInfo f in SerializedFields(pair.Key.GetType()))
+                        f.SetValue(pair.Value, CopyValue(f.GetValue(pair.Key), map, 0));
+            dst.name = src.name + "(Clone)";
+            dst.transform.localPosition = src.transform.position;
+            dst.transform.localRotation = src.transform.rotation;
+            SetInScene(dst, true);
+            s_Roots.Add(dst);
+            Refresh(dst);
+            return map[original];
+        }
+
+        static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map)
+        {
+            GameObject go = new GameObject(src.name);
+            go.m_ActiveSelf = src.m_ActiveSelf;
+            go.tag = src.tag;
+            go.layer = src.layer;
+            go.hideFlags = src.hideFlags;
+            map[src] = go;
+            map[src.transform] = go.transform;
+            go.transform.localPosition = src.transform.localPosition;
+            go.transform.localRotation = src.transform.localRotation;
+            go.transform.localScale = src.transform.localScale;
+            if (parent != null)
+            {
+                go.transform.m_Parent = parent;
+                parent.m_Children.Add(go.transform);
+            }
+            foreach (Component c in src.m_Components)
+            {
+                if (c is Transform || c.m_Destroyed) continue;
+                Component copy = (Component)Activator.CreateInstance(c.GetType(), true);
+                copy.m_GameObject = go;
+                if (c is Behaviour) ((Behaviour)copy).m_Enabled = ((Behaviour)c).m_Enabled;
+                go.m_Components.Add(copy);
+                map[c] = copy;
+            }
+            foreach (Transform child in src.transform.m_Children) CloneTree(child.gameObject, go.transform, map);
+            return go;
+        }
+
+        /// <summary>A serialized value as Unity copies it: engine objects by reference (remapped into the copy),
+        /// arrays, lists and [Serializable] classes member by member.</summary>
+        static object CopyValue(object v, Dictionary<Object, Object> map, int depth)
+        {
+            if (v == null || v is string || v.GetType().IsValueType) return v;
+            Object o = v as Object;
+            if (o != null)
+            {
+                Object m;
+                return map.TryGetValue(o, out m) ? m : o;
+            }
+            if (depth > 7) return null;
+            Array a = v as Array;
+            if (a != null)
+            {
+                Array r = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
+                for (int i = 0; i < a.Length; i++) r.SetValue(CopyValue(a.GetValue(i), map, depth + 1), i);
+                return r;
+            }
+            if (IsList(v.GetType()))
+            {
+                IList r = (IList)Activator.CreateInstance(v.GetType());
+                foreach (object e in (IList)v) r.Add(CopyValue(e, map, depth + 1));
+                return r;
+            }
+            object copy = RuntimeHelpers.GetUninitializedObject(v.GetType());
+            for (Type t = v.GetType(); t != null && t != typeof(object); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    f.SetValue(copy, IsSerializable(f.FieldType) && !f.IsDefined(typeof(NonSerializedAttribute), false) ? CopyValue(f.GetValue(v), map, depth + 1) : f.GetValue(v));
+            return copy;
+        }
+    }
+}

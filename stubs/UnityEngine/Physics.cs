@@ -1,0 +1,137 @@
+// Stand-in for UnityEngine's physics (engine): Collider, BoxCollider, CharacterController, CollisionFlags,
+// Collision, ControllerColliderHit, Rigidbody, Physics, RaycastHit. No physics is simulated: colliders and
+// bodies keep their values, a ray hits nothing, and a CharacterController moves its transform by the motion
+// it is given, standing on the ground plane y = 0 (the one surface of this world) when the motion would
+// take the bottom of its capsule below it.
+using System;
+
+namespace UnityEngine
+{
+    public class Collider : Component
+    {
+        public bool enabled = true;
+        public bool isTrigger;
+
+        // World-space box around the collider; a bare collider is a point at its transform.
+        public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center = Vector3.zero;
+        public Vector3 size = Vector3.one;
+
+        public override Bounds bounds
+        {
+            get
+            {
+                Vector3 s = transform.localScale;
+                return new Bounds(transform.TransformPoint(center), new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), Math.Abs(size.z * s.z)));
+            }
+        }
+    }
+
+    [Flags]
+    public enum CollisionFlags
+    {
+        None = 0,
+        Sides = 1,
+        CollidedSides = 1,
+        Above = 2,
+        CollidedAbove = 2,
+        Below = 4,
+        CollidedBelow = 4,
+    }
+
+    public class CharacterController : Collider
+    {
+        public Vector3 center = Vector3.zero;
+        public float height = 2f;
+        public float radius = 0.5f;
+
+        public CollisionFlags collisionFlags { get; private set; }
+        public bool isGrounded { get { return (collisionFlags & CollisionFlags.Below) != 0; } }
+
+        public CollisionFlags Move(Vector3 motion)
+        {
+            Vector3 pos = transform.position + motion;
+            float bottom = pos.y + center.y - Math.Max(height * 0.5f, radius);
+            collisionFlags = CollisionFlags.None;
+            if (bottom <= 0f && motion.y <= 0f)
+            {
+                pos.y -= bottom;
+                collisionFlags = CollisionFlags.Below;
+            }
+            transform.position = pos;
+            return collisionFlags;
+        }
+
+        public override Bounds bounds
+        {
+            get { return new Bounds(transform.TransformPoint(center), new Vector3(radius * 2f, Math.Max(height, radius * 2f), radius * 2f)); }
+        }
+    }
+
+    public class Collision
+    {
+        public Collision(Collider collider) { this.collider = collider; }
+
+        public Collider collider { get; }
+        public GameObject gameObject { get { return collider.gameObject; } }
+        public Transform transform { get { return collider.transform; } }
+    }
+
+    public class ControllerColliderHit
+    {
+        public ControllerColliderHit(CharacterController controller, Collider collider)
+        {
+            this.controller = controller;
+            this.collider = collider;
+        }
+
+        public CharacterController controller { get; }
+        public Collider collider { get; }
+        public GameObject gameObject { get { return collider.gameObject; } }
+        public Transform transform { get { return collider.transform; } }
+    }
+
+    public class Rigidbody : Component
+    {
+        public Vector3 velocity;
+        public float mass = 1f;
+
+        // What one physics step of a continuous force does to the velocity.
+        public void AddForce(Vector3 force) { velocity += force / mass * Time.fixedDeltaTime; }
+    }
+
+    public struct RaycastHit
+    {
+        public Collider collider { get; set; }
+        public Vector3 point { get; set; }
+        public Vector3 normal { get; set; }
+        public float distance { get; set; }
+        public Transform transform { get { return collider != null ? collider.transform : null; } }
+    }
+
+    public static class Physics
+    {
+        public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+
+        // The world has no colliders for a ray to hit.
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+        {
+            hitInfo = new RaycastHit();
+            return false;
+        }
+
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
+        {
+            return Raycast(new Ray(origin, direction), out hitInfo, maxDistance);
+        }
+
+        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance) { return new RaycastHit[0]; }
+
+        // No collisions are simulated, so there is no pair to leave out.
+        public static void IgnoreCollision(Collider collider1, Collider collider2) { }
+    }
+}
