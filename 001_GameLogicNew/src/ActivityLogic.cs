@@ -79,6 +79,16 @@ public class ActivityLogic : MonoBehaviour{
 		CoinRate = 1.0f;
 		GemRate = 1.0f;
 	}
+
+	/// <summary>
+	/// Asks the activity server through _requestServer for the activity info of this game and
+	/// channel, signed with the MD5 of IDG, channel and secret key; _activityView is told of the
+	/// activity's changes from then on.
+	/// </summary>
+	public void FetchInfo(string _idg, string _secretKey, string _channelID, Action<string, Action<string>, Action<string>> _requestServer, IActivityView _activityView){
+		activityView = _activityView;
+		_requestServer(url + "?IDG=" + _idg + "&CHANNEL_ID=" + _channelID + "&SIGN=" + ServerCommon.Md5Sum(_idg + _channelID + _secretKey), onSuccess, onFail);
+	}
 	
 	private void onSuccess(string _param){
 		tickEnable = true;

@@ -83,7 +83,7 @@ public class CharacterBase : MonoBehaviour {
             temp = _needCurrencyArr[i];
             // Any currency other than GOLD is shown in the gem label; if the array holds several
             // non-gold entries, the last one wins.
-            if (temp.CurrencyType == Common.CurrencyType.GOLD) {
+            if (temp.CurrencyType == CURRENCY_TYPE.GOLD) {
                 HeroUnlockGoldText.SetText(temp.CurrencyValue);
             }
             else {

@@ -543,6 +543,7 @@ public enum PAY_CHANNEL
     PC_SMS = 0x00,
     PC_GOOGLE,
     PC_APPLE,
+    ZhangShangHuDong,       // 掌上互动 (Android)
     IAP_DEFAULT = PC_SMS,   // the channel a PGIAPManager has when none is set
 }
 

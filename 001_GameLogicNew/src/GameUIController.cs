@@ -292,7 +292,7 @@ public class GameUIController : MonoBehaviour {
         // appears once per install; later deaths get the normal tip.
         if (++reviveCount == 1)
         {
-            PKTutorialDialogManager.m_pIns.TutorialDialogLogic(3);
+            PKTutorialDialogManager.m_pIns.TutorialDialogLogic(3, null);
             SoundPlayerController.m_pIns.PlaySoundByName("Bobo_", "Teach_6");
             LocalInfoLogic.m_pIns.SetInt("ReviveCount4Tutorial", reviveCount);
             return true;

@@ -259,7 +259,7 @@ public class InitPanelLogic : MonoBehaviour
 
         // The origin channel uses the native exit dialog; every other channel uses the in-game
         // prompt.
-        if (PGIAPManager.sharedInstance.payChannel == PGIAPManager.PayChannel.PayChannel_Origin)
+        if (PGIAPManager.sharedInstance.payChannel == PAY_CHANNEL.IAP_DEFAULT)
         {
             PGNativeInterface.Instance.Exit();
         }

@@ -82,7 +82,7 @@ public class PopPackageLogic : MonoBehaviour
         SpecialOfferBtn.SetActive(haveBuySpecialOfferPackage == 1 ? false : true);
 
         //Android 掌上互动特殊处理
-        if (PGIAPManager.sharedInstance.payChannel == PayType.ZhangShangHuDong)
+        if (PGIAPManager.sharedInstance.payChannel == PAY_CHANNEL.ZhangShangHuDong)
         {
             InitPanelLogic.m_pIns.InitMoreGameBtnState(GameRunningData.m_pIns.m_bIsAloneEgame);
         }
@@ -1103,6 +1103,7 @@ public class PopPackageLogic : MonoBehaviour
     }
 
     string cdKey = string.Empty;
+    string url_redeem = "http://ad.game-backend.example/1.5/redeem_code.php";
 
     public void Invoke_OpenRedeemPanel()
     {
@@ -1115,6 +1116,33 @@ public class PopPackageLogic : MonoBehaviour
     {
         redeemGiftTipObj.Show(false);
         SoundController.m_pIns.PlaySoundByName("Button");
+    }
+    public void Invoke_Submit()
+    {
+        SoundController.m_pIns.PlaySoundByName("Button");
+        cdKey = redeemGiftTipObj.CDK.value;
+        StartCoroutine(submitCDKey());
+    }
+    /// <summary>
+    /// The redeem server answers "Info|" and the awards ("type:count;...") for a good code and
+    /// "Error..." for a code it rejects; a request that fails is a network failure.
+    /// </summary>
+    IEnumerator submitCDKey()
+    {
+        WWW www = new WWW(url_redeem + "?IDG=" + ServerControl.m_pIns.GetIDG() + "&USER_ID=" + QBLogic.QB_UserID + "&CDKEY=" + Uri.EscapeDataString(cdKey));
+        yield return www;
+        if (www.error != null)
+        {
+            da(www.error);
+        }
+        else if (www.text.StartsWith("Info|"))
+        {
+            cz(www.text.Split('|')[1]);
+        }
+        else
+        {
+            da(www.text);
+        }
     }
     public void Invoke_CloseRedeemFailedPanel()
     {

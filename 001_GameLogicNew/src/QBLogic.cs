@@ -34,7 +34,7 @@ public class QBLogic : MonoBehaviour
 
 		QB_UserID = string.Empty + _params[2];
 		QB_UserName = string.Empty + _params[3];
-		ServerLogic.Instance.GetMailLst(QB_UserID, initMail, initMailFail);
+		Singleton<ServerLogic>.Instance.GetMailLst(QB_UserID, initMail, initMailFail);
 		ServerPostLogic.Instance.LoginCallback(QB_UserID, QB_UserName);
 
         // The flag is cleared once reported, so a registration is tracked on the first login after
@@ -76,7 +76,7 @@ public class QBLogic : MonoBehaviour
 	void initMail(string _mailJson)
 	{
 		// Keeps only the second '|'-separated part; a reply without '|' throws.
-		MailManager.Instance.Init(_mailJson.Split('|')[1], null);
+		Singleton<MailManager>.Instance.Init(_mailJson.Split('|')[1], null);
 	}
 	
 	void initMailFail(string _err)

@@ -97,8 +97,17 @@ public partial class ServerControl:MonoBehaviour{
 
 	}
 
+	/// <summary>
+	/// Hands the server settings back to the native side, which uses them for its own requests.
+	/// </summary>
+	private void CallBack2Java(string _idg, string _secretKey, string _url){
+		if(PGNativeInterface.Instance.Content != null){
+			PGNativeInterface.Instance.Content.Call("CallBack2Java", _idg, _secretKey, _url);
+		}
+	}
+
 	private void fetchInfo(){
-		ActivityLogic.m_pIns.FetchInfo(idg, secretKey, channelID, ActivityControl.m_pIns.RequestServer, ActivityView.m_pIns);
+		ActivityLogic.m_pIns.FetchInfo(idg, secretKey, channelID, ServerPostLogic.Instance.RequestServer, ActivityView.m_pIns);
 	}
 	
 	public bool Active360SDK{

@@ -1,5 +1,6 @@
 using LitJson;
 using UnityEngine;
+using System;
 
 /// <summary>
 /// 与服务器通讯
@@ -55,6 +56,40 @@ public class ServerLogic
 			// Builds base, version and database, e.g. "<base>1.6/test/".
 			return url+ProjVer+"/"+DBPath+"/";
 		}
+	}
+
+	/// <summary>
+	/// 获取邮件列表, answered "Info|" and the list as {"mail":[...]}.
+	/// </summary>
+	public void GetMailLst(string _uid, Action<string> _onSuccess, Action<string> _onFail)
+	{
+		requestMail(OPC.GET_MAIL, _uid, string.Empty, _onSuccess, _onFail);
+	}
+
+	/// <summary>
+	/// 领取附件: _mailIDs is "id;id;...", answered "Info|" and the IDs whose awards were given.
+	/// </summary>
+	public void AcceptMailAward(string _uid, string _mailIDs, Action<string> _onSuccess, Action<string> _onFail)
+	{
+		requestMail(OPC.ACCEPT_MAILAWARD, _uid, _mailIDs, _onSuccess, _onFail);
+	}
+
+	/// <summary>
+	/// 删除邮件: _mailIDs is "id;id;...", answered "Info|" and the IDs deleted.
+	/// </summary>
+	public void DeleteMail(string _uid, string _mailIDs, Action<string> _onSuccess, Action<string> _onFail)
+	{
+		requestMail(OPC.DELETE_MAIL, _uid, _mailIDs, _onSuccess, _onFail);
+	}
+
+	/// <summary>
+	/// Sends one request of the mail system to Url + MailPath with the request code, the game's
+	/// IDG, the user, the mail IDs and a sign: the MD5 of those values followed by the hash key.
+	/// </summary>
+	private void requestMail(OPC _opc, string _uid, string _mailIDs, Action<string> _onSuccess, Action<string> _onFail)
+	{
+		string sign = ServerCommon.Md5Sum((int)_opc + IDG + _uid + _mailIDs + HashKey);
+		ServerPostLogic.Instance.RequestServer(Url + MailPath + "?opc=" + (int)_opc + "&idg=" + IDG + "&uid=" + _uid + "&mailid=" + _mailIDs + "&sign=" + sign, _onSuccess, _onFail);
 	}
 	
 	/// <summary>

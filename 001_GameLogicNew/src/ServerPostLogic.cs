@@ -117,6 +117,17 @@ public class ServerPostLogic : MonoBehaviour {
         }
     }
 	
+	/// <summary>
+	/// Tells the login callback address which user has logged in.
+	/// </summary>
+	public void LoginCallback(string _userID, string _userName)
+	{
+		Dictionary<string, string> dataDict = new Dictionary<string, string>();
+		dataDict.Add("user_id", _userID);
+		dataDict.Add("user_name", _userName);
+		StartCoroutine(post2Server(url_login_callback, dataDict));
+	}
+
 	public void RequestServer(string _url, Action<string> OnPostSuccess=null, Action<string> OnPostFail=null)
 	{
 		StartCoroutine(requestServer(_url, OnPostSuccess, OnPostFail));

@@ -31,7 +31,7 @@ namespace UnityEngine
         static readonly List<InvokeCall> s_Invokes = new List<InvokeCall>();
         static readonly List<KeyValuePair<Object, float>> s_ToDestroy = new List<KeyValuePair<Object, float>>();
         static readonly Queue<string[]> s_Messages = new Queue<string[]>();
-        static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string, bool), MethodInfo> s_Methods = new Dictionary<(Type, string, bool), MethodInfo>();
         static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
         static string s_ResourcesRoot;
 
@@ -73,12 +73,9 @@ namespace UnityEngine
             RunCoroutines();
             foreach (MonoBehaviour mb in scripts)
                 if (mb.m_Live && mb.m_Started) CallMagic(mb, "LateUpdate");
-            foreach (KeyValuePair<Object, float> d in s_ToDestroy.ToArray())
-                if (d.Value <= Time.time)
-                {
-                    s_ToDestroy.Remove(d);
-                    DestroyNow(d.Key);
-                }
+            List<KeyValuePair<Object, float>> due = s_ToDestroy.FindAll(d => d.Value <= Time.time);
+            s_ToDestroy.RemoveAll(d => d.Value <= Time.time);
+            foreach (KeyValuePair<Object, float> d in due) DestroyNow(d.Key);
         }
 
         public static void Reset()
@@ -210,7 +207,7 @@ namespace UnityEngine
         /// oneArg); null when there is none.</summary>
         internal static MethodInfo FindMethod(Type type, string name, bool oneArg)
         {
-            string key = type.FullName + ":" + name + ":" + oneArg;
+            (Type, string, bool) key = (type, name, oneArg);
             MethodInfo found;
             if (s_Methods.TryGetValue(key, out found)) return found;
             const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
@@ -252,7 +249,7 @@ namespace UnityEngine
                 found = asm.GetType(name) ?? asm.GetType("UnityEngine." + name);
                 if (found != null) break;
             }
-            s_Types[name] = found;
+            if (found != null) s_Types[name] = found;
             return found;
         }
 

@@ -34,7 +34,7 @@ namespace GameLogicNew.ItemLogic
 
         public void AddItem(int _type, int _level)
         {
-            float effectValue = getEffectValue(_type, _level);
+            float effectValue = ItemClassManager.m_pIns.ItemConfigObj.ItemConfigMap[_type][_level].EffectValue;
             int module = (_type == ItemType.IBDash || _type == ItemType.IPDash) ? ItemType.ICPDash : _type;
             // 同一效果再次生效时，先结束旧的再重新开始
             if (runningItemMap.ContainsKey(module))
@@ -102,14 +102,6 @@ namespace GameLogicNew.ItemLogic
             lastItemRoadID = -1;
         }
 
-        private float getEffectValue(int _type, int _level)
-        {
-            // 没有等级记录的道具（_level 为 -1）取最低一级
-            var levelMap = ItemClassManager.m_pIns.ItemConfigObj.ItemConfigMap[_type];
-            int level = _level < 0 ? ExMethod.GetMinKey(levelMap) : _level;
-            return ((ItemInfoAdvance)levelMap[level]).EffectValue;
-        }
-
         private void useInstantItem(int _type, float _effectValue)
         {
             if (_type == ItemType.IBMoreHP)
@@ -128,10 +120,6 @@ namespace GameLogicNew.ItemLogic
                 SceneBuilder.m_pIns.PlaneSceneBuilder.CreateFirstRoad();
                 FlyControl.m_pIns.FlyUpToPos(new Vector3(0f, SceneBuilder4Plane.SkyHeight, 0f), FLY_UP_TIME);
                 FlyControl.m_pIns.SetConditionFlyDistance(_effectValue);
-            }
-            else if (_type == ItemType.ICPLottery)
-            {
-                ((CurStatistics)RoleRunLogic.m_pIns.CurStatisticsInfo).LotteryCoinCount++;
             }
         }
 
