@@ -128,15 +128,15 @@ public class Common
     {
         // Relies on the SectionType enum declaring each shape family as one contiguous range; any
         // type outside these ranges counts as WALL.
-        if (type >= SectionType.SECTION_LOW_FLAT && type <= SectionType.SECTION_LOW_DOLL_WALL)
+        if (type >= SectionType.SECTION_NORMAL_COMPLETE && type <= SectionType.SECTION_NORMAL_LINK)
         {
             return SectionShapeType.WALL;
         }
-        else if (type >= SectionType.SECTION_HIGH_LEFT_TURN && type <= SectionType.SECTION_HIGH_DOLL_WALL)
+        else if (type >= SectionType.SECTION_HIGH_COMPLETE && type <= SectionType.SECTION_HIGH_SLOPE)
         {
             return SectionShapeType.HIGH;
         }
-        else if (type >= SectionType.SECTION_LOW_LEFT_TURN && type <= SectionType.SECTION_LOW_DOUBLE_DOOR)
+        else if (type >= SectionType.SECTION_LOW_COMPLETE && type <= SectionType.SECTION_LOW_SLOPE)
         {
             return SectionShapeType.LOW;
         }

@@ -30,15 +30,7 @@ public enum SectionType
 	/// The explicit values 31 and 100 stay fixed however many implicit members come before them.
 	/// </summary>
 	SECTION_TRANS_1	= 31,       // 过度地砖
-    SECTION_PLANE = 100,        // 草地和云
-
-    // The bounds of each shape family that Common.GetSectionShapeType compares against.
-    SECTION_LOW_FLAT = SECTION_NORMAL_COMPLETE,
-    SECTION_LOW_DOLL_WALL = SECTION_NORMAL_LINK,
-    SECTION_HIGH_LEFT_TURN = SECTION_HIGH_COMPLETE,
-    SECTION_HIGH_DOLL_WALL = SECTION_HIGH_SLOPE,
-    SECTION_LOW_LEFT_TURN = SECTION_LOW_COMPLETE,
-    SECTION_LOW_DOUBLE_DOOR = SECTION_LOW_SLOPE,
+    SECTION_PLANE = 100         // 草地和云
 }
 
 /* 地表动画类型信息 */

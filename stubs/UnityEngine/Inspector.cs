@@ -3,8 +3,9 @@
 // them, and what the inspector would have filled in a prefab or a scene: a null field of a Component type gets
 // a blank child object named after the field carrying that component (a GameObject field gets the child
 // itself), a null field of another engine asset type a blank placeholder, a null array, List<T> or
-// [Serializable] class an empty one. Children made so are filled too, down to a depth of 3; a field of the
-// component's own class is left null.
+// [Serializable] class an empty one. A field that a component of its type on the same object, or the live
+// instance of a scene singleton, can fill is linked to it instead. Children made so are filled too, down to a
+// depth of 3; a field of the component's own class is left null.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -30,6 +31,10 @@ namespace UnityEngine
                 {
                     // A field of the component's own class is a link between peers: no copy of itself is made.
                     if (depth >= FillDepth || t.IsAbstract || t.IsInterface || t.IsInstanceOfType(c)) continue;
+                    // As the author would have linked it: a component of that type on the same object, or the
+                    // scene's live instance of a class that keeps one of itself, before any blank child.
+                    Object linked = t == typeof(GameObject) || t == typeof(Transform) ? null : (Object)c.GetComponent(t) ?? LiveInstance(t);
+                    if (linked != null) { f.SetValue(c, linked); continue; }
                     GameObject child = new GameObject(f.Name);
                     child.SetActive(false);
                     child.transform.SetParent(c.transform, false);
@@ -53,6 +58,14 @@ namespace UnityEngine
                 else if (t.IsClass && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
                     f.SetValue(c, Activator.CreateInstance(t, true));
             }
+        }
+
+        /// <summary>The value of a static field of type t on t (m_pIns, m_pInstance, instance), if it is set.</summary>
+        static Object LiveInstance(Type t)
+        {
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                if (f.FieldType == t && f.GetValue(null) is Object o && o != null) return o;
+            return null;
         }
 
         /// <summary>The fields Unity serializes on a type, its base classes' private [SerializeField] ones included.</summary>

@@ -1,0 +1,154 @@
+// The start: what Unity and the player's fingers do for the game, and nothing more.
+//   GameHost.Start()        loads the scene Unity would load: the "UI Root" object (UILogic) with its "PopPackage"
+//                           child (PopPackageLogic), and one object for each scene singleton of the game: each
+//                           MonoBehaviour that keeps a static instance of itself (m_pIns, m_pInstance or instance,
+//                           set in its Awake) and that no prefab under Resources/ carries. Every object is built
+//                           inactive with its inspector fields filled, then all are activated: each Awake sees
+//                           its fields, and every Awake comes before the first Start.
+//   GameHost.Run(line)      does one command and returns what the host shows (the game's log goes to standard
+//                           output through Debug.Log):
+//     frames N                  runs N frames of 1/30 s
+//     call Type.Method [arg]    calls that method of the live component of that type, as a button wired to it
+//                               in a prefab would; an arg goes to a method of one parameter, converted to its type
+//     click path/of/button      fires the onClick of the NGUI button at that object path
+//     key KeyCode               holds that key down for one frame (and runs it)
+//     swipe left|right|up|down  a one-finger swipe across the middle of the screen (and runs its three frames)
+//     labels                    the path and text of every active UILabel: the screen, as text
+//     quit                      ends the program (Engine.QuitRequested)
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+
+public static class GameHost
+{
+    // Their Awake reads RoleModel, RoleLogic or MainPanelLogic (which loads the main panel, whose panels read
+    // the other singletons), so they wake after the rest.
+    static readonly string[] s_WakeLast = { "CharacterManager", "DemonTrailControl", "RoleControl" };
+    static readonly List<GameObject> s_Scene = new List<GameObject>();
+
+    public static void Start()
+    {
+        Engine.Reset();
+        s_Scene.Clear();
+        GameObject uiRoot = Build("UI Root", typeof(UILogic));
+        GameObject popPackage = Build("PopPackage", typeof(PopPackageLogic));
+        popPackage.transform.SetParent(uiRoot.transform, false);
+        popPackage.SetActive(true);
+        s_Scene.Add(uiRoot);
+        s_Scene.AddRange(SceneSingletons().Where(t => uiRoot.GetComponentInChildren(t, true) == null)
+            .OrderBy(t => Array.IndexOf(s_WakeLast, t.Name)).ThenBy(t => t.Name).Select(t => Build(t.Name, t)));
+        foreach (GameObject go in s_Scene) go.SetActive(true);
+    }
+
+    static GameObject Build(string name, Type component)
+    {
+        GameObject go = new GameObject(name);
+        go.SetActive(false);
+        Engine.FillInspectorFields(go.AddComponent(component));
+        return go;
+    }
+
+    static IEnumerable<Type> SceneSingletons()
+    {
+        HashSet<string> onPrefabs = new HashSet<string>(Directory.EnumerateFiles(Engine.ResourcesRoot, "*.prefab", SearchOption.AllDirectories)
+            .SelectMany(File.ReadLines).Select(line => line.Trim()));
+        const BindingFlags statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+        return typeof(UILogic).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(MonoBehaviour)) && !t.IsAbstract && !t.ContainsGenericParameters
+            && !onPrefabs.Contains(t.Name) && !onPrefabs.Contains(t.FullName)
+            && new[] { "m_pIns", "m_pInstance", "instance" }.Any(n => t.GetField(n, statics)?.FieldType == t || t.GetProperty(n, statics)?.PropertyType == t));
+    }
+
+    public static string Run(string commandLine)
+    {
+        string[] words = commandLine.Trim().Split(' ', 2);
+        string rest = words.Length > 1 ? words[1].Trim() : "";
+        switch (words[0])
+        {
+            case "": return "";
+            case "frames": Frames(int.Parse(rest)); return "";
+            case "call": return Call(rest.Split(' ', 2));
+            case "click":
+                GameObject target = GameObject.Find(rest);
+                NGUIButton button = target == null ? null : target.GetComponent<NGUIButton>();
+                if (button == null) return "no button at " + rest;
+                button.OnClick();
+                return "";
+            case "key":
+                Input.FeedKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
+                Frames(1);
+                return "";
+            case "swipe": return Swipe(rest);
+            case "labels":
+                StringBuilder screen = new StringBuilder();
+                foreach (GameObject root in s_Scene) Labels(root.transform, root.name, screen);
+                return screen.ToString().TrimEnd('\n');
+            case "quit": Engine.QuitRequested = true; return "";
+        }
+        return "unknown command: " + commandLine;
+    }
+
+    static void Frames(int n)
+    {
+        for (int i = 0; i < n && !Engine.QuitRequested; i++) Engine.Frame();
+    }
+
+    static string Call(string[] words)
+    {
+        int dot = words[0].LastIndexOf('.');
+        Type type = dot < 0 ? null : Engine.FindType(words[0].Substring(0, dot));
+        Component live = type == null ? null : UnityEngine.Object.FindObjectOfType(type) as Component;
+        if (live == null) return "no live component for " + words[0];
+        int arity = words.Length - 1;
+        MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+            .FirstOrDefault(m => m.Name == words[0].Substring(dot + 1) && m.GetParameters().Length == arity);
+        if (method == null) return "no method " + words[0] + " with " + arity + " parameter(s)";
+        object[] args = arity == 0 ? null : new[] { ToParameter(words[1].Trim(), method.GetParameters()[0].ParameterType) };
+        try
+        {
+            if (method.Invoke(live, args) is IEnumerator routine) ((MonoBehaviour)live).StartCoroutine(routine);
+        }
+        catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+        return "";
+    }
+
+    static object ToParameter(string arg, Type type)
+    {
+        if (type.IsEnum) return Enum.Parse(type, arg, true);
+        if (type == typeof(GameObject)) return GameObject.Find(arg);
+        return Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
+    }
+
+    static string Swipe(string direction)
+    {
+        Vector2 d;
+        switch (direction)
+        {
+            case "left": d = Vector2.left; break;
+            case "right": d = Vector2.right; break;
+            case "up": d = Vector2.up; break;
+            case "down": d = Vector2.down; break;
+            default: return "unknown swipe: " + direction;
+        }
+        d *= Screen.height / 3f;
+        Vector2 p = new Vector2(Screen.width / 2f, Screen.height / 2f);
+        Input.FeedTouches(new Touch { phase = TouchPhase.Began, position = p });
+        Input.FeedTouches(new Touch { phase = TouchPhase.Moved, position = p + d / 2f, deltaPosition = d / 2f, deltaTime = Engine.FrameTime });
+        Input.FeedTouches(new Touch { phase = TouchPhase.Ended, position = p + d, deltaPosition = d / 2f, deltaTime = Engine.FrameTime });
+        Frames(3);
+        return "";
+    }
+
+    static void Labels(Transform t, string path, StringBuilder screen)
+    {
+        if (t == null || !t.gameObject.activeSelf) return;
+        UILabel label = t.GetComponent<UILabel>();
+        if (label != null && label.enabled) screen.Append(path).Append(": ").Append(label.text.Replace("\n", "\\n")).Append('\n');
+        foreach (Transform child in t) Labels(child, path + "/" + child.name, screen);
+    }
+}
