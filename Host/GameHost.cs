@@ -2,11 +2,13 @@
 //   GameHost.Start()        loads the scene Unity would load: the "UI Root" object (UILogic) with its "PopPackage"
 //                           child (PopPackageLogic), and one object for each scene singleton of the game: each
 //                           MonoBehaviour that keeps a static instance of itself (m_pIns, m_pInstance or instance,
-//                           set in its Awake) and that no prefab under Resources/ carries. Every object is built
+//                           set in its Awake) and that no prefab under Resources/ carries (built from
+//                           Resources/Scene/<class>.prefab where the scene gave it more); and "QBPlugin", the
+//                           object the login plug-in answers (QBLogic). Every object is built
 //                           inactive with its inspector fields filled, then all are activated: each Awake sees
 //                           its fields, and every Awake comes before the first Start.
 //   GameHost.Run(line)      does one command and returns what the host shows (the game's log goes to standard
-//                           output through Debug.Log):
+//                           output through Debug.Log); a blank line or one starting with # does nothing:
 //     frames N                  runs N frames of 1/30 s
 //     call Type.Method [arg]    calls that method of the live component of that type, as a button wired to it
 //                               in a prefab would; an arg goes to a method of one parameter, converted to its type
@@ -30,6 +32,10 @@ public static class GameHost
     // Their Awake reads RoleModel, RoleLogic or MainPanelLogic (which loads the main panel, whose panels read
     // the other singletons), so they wake after the rest.
     static readonly string[] s_WakeLast = { "CharacterManager", "DemonTrailControl", "RoleControl" };
+    static readonly Dictionary<string, Vector2> s_Swipes = new Dictionary<string, Vector2>
+    {
+        { "left", Vector2.left }, { "right", Vector2.right }, { "up", Vector2.up }, { "down", Vector2.down },
+    };
     static readonly List<GameObject> s_Scene = new List<GameObject>();
 
     public static void Start()
@@ -42,21 +48,34 @@ public static class GameHost
         popPackage.SetActive(true);
         s_Scene.Add(uiRoot);
         s_Scene.AddRange(SceneSingletons().Where(t => uiRoot.GetComponentInChildren(t, true) == null)
-            .OrderBy(t => Array.IndexOf(s_WakeLast, t.Name)).ThenBy(t => t.Name).Select(t => Build(t.Name, t)));
+            .OrderBy(t => Array.IndexOf(s_WakeLast, t.Name)).ThenBy(t => t.Name)
+            .Select(t => File.Exists(Path.Combine(Engine.ResourcesRoot, "Scene", t.Name + ".prefab")) ? Place(Resources.Load<GameObject>("Scene/" + t.Name)) : Build(t.Name, t)));
+        s_Scene.Add(Build("QBPlugin", typeof(QBLogic)));
         foreach (GameObject go in s_Scene) go.SetActive(true);
     }
 
-    static GameObject Build(string name, Type component)
+    static GameObject Build(string name, params Type[] components)
     {
         GameObject go = new GameObject(name);
         go.SetActive(false);
-        Engine.FillInspectorFields(go.AddComponent(component));
+        foreach (Component c in components.Select(go.AddComponent).ToList()) Engine.FillInspectorFields(c);
+        return go;
+    }
+
+    // A scene object whose Unity scene gave it more than its class (components beside it, children, values) is
+    // saved as a prefab under Resources/Scene/, named after the class.
+    static GameObject Place(GameObject saved)
+    {
+        saved.SetActive(false);
+        GameObject go = (GameObject)UnityEngine.Object.Instantiate(saved);
+        go.name = saved.name;
         return go;
     }
 
     static IEnumerable<Type> SceneSingletons()
     {
         HashSet<string> onPrefabs = new HashSet<string>(Directory.EnumerateFiles(Engine.ResourcesRoot, "*.prefab", SearchOption.AllDirectories)
+            .Where(file => Path.GetFileName(Path.GetDirectoryName(file)) != "Scene")
             .SelectMany(File.ReadLines).Select(line => line.Trim()));
         const BindingFlags statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         return typeof(UILogic).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(MonoBehaviour)) && !t.IsAbstract && !t.ContainsGenericParameters
@@ -68,17 +87,15 @@ public static class GameHost
     {
         string[] words = commandLine.Trim().Split(' ', 2);
         string rest = words.Length > 1 ? words[1].Trim() : "";
+        if (words[0].Length == 0 || words[0][0] == '#') return "";
         switch (words[0])
         {
-            case "": return "";
             case "frames": Frames(int.Parse(rest)); return "";
             case "call": return Call(rest.Split(' ', 2));
             case "click":
                 GameObject target = GameObject.Find(rest);
                 NGUIButton button = target == null ? null : target.GetComponent<NGUIButton>();
-                if (button == null) return "no button at " + rest;
-                button.OnClick();
-                return "";
+                return button == null ? "no button at " + rest : Logged(button.OnClick);
             case "key":
                 Input.FeedKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
                 Frames(1);
@@ -109,11 +126,14 @@ public static class GameHost
             .FirstOrDefault(m => m.Name == words[0].Substring(dot + 1) && m.GetParameters().Length == arity);
         if (method == null) return "no method " + words[0] + " with " + arity + " parameter(s)";
         object[] args = arity == 0 ? null : new[] { ToParameter(words[1].Trim(), method.GetParameters()[0].ParameterType) };
-        try
-        {
-            if (method.Invoke(live, args) is IEnumerator routine) ((MonoBehaviour)live).StartCoroutine(routine);
-        }
-        catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+        return Logged(() => { if (method.Invoke(live, args) is IEnumerator routine) ((MonoBehaviour)live).StartCoroutine(routine); });
+    }
+
+    // As in Unity, an exception in what a touch or a button runs is logged and the game goes on.
+    static string Logged(Action action)
+    {
+        try { action(); }
+        catch (Exception e) { Debug.LogException(e is TargetInvocationException && e.InnerException != null ? e.InnerException : e); }
         return "";
     }
 
@@ -126,15 +146,7 @@ public static class GameHost
 
     static string Swipe(string direction)
     {
-        Vector2 d;
-        switch (direction)
-        {
-            case "left": d = Vector2.left; break;
-            case "right": d = Vector2.right; break;
-            case "up": d = Vector2.up; break;
-            case "down": d = Vector2.down; break;
-            default: return "unknown swipe: " + direction;
-        }
+        if (!s_Swipes.TryGetValue(direction, out Vector2 d)) return "unknown swipe: " + direction;
         d *= Screen.height / 3f;
         Vector2 p = new Vector2(Screen.width / 2f, Screen.height / 2f);
         Input.FeedTouches(new Touch { phase = TouchPhase.Began, position = p });

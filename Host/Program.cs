@@ -1,5 +1,5 @@
 // The console start: builds the scene, then does the commands of standard input, or of the file named as the
-// argument, one a line (see GameHost); a line starting with # is a comment.
+// argument, one a line (see GameHost), until the input ends or the game quits.
 using System;
 using System.IO;
 using UnityEngine;
@@ -12,7 +12,6 @@ public static class Program
         TextReader commands = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
         for (string line; !Engine.QuitRequested && (line = commands.ReadLine()) != null; )
         {
-            if (line.TrimStart().StartsWith("#")) continue;
             string shown = GameHost.Run(line);
             if (shown.Length > 0) Console.WriteLine(shown);
         }

@@ -262,6 +262,9 @@ public class GameRunningData : MonoBehaviour {
 
     void Start() {
         MyDebug.m_bStartTest = false;
+        // The scene's start: the saves are loaded, then the first panel comes up.
+        InitArchiveLogic();
+        UILogic.m_pIns.Init();
     }
     /// <summary>
     /// 返回当前英雄的这个属性可升级的级数

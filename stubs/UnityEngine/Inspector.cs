@@ -3,7 +3,7 @@
 // them, and what the inspector would have filled in a prefab or a scene: a null field of a Component type gets
 // a blank child object named after the field carrying that component (a GameObject field gets the child
 // itself), a null field of another engine asset type a blank placeholder, a null array, List<T> or
-// [Serializable] class an empty one. A field that a component of its type on the same object, or the live
+// [Serializable] class an empty one, and an empty slot of an array the code sized a blank child. A field that a component of its type on the same object, or the live
 // instance of a scene singleton, can fill is linked to it instead. Children made so are filled too, down to a
 // depth of 3; a field of the component's own class is left null.
 using System;
@@ -26,7 +26,9 @@ namespace UnityEngine
             foreach (FieldInfo f in SerializedFields(c.GetType()))
             {
                 Type t = f.FieldType;
-                if (f.GetValue(c) != null) continue;
+                object value = f.GetValue(c);
+                if (value is Array slots && depth < FillDepth) FillSlots(c, f.Name, slots, depth);
+                if (value != null) continue;
                 if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
                 {
                     // A field of the component's own class is a link between peers: no copy of itself is made.
@@ -58,6 +60,44 @@ namespace UnityEngine
                 else if (t.IsClass && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
                     f.SetValue(c, Activator.CreateInstance(t, true));
             }
+        }
+
+        /// <summary>The empty slots of an array of objects that the code sized: blank children, as the inspector filled them.</summary>
+        static void FillSlots(Component c, string name, Array slots, int depth)
+        {
+            Type t = slots.GetType().GetElementType();
+            if (t != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(t) || t.IsAbstract)) return;
+            for (int i = 0; i < slots.Length; i++)
+            {
+                if (slots.GetValue(i) != null) continue;
+                GameObject child = new GameObject(name + i);
+                child.transform.SetParent(c.transform, false);
+                if (t == typeof(GameObject)) { slots.SetValue(child, i); continue; }
+                Component added = child.AddComponent(t);
+                slots.SetValue(added, i);
+                Fill(added, depth + 1);
+            }
+        }
+
+        /// <summary>A prefab file's "field = value" or "field: A B" line, on the first root component with that field.</summary>
+        internal static void SetPrefabField(GameObject root, string line)
+        {
+            bool isValue = line.IndexOf('=') >= 0 && (line.IndexOf(':') < 0 || line.IndexOf('=') < line.IndexOf(':'));
+            int at = isValue ? line.IndexOf('=') : line.IndexOf(':');
+            string name = line.Substring(0, at).Trim(), rest = line.Substring(at + 1).Trim();
+            foreach (Component c in root.GetComponents<Component>())
+                foreach (FieldInfo f in SerializedFields(c.GetType()))
+                {
+                    if (f.Name != name) continue;
+                    Type t = f.FieldType;
+                    if (isValue) { f.SetValue(c, t.IsEnum ? Enum.Parse(t, rest) : Convert.ChangeType(rest, t, System.Globalization.CultureInfo.InvariantCulture)); return; }
+                    GameObject child = new GameObject(name);
+                    child.transform.SetParent(root.transform, false);
+                    foreach (string type in rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)) child.AddComponent(FindType(type));
+                    f.SetValue(c, t == typeof(GameObject) ? child : (object)(child.GetComponent(t) ?? child.AddComponent(t)));
+                    return;
+                }
+            Debug.LogError("Prefab " + root.name + ": no field " + name);
         }
 
         /// <summary>The value of a static field of type t on t (m_pIns, m_pInstance, instance), if it is set.</summary>

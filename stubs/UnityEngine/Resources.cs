@@ -3,8 +3,10 @@
 //   <path>.prefab                      a prefab: a GameObject outside the scene whose root carries the component
 //                                      classes named in the file, one a line (full name, or a name in the global
 //                                      namespace or in UnityEngine); blank lines and lines starting with # are
-//                                      skipped; a line "tag X" gives the root the tag X. Its fields are filled as
-//                                      the inspector would have (Inspector.cs).
+//                                      skipped; a line "tag X" gives the root the tag X, "field = value" sets a
+//                                      field of a root component, "field: A B" links it to a child named after it
+//                                      carrying the components A and B. The other fields are filled as the
+//                                      inspector would have (Inspector.cs).
 // Asking for a component type gives that component of the prefab's root. A missing art asset (any other engine
 // type: texture, material, clip...) is a blank placeholder of the asked type; a missing text, prefab or
 // component is null, with a warning. A loaded asset is kept until UnloadAsset / UnloadUnusedAssets.
@@ -97,15 +99,18 @@ namespace UnityEngine
             try
             {
                 GameObject go = new GameObject(Path.GetFileName(path));
+                List<string> settings = new List<string>();
                 foreach (string line in File.ReadAllLines(file))
                 {
                     string name = line.Trim();
                     if (name.Length == 0 || name.StartsWith("#")) continue;
                     if (name.StartsWith("tag ")) { go.tag = name.Substring(4).Trim(); continue; }
+                    if (name.Contains(":") || name.Contains("=")) { settings.Add(name); continue; }
                     Type t = Engine.FindType(name);
                     if (t == null || !typeof(Component).IsAssignableFrom(t)) Debug.LogError("Prefab " + path + ": no component class " + name);
                     else go.AddComponent(t);
                 }
+                foreach (string setting in settings) Engine.SetPrefabField(go, setting);
                 foreach (Component c in go.GetComponents<Component>()) Engine.FillInspectorFields(c);
                 return go;
             }
