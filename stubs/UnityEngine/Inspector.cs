@@ -5,10 +5,11 @@
 // itself), a null field of another engine asset type a blank placeholder, a null array, List<T> or
 // [Serializable] class an empty one, and an empty slot of an array the code sized a blank child. A field that a component of its type on the same object, or the live
 // instance of a scene singleton, can fill is linked to it instead. Children made so are filled too, down to a
-// depth of 3; a field of the component's own class is left null.
+// depth of 3; a field of the component's own class, or one its class's code stores into, is left null.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 
@@ -32,7 +33,7 @@ namespace UnityEngine
                 if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
                 {
                     // A field of the component's own class is a link between peers: no copy of itself is made.
-                    if (depth >= FillDepth || t.IsAbstract || t.IsInterface || t.IsInstanceOfType(c)) continue;
+                    if (depth >= FillDepth || t.IsAbstract || t.IsInterface || t.IsInstanceOfType(c) || SetByCode(f)) continue;
                     // As the author would have linked it: a component of that type on the same object, or the
                     // scene's live instance of a class that keeps one of itself, before any blank child.
                     Object linked = t == typeof(GameObject) || t == typeof(Transform) ? null : (Object)c.GetComponent(t) ?? LiveInstance(t);
@@ -79,7 +80,8 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>A prefab file's "field = value" or "field: A B" line, on the first root component with that field.</summary>
+        /// <summary>A prefab file's "field = value" or "field: A B" line, on the first root component with that field
+        /// (for a list or an array field, "field: A B" gives it one element of each type named).</summary>
         internal static void SetPrefabField(GameObject root, string line)
         {
             bool isValue = line.IndexOf('=') >= 0 && (line.IndexOf(':') < 0 || line.IndexOf('=') < line.IndexOf(':'));
@@ -91,13 +93,51 @@ namespace UnityEngine
                     if (f.Name != name) continue;
                     Type t = f.FieldType;
                     if (isValue) { f.SetValue(c, t.IsEnum ? Enum.Parse(t, rest) : Convert.ChangeType(rest, t, System.Globalization.CultureInfo.InvariantCulture)); return; }
+                    string[] types = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    Type element = t.IsArray ? t.GetElementType() : IsList(t) ? t.GetGenericArguments()[0] : null;
+                    if (element != null)
+                    {
+                        // A list or array: one element a type named, a child carrying it or a blank asset.
+                        IList items = (IList)Activator.CreateInstance(IsList(t) ? t : typeof(List<>).MakeGenericType(element));
+                        for (int i = 0; i < types.Length; i++)
+                        {
+                            Type et = FindType(types[i]);
+                            if (!typeof(Component).IsAssignableFrom(et)) { items.Add(Activator.CreateInstance(et, true)); continue; }
+                            GameObject item = new GameObject(name + i);
+                            item.transform.SetParent(root.transform, false);
+                            items.Add(item.AddComponent(et));
+                        }
+                        if (t.IsArray) { Array array = Array.CreateInstance(element, items.Count); items.CopyTo(array, 0); f.SetValue(c, array); }
+                        else f.SetValue(c, items);
+                        return;
+                    }
                     GameObject child = new GameObject(name);
                     child.transform.SetParent(root.transform, false);
-                    foreach (string type in rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)) child.AddComponent(FindType(type));
+                    foreach (string type in types) child.AddComponent(FindType(type));
                     f.SetValue(c, t == typeof(GameObject) ? child : (object)(child.GetComponent(t) ?? child.AddComponent(t)));
                     return;
                 }
             Debug.LogError("Prefab " + root.name + ": no field " + name);
+        }
+
+        static readonly Dictionary<FieldInfo, bool> s_SetByCode = new Dictionary<FieldInfo, bool>();
+
+        /// <summary>Whether the code of the field's class stores into it (an stfld in its IL): then the field is
+        /// the script's own state, which the author left empty in the inspector.</summary>
+        static bool SetByCode(FieldInfo field)
+        {
+            bool set;
+            if (s_SetByCode.TryGetValue(field, out set)) return set;
+            const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            foreach (MethodBase m in field.DeclaringType.GetMethods(all).Cast<MethodBase>().Concat(field.DeclaringType.GetConstructors(all)))
+            {
+                byte[] il = m.GetMethodBody()?.GetILAsByteArray();
+                for (int i = 0; il != null && !set && i + 4 < il.Length; i++)
+                    if (il[i] == 0x7D && il[i + 4] == 0x04)
+                        try { set = field.Module.ResolveField(BitConverter.ToInt32(il, i + 1)) == field; } catch (ArgumentException) { }
+                if (set) break;
+            }
+            return s_SetByCode[field] = set;
         }
 
         /// <summary>The value of a static field of type t on t (m_pIns, m_pInstance, instance), if it is set.</summary>

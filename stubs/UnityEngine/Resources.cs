@@ -5,7 +5,8 @@
 //                                      namespace or in UnityEngine); blank lines and lines starting with # are
 //                                      skipped; a line "tag X" gives the root the tag X, "field = value" sets a
 //                                      field of a root component, "field: A B" links it to a child named after it
-//                                      carrying the components A and B. The other fields are filled as the
+//                                      carrying the components A and B (a list or array field: one element of
+//                                      each type named). The other fields are filled as the
 //                                      inspector would have (Inspector.cs).
 // Asking for a component type gives that component of the prefab's root. A missing art asset (any other engine
 // type: texture, material, clip...) is a blank placeholder of the asked type; a missing text, prefab or
