@@ -1,10 +1,11 @@
 // The start: what Unity and the player's fingers do for the game, and nothing more.
-//   GameHost.Start()        loads the scene Unity would load: the "UI Root" object (UILogic) with its "PopPackage"
+//   GameHost.Start()        starts the game as a new process would (its static values as it first had them, the
+//                           last start's static instances and events forgotten) and loads the scene Unity would load: the "UI Root" object (UILogic) with its "PopPackage"
 //                           child (PopPackageLogic), and one object for each scene singleton of the game: each
 //                           MonoBehaviour that keeps a static instance of itself (m_pIns, m_pInstance or instance,
 //                           set in its Awake) and that no prefab under Resources/ carries (built from
 //                           Resources/Scene/<class>.prefab where the scene gave it more); and "QBPlugin", the
-//                           object the login plug-in answers (QBLogic). Every object is built
+//                           object the login plug-in answers (QBLogic, Resources/Scene/QBPlugin.prefab). Every object is built
 //                           inactive with its inspector fields filled, then all are activated: each Awake sees
 //                           its fields, and every Awake comes before the first Start.
 //   GameHost.Run(line)      does one command and returns what the host shows (the game's log goes to standard
@@ -41,6 +42,7 @@ public static class GameHost
     public static void Start()
     {
         Engine.Reset();
+        ForgetStatics();
         s_Scene.Clear();
         GameObject uiRoot = Build("UI Root", typeof(UILogic));
         GameObject popPackage = Build("PopPackage", typeof(PopPackageLogic));
@@ -50,8 +52,26 @@ public static class GameHost
         s_Scene.AddRange(SceneSingletons().Where(t => uiRoot.GetComponentInChildren(t, true) == null)
             .OrderBy(t => Array.IndexOf(s_WakeLast, t.Name)).ThenBy(t => t.Name)
             .Select(t => File.Exists(Path.Combine(Engine.ResourcesRoot, "Scene", t.Name + ".prefab")) ? Place(Resources.Load<GameObject>("Scene/" + t.Name)) : Build(t.Name, t)));
-        s_Scene.Add(Build("QBPlugin", typeof(QBLogic)));
+        s_Scene.Add(Place(Resources.Load<GameObject>("Scene/QBPlugin")));
         foreach (GameObject go in s_Scene) go.SetActive(true);
+    }
+
+    // A start is a new process: the game's static values go back to those it started with, and its static instances
+    // (a class's static field of its own class, Singleton<T>'s) and static events of the last start are forgotten.
+    static Dictionary<FieldInfo, object> s_FirstStatics;
+
+    static void ForgetStatics()
+    {
+        const BindingFlags statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+        Type[] types = typeof(UILogic).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters).ToArray();
+        FieldInfo[] fields = types.SelectMany(t => t.GetFields(statics)).Where(f => !f.IsLiteral && !f.IsInitOnly).ToArray();
+        if (s_FirstStatics == null)
+            s_FirstStatics = fields.Where(f => f.FieldType.IsValueType || f.FieldType == typeof(string)).ToDictionary(f => f, f => f.GetValue(null));
+        foreach (FieldInfo f in fields)
+            if (s_FirstStatics.TryGetValue(f, out object first)) f.SetValue(null, first);
+            else if (f.FieldType == f.DeclaringType || typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
+        foreach (Type t in types.Where(t => t.IsClass && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null))
+            typeof(Singleton<>).MakeGenericType(t).GetField("_instance", statics).SetValue(null, null);
     }
 
     static GameObject Build(string name, params Type[] components)
@@ -74,9 +94,10 @@ public static class GameHost
 
     static IEnumerable<Type> SceneSingletons()
     {
+        // The classes a prefab names (a scene object's own class on its Resources/Scene/<class>.prefab aside).
         HashSet<string> onPrefabs = new HashSet<string>(Directory.EnumerateFiles(Engine.ResourcesRoot, "*.prefab", SearchOption.AllDirectories)
-            .Where(file => Path.GetFileName(Path.GetDirectoryName(file)) != "Scene")
-            .SelectMany(File.ReadLines).Select(line => line.Trim()));
+            .SelectMany(file => File.ReadLines(file).Where(line => !line.TrimStart().StartsWith("#")).SelectMany(line => line.Split(' ', ':', '\t'))
+                .Where(word => Path.GetFileName(Path.GetDirectoryName(file)) != "Scene" || word != Path.GetFileNameWithoutExtension(file))));
         const BindingFlags statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         return typeof(UILogic).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(MonoBehaviour)) && !t.IsAbstract && !t.ContainsGenericParameters
             && !onPrefabs.Contains(t.Name) && !onPrefabs.Contains(t.FullName)

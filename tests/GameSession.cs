@@ -11,7 +11,7 @@ public static class GameSession
     /// <summary>A new game from the start: no saves (unless kept), the scene built, the first frames run.</summary>
     public static void Start(bool keepSaves = false)
     {
-        string prefs = Path.Combine(Path.GetTempPath(), "game-tests-prefs.txt");
+        string prefs = Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + Environment.ProcessId + ".txt");
         if (!keepSaves && File.Exists(prefs)) File.Delete(prefs);
         Environment.SetEnvironmentVariable("GAME_PREFS", prefs);
         GameHost.Start();

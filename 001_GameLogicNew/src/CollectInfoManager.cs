@@ -202,11 +202,11 @@ public class CollectInfoManager : MonoBehaviour {
 
             onEvent("OpenApplication", infoMap);
         }
-        else if (PlayerPrefs.GetInt("FirstStartGame", -1) == -1)
+        else if (PlayerPrefs.GetInt("FirstStartGameSent", -1) == -1)
         {
             // The flag is written before sending, so a failed send is not retried on the next
             // start.
-            PlayerPrefs.SetInt("FirstStartGame", 1);
+            PlayerPrefs.SetInt("FirstStartGameSent", 1);
 
             Dictionary<string, string> infoMap = new Dictionary<string, string>();
             infoMap.Add("DeviceID", deviceId);

@@ -544,6 +544,7 @@ public enum PAY_CHANNEL
     PC_GOOGLE,
     PC_APPLE,
     ZhangShangHuDong,       // 掌上互动 (Android)
+    PC_CM,                  // China Mobile's game base (PGChannelType.CM)
     IAP_DEFAULT = PC_SMS,   // the channel a PGIAPManager has when none is set
 }
 

@@ -264,6 +264,7 @@ public class GameRunningData : MonoBehaviour {
         MyDebug.m_bStartTest = false;
         // The scene's start: the saves are loaded, then the first panel comes up.
         InitArchiveLogic();
+        TutorialDialogManager.m_pIns.Init();
         UILogic.m_pIns.Init();
     }
     /// <summary>
@@ -658,9 +659,9 @@ public class GameRunningData : MonoBehaviour {
                 curTotalConfigInfo.SetValue(GameConfigInfo,
                     float.Parse(LocalInfoLogic.m_pIns.GetString(curTotalConfigInfo.Name, "1.0f")), null);
             } else if (curTotalConfigInfo.PropertyType == typeof(bool)) {
-                // Bools are stored as ints, and only 1 reads as true.
+                // Bools are stored as ints, and only 1 reads as true; unstored, the value chosen above stays.
                 curTotalConfigInfo.SetValue(GameConfigInfo,
-                LocalInfoLogic.m_pIns.GetInt(curTotalConfigInfo.Name, 0) == 1, null);
+                LocalInfoLogic.m_pIns.GetInt(curTotalConfigInfo.Name, (bool)curTotalConfigInfo.GetValue(GameConfigInfo, null) ? 1 : 0) == 1, null);
             }
         }
     }

@@ -16,6 +16,16 @@ public class MailPanel : MonoBehaviour
 		m_pIns = this;
 	}
 
+	void OnEnable()
+	{
+		Singleton<MailManager>.Instance.OnRequestResultEvent += onRequestResultHandler;
+	}
+
+	void OnDisable()
+	{
+		Singleton<MailManager>.Instance.OnRequestResultEvent -= onRequestResultHandler;
+	}
+
 	/// <summary>
 	/// 关闭发送界面，返回到游戏界面
 	/// </summary>

@@ -55,9 +55,7 @@ public class NeedMoreCoinCandyTip : MonoBehaviour
             resultType = (PayType)i;
         costNum = PayManager.m_pIns.ShopItemMap[resultType].Value;
         curBuyIndex = resultType;
-        // The price comes from the IAP item list by the same PayType index, so both tables must be
-        // in the same order.
-        costPrice = (float)PGIAPManager.sharedInstance.payInfo.itemList[(int)resultType].cash;
+        costPrice = (float)PGIAPManager.sharedInstance.payInfo[resultType].cash;
     }
 
     public void ShowNeedMoreCoinCandy(CURRENCY_TYPE _type, int _curCost)

@@ -339,6 +339,7 @@ public class PayManager : MonoBehaviour
     
     private void callback_purchase_success(PayItem payItem,Action _callBack = null,Action _callBack4Pop = null)
     {
+        PopPackageLogic.m_pIns.buyingTipObj.gameObject.SetActive(false);
         switch ((PayType)payItem.index) {
             case PayType.Item1:
                 AcceptPurchaseItem(PayType.Item1);
@@ -489,6 +490,8 @@ public class PayManager : MonoBehaviour
     private void callback_purchase_failed(PayItem payItem,Action _callBack = null,Action _callBack4Pop = null)
     { 
         Debug.LogError("---------callback_purchase_failed..");
+        PopPackageLogic.m_pIns.buyingTipObj.gameObject.SetActive(false);
+        PopPackageLogic.m_pIns.failureBuyTipObj.Show();
         UnLockCharacterWin.m_pInstance.buyRoleIAP = false;
         Singleton<QuestionLogic>.Instance.BuyQuesChance = false;
         SuitCharacterPanel.m_pInstance.BuyForRole = false;
@@ -497,6 +500,7 @@ public class PayManager : MonoBehaviour
     
     public void callPluginPurchase(PayType _payType)
     {
+        PopPackageLogic.m_pIns.buyingTipObj.ShowBuyingPop();
         PGIAPManager.sharedInstance.BuyItemTrigger((int)_payType,callback_purchase_success,callback_purchase_failed);
     }
 

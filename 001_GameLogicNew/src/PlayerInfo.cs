@@ -1,30 +1,18 @@
 using System;
 
 /// <summary>
-/// 玩家拥有的次数: slot machine spins and revives, each saved at once under "Own_" plus its name
-/// (GameRunningData loads them the same way).
+/// 玩家拥有的次数: revives, saved at once under "Own_" plus its name (GameRunningData loads them the
+/// same way); a slot machine spin costs one of the lottery coins collected in runs.
 /// </summary>
 public class PlayerInfo
 {
-    private int slotCount;
     private int reviveCount;
 
     public Action<int> OnReviveCountChange = delegate(int _reviveCount) { };
 
     public PlayerInfo(int _slotCount, int _reviveCount)
     {
-        slotCount = _slotCount;
         reviveCount = _reviveCount;
-    }
-
-    public int SlotCount
-    {
-        get { return slotCount; }
-        set
-        {
-            slotCount = value;
-            LocalInfoLogic.m_pIns.SetInt("Own_SlotCount", value);
-        }
     }
 
     public int ReviveCount
@@ -39,15 +27,10 @@ public class PlayerInfo
     }
 
     /// <summary>
-    /// Spends _count spins; false, with nothing spent, when fewer are left.
+    /// Spends _count lottery coins; false, with nothing spent, when fewer are left.
     /// </summary>
     public bool UseSlot(int _count)
     {
-        if (SlotCount < _count)
-        {
-            return false;
-        }
-        SlotCount -= _count;
-        return true;
+        return LotteryManager.m_pIns.LRunningData.UseLC(_count);
     }
 }

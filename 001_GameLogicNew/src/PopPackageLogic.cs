@@ -330,7 +330,7 @@ public class PopPackageLogic : MonoBehaviour
 
     public void Invoke_CloseFreePackage()
     {
-        freePackageTipObj.ShowPackageGet(false);
+        freePackageTipObj.ShowPackageGet(true);
         freePackageTipObj.Show(false);
         SoundController.m_pIns.PlaySoundByName("Button");
     }
@@ -777,6 +777,34 @@ public class PopPackageLogic : MonoBehaviour
     }
     #endregion
 
+    #region 购买中 购买失败
+    BuyingTip _buyingTipObj = null;
+    public BuyingTip buyingTipObj
+    {
+        get
+        {
+            if (null == _buyingTipObj)
+            {
+                _buyingTipObj = RegistTip<BuyingTip>("BuyingTip");
+            }
+            return _buyingTipObj;
+        }
+    }
+
+    FailureBuyTip _failureBuyTipObj = null;
+    public FailureBuyTip failureBuyTipObj
+    {
+        get
+        {
+            if (null == _failureBuyTipObj)
+            {
+                _failureBuyTipObj = RegistTip<FailureBuyTip>("FailureBuyTip");
+            }
+            return _failureBuyTipObj;
+        }
+    }
+    #endregion
+
     #region 成功支付
     SuccessPayTip _successPayTipObj = null;
     public SuccessPayTip successPayTipObj
@@ -793,12 +821,12 @@ public class PopPackageLogic : MonoBehaviour
     }
     /// <summary>
     /// This maps a purchase item to a slot index inside the success tip, with separate tables for
-    /// gems and for the other currency. Any unlisted item maps to 0, the first slot.
+    /// coins and for candy. Any unlisted item maps to 0, the first slot.
     /// </summary>
     int computeIndex(CURRENCY_TYPE _type, PayType _payType)
     {
         int _index = 0;
-        if (_type == CURRENCY_TYPE.GEM)
+        if (_type == CURRENCY_TYPE.GOLD)
         {
             switch (_payType)
             {

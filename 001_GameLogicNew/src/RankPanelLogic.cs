@@ -222,7 +222,9 @@ public class RankPanelLogic : MonoBehaviour
             }
 
             RankLogic.m_pIns.AcceptRankRiseAward();
-            // After this, the two ranks match, so re-entering the panel will not replay the climb.
+            // After this, the two ranks match, so re-entering the panel will not replay the climb;
+            // the reward at 3s pays from the rank kept here.
+            riseFromRank = RankLogic.m_pIns.LastRank;
             RankLogic.m_pIns.LastRank = RankLogic.m_pIns.BestRank;
 
             // The delays are timed against the rank animation: the row swap and renumbering at 1s,
@@ -369,6 +371,8 @@ public class RankPanelLogic : MonoBehaviour
 
     }
 
+    private int riseFromRank;
+
     private void showRankRiseAward()
     {
         // If the player left the panel during the 3-second delay, no reward is shown or paid.
@@ -379,14 +383,15 @@ public class RankPanelLogic : MonoBehaviour
 
         SoundController.m_pIns.PlaySoundByName("LevelUp");
 
-        for (int i = RankLogic.m_pIns.LastRank; i > RankLogic.m_pIns.BestRank; i--)
+        for (int i = riseFromRank; i > RankLogic.m_pIns.BestRank; i--)
         {
             // Rank r's reward is read from config index r - 2.
             RankAward award = RankInfo.RankConfigLst[i - 2].Award;
 
             GameRunningData.m_pIns.UpdateGold(award.Coin);
             GameRunningData.m_pIns.UpdateGem(award.Gem);
-            GameRunningData.m_pIns.CollectionManager.GetItem((StudyItemType)award.ChipObj.CType, award.ChipObj.CCount);
+            if (award.ChipObj != null)
+                GameRunningData.m_pIns.CollectionManager.GetItem((StudyItemType)award.ChipObj.CType, award.ChipObj.CCount);
         }
 
         rankAwardTipObj.ShowRankUpAward(RankLogic.m_pIns.BestRank, RankInfo.RankConfigLst[RankLogic.m_pIns.BestRank - 1].Name);

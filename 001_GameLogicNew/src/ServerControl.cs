@@ -107,6 +107,7 @@ public partial class ServerControl:MonoBehaviour{
 	}
 
 	private void fetchInfo(){
+		StartCoroutine(RequestServer(url + "?IDG=" + idg + "&CHANNEL_ID=" + channelID + "&SIGN=" + ServerCommon.Md5Sum(idg + channelID + secretKey)));
 		ActivityLogic.m_pIns.FetchInfo(idg, secretKey, channelID, ServerPostLogic.Instance.RequestServer, ActivityView.m_pIns);
 	}
 	

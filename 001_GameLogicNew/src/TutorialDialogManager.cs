@@ -178,12 +178,10 @@ public class TutorialDialogManager : MonoBehaviour
 	
 	public void Init()
 	{
-		// With the tutorial disabled, the prefab list is set to null, so any later dialog call
-		// throws.
+		// With the tutorial disabled there is nothing to load; the prefab list stays for the
+		// revive dialog of PKTutorialDialogManager.
 		if(!GameRunningData.m_pIns.GameConfigInfo.TutorialState)
 		{
-			DialogPrefabLst.Clear ();
-			DialogPrefabLst = null;
 			return ;
 		}
 		this.LoadTutorialInfo ();

@@ -245,7 +245,8 @@ static class GameServer
           "codes": {
             "WELCOME": { "AWARD": "1:500;2:5;", "USED_BY": null },
             "GEMS10": { "AWARD": "2:10;", "USED_BY": null },
-            "DASH3": { "AWARD": "100:3;", "USED_BY": null }
+            "DASH3": { "AWARD": "100:3;", "USED_BY": null },
+            "LANTERNS": { "AWARD": "4000:210;", "USED_BY": null }
           },
           "rank": [
             { "UID": "npc1", "NAME": "Runner One", "ICON_NAME": "Head_Son", "SCORE": 1000000 },
@@ -266,7 +267,7 @@ static class GameServer
             "FlashAward": [ { "START_TIME": "{{now.AddHours(-1).ToString(TimeFormat)}}", "FINISH_TIME": "{{now.AddDays(7).ToString(TimeFormat)}}", "ACTIVITY_CONTENT": "COIN:2;GEM:1.5;" } ]
           },
           "channel": { "IDG": "YOUR_IDG", "CHANNEL_ID": "unknown", "CHANNEL_NAME": "default", "VERSION_CODE": "16",
-            "ENABLE_UPDATE": "0", "URL_DOWNLOAD": "", "ENABLE_AD": "0", "ENABLE_SECOND_IAP": "1", "ENABLE_SHARE": "0",
+            "ENABLE_UPDATE": "0", "URL_DOWNLOAD": "http://game.example/download/", "ENABLE_AD": "0", "ENABLE_SECOND_IAP": "1", "ENABLE_SHARE": "62",
             "ENABLE_IAP_TIP": "0", "ENABLE_PAY_CHANNEL": "0" }
         }
         """;

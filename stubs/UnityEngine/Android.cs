@@ -2,8 +2,11 @@
 // plug-in (the activity's "Init", "Billing", ... methods). "Init"(object, method) names where the plug-in
 // answers; "Billing"(pay code) answers UNPAID: the next frame, that object's method gets
 // "FAILED;1;<pay code>", as UnitySendMessage would deliver it. Only a test may set AnswerPaid to get
-// "SUCCESS;0;<pay code>" instead; nothing in the engine or the host sets it. Every other call does nothing and
-// returns the type's default.
+// "SUCCESS;0;<pay code>" instead; nothing in the engine or the host sets it. "QPayLogin"(object, method) logs
+// this phone's user in: the next frame that method gets "1;true;<SystemInfo.deviceUniqueIdentifier>;Player". A
+// "Share..." call shares: the next frame FinishPanel's OnSharedCallback gets "SUCCESS". The phone's channel is
+// "QPay" and its version "1.6" (GetChannelID, GetVersionName). Every other call does nothing and returns the
+// type's default.
 
 namespace UnityEngine
 {
@@ -35,9 +38,22 @@ namespace UnityEngine
             {
                 Engine.SendMessageNextFrame(s_Receiver, s_ReceiverMethod, (AnswerPaid ? "SUCCESS;0;" : "FAILED;1;") + args[0]);
             }
+            else if (methodName == "QPayLogin")
+            {
+                Engine.SendMessageNextFrame((string)args[0], (string)args[1], "1;true;" + SystemInfo.deviceUniqueIdentifier + ";Player");
+            }
+            else if (methodName.StartsWith("Share"))
+            {
+                Engine.SendMessageNextFrame("FinishPanel", "OnSharedCallback", "SUCCESS");
+            }
         }
 
-        public T Call<T>(string methodName, params object[] args) { return default(T); }
+        public T Call<T>(string methodName, params object[] args)
+        {
+            if (methodName == "GetChannelID") return (T)(object)"QPay";
+            if (methodName == "GetVersionName") return (T)(object)"1.6";
+            return default(T);
+        }
 
         /// <summary>An object field (UnityPlayer.currentActivity) is another stand-in object; others are defaults.</summary>
         public T GetStatic<T>(string fieldName)

@@ -1,7 +1,9 @@
 // Stand-in for UnityEngine.Animation, AnimationState, AnimationClip and WrapMode (engine): nothing is drawn;
 // a state "plays" from the moment it is started until its play time (Time.time x speed) reaches the clip's
 // length, unless it loops, so code that waits for an animation to end goes on. Clips are placeholders
-// (length 1 s); a state the code names that the component does not know yet is made on first use.
+// (length 1 s); a state the code names that the component does not know yet is made on first use. A clip's
+// animation event at its end (art data, declared by a prefab's "event clip Function" line) is sent to the object
+// in the frame the clip ends, after the scripts' Update, as Unity sends it.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -33,6 +35,7 @@ namespace UnityEngine
         float m_Time;
         float m_Stamp;
         float m_Speed = 1f;
+        internal bool m_Ended;
 
         public AnimationState(Animation animation, AnimationClip clip, string name)
         {
@@ -69,6 +72,7 @@ namespace UnityEngine
                 {
                     m_Enabled = false;
                     m_Time = 0f;
+                    m_Ended = true;
                 }
             }
             m_Stamp = Time.time;
@@ -103,6 +107,23 @@ namespace UnityEngine
     {
         readonly List<AnimationState> m_States = new List<AnimationState>();
         AnimationClip m_Clip;
+        [SerializeField] List<string> m_EndEvents = new List<string>();   // "clip Function"
+        static readonly List<Animation> s_WithEvents = new List<Animation>();
+
+        internal void AddEndEvent(string clipAndFunction) { m_EndEvents.Add(clipAndFunction); }
+
+        /// <summary>Sends the end events of the clips that ended since the last frame.</summary>
+        internal static void SendEvents()
+        {
+            foreach (Animation a in s_WithEvents.ToArray())
+                foreach (string e in a.m_EndEvents)
+                {
+                    AnimationState s = a[e.Split(' ')[0]];
+                    if (!s.enabled && s.m_Ended) { s.m_Ended = false; a.gameObject.SendMessage(e.Split(' ')[1]); }
+                }
+        }
+
+        internal static void ForgetEvents() { s_WithEvents.Clear(); }
 
         public WrapMode wrapMode { get; set; }
 
@@ -155,6 +176,8 @@ namespace UnityEngine
         public bool Play(string animation)
         {
             AnimationState state = this[animation];
+            state.m_Ended = false;
+            if (m_EndEvents.Count > 0 && !s_WithEvents.Contains(this)) s_WithEvents.Add(this);
             foreach (AnimationState s in m_States)
                 if (s != state && s.layer == state.layer) { s.enabled = false; s.time = 0f; }
             if (!state.enabled)

@@ -71,6 +71,7 @@ namespace UnityEngine
                 if (mb.m_Live && mb.m_Started) CallMagic(mb, "Update");
             RunInvokes();
             RunCoroutines();
+            Animation.SendEvents();
             foreach (MonoBehaviour mb in scripts)
                 if (mb.m_Live && mb.m_Started) CallMagic(mb, "LateUpdate");
             List<KeyValuePair<Object, float>> due = s_ToDestroy.FindAll(d => d.Value <= Time.time);
@@ -90,6 +91,7 @@ namespace UnityEngine
             Time.Reset();
             Input.Reset();
             Resources.UnloadUnusedAssets();
+            Animation.ForgetEvents();
             PlayerPrefs.Forget();
             AndroidJavaObject.Reset();
             Application.loadedLevelName = string.Empty;

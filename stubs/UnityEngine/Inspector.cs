@@ -81,17 +81,40 @@ namespace UnityEngine
         }
 
         /// <summary>A prefab file's "field = value" or "field: A B" line, on the first root component with that field
-        /// (for a list or an array field, "field: A B" gives it one element of each type named).</summary>
+        /// (for a list or an array field, "field: A B" gives it one element of each type named; GameObject names a blank child;
+        /// "field.member = value" or "field.member: A B" sets a field of the linked child's components; "child Name: A B" adds
+        /// a child of that name that no field links, which "field: @Name" makes an element of a list; a field that is no list
+        /// "field: @path" links to the object at that path from the prefab's top; a name with a "/" is the prefab asset at that
+        /// path under Resources; "tag = X" and "layer = N" set the object's own, "field = x y z" a Vector3).</summary>
         internal static void SetPrefabField(GameObject root, string line)
         {
             bool isValue = line.IndexOf('=') >= 0 && (line.IndexOf(':') < 0 || line.IndexOf('=') < line.IndexOf(':'));
             int at = isValue ? line.IndexOf('=') : line.IndexOf(':');
             string name = line.Substring(0, at).Trim(), rest = line.Substring(at + 1).Trim();
+            // "field.member ...": a line for the child that an earlier line linked to the field (named after it).
+            if (name.IndexOf('.') > 0) { SetPrefabField(root.transform.Find(name.Substring(0, name.IndexOf('.'))).gameObject, line.Substring(line.IndexOf('.') + 1)); return; }
+            if (isValue && name == "tag") { root.tag = rest; return; }
+            if (isValue && name == "layer") { root.layer = int.Parse(rest); return; }
+            // "child Name: A B": a child of that name that no field links, carrying A and B.
+            if (name.StartsWith("child "))
+            {
+                GameObject named = new GameObject(name.Substring(6).Trim());
+                named.transform.SetParent(root.transform, false);
+                foreach (string type in rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)) named.AddComponent(FindType(type));
+                foreach (Component part in named.GetComponents<Component>()) Fill(part, 1);
+                return;
+            }
             foreach (Component c in root.GetComponents<Component>())
                 foreach (FieldInfo f in SerializedFields(c.GetType()))
                 {
                     if (f.Name != name) continue;
                     Type t = f.FieldType;
+                    if (isValue && t == typeof(Vector3))
+                    {
+                        float[] v = Array.ConvertAll(rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries), x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture));
+                        f.SetValue(c, new Vector3(v[0], v[1], v[2]));
+                        return;
+                    }
                     if (isValue) { f.SetValue(c, t.IsEnum ? Enum.Parse(t, rest) : Convert.ChangeType(rest, t, System.Globalization.CultureInfo.InvariantCulture)); return; }
                     string[] types = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                     Type element = t.IsArray ? t.GetElementType() : IsList(t) ? t.GetGenericArguments()[0] : null;
@@ -101,20 +124,28 @@ namespace UnityEngine
                         IList items = (IList)Activator.CreateInstance(IsList(t) ? t : typeof(List<>).MakeGenericType(element));
                         for (int i = 0; i < types.Length; i++)
                         {
+                            // "@Name": the child of that name that an earlier "child Name" line made.
+                            if (types[i][0] == '@') { Transform named = root.transform.Find(types[i].Substring(1)); items.Add(element == typeof(GameObject) ? named.gameObject : (object)named.GetComponent(element)); continue; }
+                            if (types[i].Contains("/")) { items.Add(Resources.Load(types[i], element)); continue; }
                             Type et = FindType(types[i]);
-                            if (!typeof(Component).IsAssignableFrom(et)) { items.Add(Activator.CreateInstance(et, true)); continue; }
+                            if (!typeof(Component).IsAssignableFrom(et) && et != typeof(GameObject)) { items.Add(Activator.CreateInstance(et, true)); continue; }
                             GameObject item = new GameObject(name + i);
                             item.transform.SetParent(root.transform, false);
-                            items.Add(item.AddComponent(et));
+                            items.Add(et == typeof(GameObject) ? item : (object)item.AddComponent(et));
                         }
+                        foreach (object made in items) if (made is Component part) Fill(part, 1);
                         if (t.IsArray) { Array array = Array.CreateInstance(element, items.Count); items.CopyTo(array, 0); f.SetValue(c, array); }
                         else f.SetValue(c, items);
                         return;
                     }
+                    // "@path": the object at that path from the prefab's top, made by an earlier "child" line.
+                    if (rest[0] == '@') { Transform linked = root.transform.root.Find(rest.Substring(1)); f.SetValue(c, t == typeof(GameObject) ? linked.gameObject : (object)linked.GetComponent(t)); return; }
+                    if (rest.Contains("/")) { f.SetValue(c, Resources.Load(rest, t)); return; }
                     GameObject child = new GameObject(name);
                     child.transform.SetParent(root.transform, false);
                     foreach (string type in types) child.AddComponent(FindType(type));
                     f.SetValue(c, t == typeof(GameObject) ? child : (object)(child.GetComponent(t) ?? child.AddComponent(t)));
+                    foreach (Component part in child.GetComponents<Component>()) Fill(part, 1);
                     return;
                 }
             Debug.LogError("Prefab " + root.name + ": no field " + name);
@@ -122,8 +153,8 @@ namespace UnityEngine
 
         static readonly Dictionary<FieldInfo, bool> s_SetByCode = new Dictionary<FieldInfo, bool>();
 
-        /// <summary>Whether the code of the field's class stores into it (an stfld in its IL): then the field is
-        /// the script's own state, which the author left empty in the inspector.</summary>
+        /// <summary>Whether the code of the field's class stores into it (an stfld in its IL, not a "= null" initializer):
+        /// then the field is the script's own state, which the author left empty in the inspector.</summary>
         static bool SetByCode(FieldInfo field)
         {
             bool set;
@@ -133,7 +164,7 @@ namespace UnityEngine
             {
                 byte[] il = m.GetMethodBody()?.GetILAsByteArray();
                 for (int i = 0; il != null && !set && i + 4 < il.Length; i++)
-                    if (il[i] == 0x7D && il[i + 4] == 0x04)
+                    if (il[i] == 0x7D && il[i + 4] == 0x04 && !(i > 0 && il[i - 1] == 0x14 && m.IsConstructor))
                         try { set = field.Module.ResolveField(BitConverter.ToInt32(il, i + 1)) == field; } catch (ArgumentException) { }
                 if (set) break;
             }
@@ -169,7 +200,7 @@ namespace UnityEngine
             if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
             if (t.IsArray) return t.GetArrayRank() == 1 && !t.GetElementType().IsArray && !IsList(t.GetElementType()) && IsSerializable(t.GetElementType());
             if (IsList(t)) return !t.GetGenericArguments()[0].IsArray && IsSerializable(t.GetGenericArguments()[0]);
-            if (t.IsValueType) return !t.IsGenericType;
+            if (t.IsValueType) return !t.IsGenericType && (t.Namespace == "UnityEngine" || t.IsDefined(typeof(SerializableAttribute), false));
             return t.IsClass && !t.IsAbstract && !t.IsGenericType && t.IsDefined(typeof(SerializableAttribute), false)
                 && !typeof(Delegate).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly;
         }

@@ -517,6 +517,12 @@ namespace UnityEngine
         public Vector3 min { get { return m_Center - m_Extents; } }
         public Vector3 max { get { return m_Center + m_Extents; } }
 
+        public bool Intersects(Bounds bounds)
+        {
+            Vector3 lo = min, hi = max, blo = bounds.min, bhi = bounds.max;
+            return lo.x <= bhi.x && hi.x >= blo.x && lo.y <= bhi.y && hi.y >= blo.y && lo.z <= bhi.z && hi.z >= blo.z;
+        }
+
         public bool Contains(Vector3 point)
         {
             Vector3 lo = min, hi = max;

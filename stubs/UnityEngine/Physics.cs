@@ -2,8 +2,12 @@
 // Collision, ControllerColliderHit, Rigidbody, Physics, RaycastHit. No physics is simulated: colliders and
 // bodies keep their values, a ray hits nothing, and a CharacterController moves its transform by the motion
 // it is given, standing on the ground plane y = 0 (the one surface of this world) when the motion would
-// take the bottom of its capsule below it.
+// take the bottom of its capsule below it. What a move touches is reported as the physics engine reports it,
+// nothing being stopped: the capsule's box against the box of each other enabled collider of the scene's
+// active objects; a trigger entered or left sends OnTriggerEnter/OnTriggerExit to the scripts of both, a solid
+// collider touched sends OnControllerColliderHit to the controller's scripts.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -25,7 +29,7 @@ namespace UnityEngine
         {
             get
             {
-                Vector3 s = transform.localScale;
+                Vector3 s = transform.lossyScale;
                 return new Bounds(transform.TransformPoint(center), new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), Math.Abs(size.z * s.z)));
             }
         }
@@ -50,6 +54,7 @@ namespace UnityEngine
         public float radius = 0.5f;
 
         public CollisionFlags collisionFlags { get; private set; }
+        List<Collider> m_InTriggers = new List<Collider>();
         public bool isGrounded { get { return (collisionFlags & CollisionFlags.Below) != 0; } }
 
         public CollisionFlags Move(Vector3 motion)
@@ -63,7 +68,36 @@ namespace UnityEngine
                 collisionFlags = CollisionFlags.Below;
             }
             transform.position = pos;
+            Touch();
             return collisionFlags;
+        }
+
+        void Touch()
+        {
+            Bounds me = bounds;
+            List<Collider> touched = new List<Collider>();
+            foreach (GameObject go in Engine.SceneObjects())
+                if (go.activeInHierarchy)
+                    foreach (Collider c in go.GetComponents<Collider>())
+                        if (c != this && c.enabled && me.Intersects(c.bounds)) touched.Add(c);
+            List<Collider> inTriggers = touched.FindAll(c => c.isTrigger);
+            foreach (Collider c in touched)
+                if (!c.isTrigger) Tell(gameObject, "OnControllerColliderHit", new ControllerColliderHit(this, c));
+                else if (!m_InTriggers.Contains(c)) { Tell(c.gameObject, "OnTriggerEnter", this); Tell(gameObject, "OnTriggerEnter", c); }
+            foreach (Collider c in m_InTriggers)
+                if (!inTriggers.Contains(c)) { Tell(c.gameObject, "OnTriggerExit", this); Tell(gameObject, "OnTriggerExit", c); }
+            m_InTriggers = inTriggers;
+        }
+
+        // A physics message goes to the scripts of the object that have a method for it.
+        static void Tell(GameObject go, string message, object arg)
+        {
+            if (!go.isLive) return;
+            foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+            {
+                System.Reflection.MethodInfo m = Engine.FindMethod(mb.GetType(), message, true);
+                if (m != null) Engine.Call(mb, m, m.GetParameters().Length == 1 ? new[] { arg } : null);
+            }
         }
 
         public override Bounds bounds

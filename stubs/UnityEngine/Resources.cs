@@ -6,7 +6,9 @@
 //                                      skipped; a line "tag X" gives the root the tag X, "field = value" sets a
 //                                      field of a root component, "field: A B" links it to a child named after it
 //                                      carrying the components A and B (a list or array field: one element of
-//                                      each type named). The other fields are filled as the
+//                                      each type named; "field.member ..." the same for that child; "child Name: A B" a child no field links, "@Name" it as a list's element);
+//                                      "inactive child" saves that child inactive, "event clip Function" gives the
+//                                      root's Animation that clip's end event (Animation.cs). The other fields are filled as the
 //                                      inspector would have (Inspector.cs).
 // Asking for a component type gives that component of the prefab's root. A missing art asset (any other engine
 // type: texture, material, clip...) is a blank placeholder of the asked type; a missing text, prefab or
@@ -100,12 +102,14 @@ namespace UnityEngine
             try
             {
                 GameObject go = new GameObject(Path.GetFileName(path));
-                List<string> settings = new List<string>();
+                List<string> settings = new List<string>(), inactive = new List<string>(), events = new List<string>();
                 foreach (string line in File.ReadAllLines(file))
                 {
                     string name = line.Trim();
                     if (name.Length == 0 || name.StartsWith("#")) continue;
                     if (name.StartsWith("tag ")) { go.tag = name.Substring(4).Trim(); continue; }
+                    if (name.StartsWith("inactive ")) { inactive.Add(name.Substring(9).Trim()); continue; }
+                    if (name.StartsWith("event ")) { events.Add(name.Substring(6).Trim()); continue; }
                     if (name.Contains(":") || name.Contains("=")) { settings.Add(name); continue; }
                     Type t = Engine.FindType(name);
                     if (t == null || !typeof(Component).IsAssignableFrom(t)) Debug.LogError("Prefab " + path + ": no component class " + name);
@@ -113,6 +117,8 @@ namespace UnityEngine
                 }
                 foreach (string setting in settings) Engine.SetPrefabField(go, setting);
                 foreach (Component c in go.GetComponents<Component>()) Engine.FillInspectorFields(c);
+                foreach (string child in inactive) go.transform.Find(child).gameObject.SetActive(false);
+                foreach (string clipEvent in events) go.GetComponent<Animation>().AddEndEvent(clipEvent);
                 return go;
             }
             finally { Engine.s_MakingAsset--; }

@@ -1,0 +1,175 @@
+// The menu, a run, pause, the tutorial, the options and the music, played from the game's start (issue 10).
+using System;
+using UnityEngine;
+using Xunit;
+
+public class MenuAndRunTests
+{
+    static PANEL_NAME Panel { get { return UILogic.m_pIns.CurPanelName; } }
+
+    static Vector3 Runner { get { return RoleControl.m_pIns.transform.position; } }
+
+    /// <summary>Runs frames until the condition holds (at most max), and says whether it did.</summary>
+    static bool Until(Func<bool> _condition, int _max = 3000)
+    {
+        for (int i = 0; i < _max && !_condition(); i++) GameSession.Play("frames 1");
+        return _condition();
+    }
+
+    /// <summary>A game after its first start (which has the tutorial), from the init panel to a run on the main panel.</summary>
+    static void StartRun()
+    {
+        GameSession.Start();
+        GameSession.Start(keepSaves: true);
+        Run();
+    }
+
+    /// <summary>From the init panel (the daily award shown first) through the character panel to a run.</summary>
+    static void Run()
+    {
+        GameSession.Play("call InitPanelLogic.Invoke_CharacterPanel", "frames 5", "key Escape", "frames 5",
+            "call InitPanelLogic.Invoke_CharacterPanel", "frames 5", "call CharacterPanelLogic.Invoke_StartGame", "frames 5",
+            "call ItemBeginPanelLogic.Invoke_StartGame");
+        Assert.Equal(PANEL_NAME.MAIN_PANEL, Panel);
+        Assert.True(Until(() => CameraFocus.GameStartTruly && !GameUIController.m_pIns.m_PauseGame && Runner.y < 0.01f && Mathf.Abs(Runner.x) < 0.01f));
+    }
+
+    [Fact]
+    public void TheMenuButtonsOpenTheirPanelsAndEscapeGoesBack()
+    {
+        GameSession.Start();
+        GameSession.Start(keepSaves: true);
+        GameSession.Play("call InitPanelLogic.Invoke_CharacterPanel", "frames 5");
+        Assert.Equal(PANEL_NAME.DAILYLOG_PANEL, Panel);   // the first tap of the day shows the daily award
+        GameSession.Play("key Escape", "frames 5", "call InitPanelLogic.Invoke_CharacterPanel", "frames 5");
+        Assert.Equal(PANEL_NAME.CHARACTER_PANEL, Panel);
+        GameSession.Play("key Escape", "frames 5", "call InitPanelLogic.Invoke_OptionsPanel", "frames 5");
+        Assert.Equal(PANEL_NAME.OPTIONS_PANEL, Panel);
+        GameSession.Play("key Escape", "frames 5", "call InitPanelLogic.Invoke_HelpPanel", "call InitPanelLogic.Invoke_CreditPanel", "frames 5");
+        Assert.Equal(PANEL_NAME.DAILYLOG_PANEL, Panel);
+        GameSession.Play("key Escape", "frames 5");
+        Assert.Equal(PANEL_NAME.OPTIONS_PANEL, Panel);   // the credits go back to the options
+        GameSession.Play("key Escape", "frames 5", "key Escape", "frames 5", "call InitPanelLogic.Invoke_ExitGameTipNo", "frames 5");
+        Assert.Equal(PANEL_NAME.INIT_PANEL, Panel);
+        Assert.False(Engine.QuitRequested);   // this build's channel asks through the phone's own exit dialog
+    }
+
+    [Fact]
+    public void ARunTakesSwipesAndCoinsEndsAtAnObstacleAndItsFinishIsSaved()
+    {
+        StartRun();
+        GameSession.Play("swipe left", "frames 10");
+        Assert.Equal(-2f, Runner.x, 1);
+        GameSession.Play("swipe right", "frames 10", "swipe up", "frames 3");
+        Assert.True(Runner.y > 0.5f);
+        CurStatistics run = (CurStatistics)RoleRunLogic.m_pIns.CurStatisticsInfo;
+        // The first fall of a save gets the tutorial's word and a revive it has to take; the next one the offer.
+        Assert.True(Until(() => PKTutorialDialogManager.m_pIns.DialogObj != null));
+        GameSession.Play("call PKTutorialDialogManager.Invoke_NextAction", "frames 60", "call PKTutorialDialogManager.Invoke_NextAction",
+            "call MainPanelLogic.Invoke_ResurrectYesGoOn");
+        Assert.True(run.HP > 0);
+        Assert.True(Until(() => GameUIController.m_pIns.haveShowResurrect));
+        Assert.True(run.Gold > 0);
+        GameSession.Play("call MainPanelLogic.Invoke_ResurrectNoReturn");
+        Assert.Equal(PANEL_NAME.FINISH_PANEL, Panel);
+        Assert.True(Until(() => FinishPanelLogic.m_pIns.CouldExitFinishPanel));
+        int gold = run.Gold, score = run.Score;
+        GameSession.Start(keepSaves: true);
+        Assert.Equal(gold, (int)GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GOLD].CurrencyValue);
+        Assert.Equal(score, GameRunningData.m_pIns.SingleStatisticsInfo.Score);
+    }
+
+    [Fact]
+    public void PauseStopsTheRunBackToGameGoesOnAfterTheCountAndReturnLeavesToTheMenu()
+    {
+        StartRun();
+        GameSession.Play("call MainPanelLogic.Invoke_Pause", "frames 1");
+        Vector3 stopped = Runner;
+        GameSession.Play("frames 30");
+        Assert.Equal(PANEL_NAME.PAUSE_PANEL, Panel);
+        Assert.Equal(stopped, Runner);
+        GameSession.Play("call PausePanelLogic.Invoke_BackToGame", "frames 60");
+        Assert.Equal(PANEL_NAME.MAIN_PANEL, Panel);
+        Assert.Equal(stopped, Runner);   // the count of four seconds runs first
+        Assert.True(Until(() => Runner.z > stopped.z, 150));
+        GameSession.Play("key Escape", "frames 1", "call PausePanelLogic.Invoke_Return", "frames 5");
+        Assert.Equal(PANEL_NAME.CHARACTER_PANEL, Panel);
+        Assert.False(CameraFocus.GameStartTruly);
+    }
+
+    [Fact]
+    public void ANewGameStartsWithTheTutorialRunAndTheNextStartHasNone()
+    {
+        GameSession.Start();
+        Assert.True(TutorialManager.m_pIns.m_Enable);
+        GameSession.Play("call InitPanelLogic.Invoke_CharacterPanel");
+        // The dialogs go on with a tap when their text is all shown; the fifth starts the run on the tutorial's road.
+        Assert.True(Until(() => { GameSession.Play("frames 30", "call TutorialDialogManager.Invoke_NextAction"); return CameraFocus.GameStartTruly; }, 30));
+        Assert.Equal(PANEL_NAME.MAIN_PANEL, Panel);
+        Assert.Equal(13001, (int)SceneBuilder.m_pIns.m_CurrentRoad.m_ID);   // Tutorial_1 in the road table
+        Assert.True(Until(() => TutorialJump.JumpTutorialFlag));   // the jump step waits for a swipe up
+        GameSession.Play("frames 30");
+        Assert.True(GameUIController.m_pIns.m_PauseGame);
+        GameSession.Play("swipe up");
+        Assert.False(GameUIController.m_pIns.m_PauseGame);
+        Assert.True(Until(() => TutorialSwitchRoad.LeftTutorialFlag));
+        GameSession.Play("swipe left", "frames 10");
+        Assert.True(Runner.x < -1.5f);
+        GameSession.Play("click UI Root/PopPackage/StepBtnPrefab(Clone)", "frames 5");   // the skip button: Invoke_StepTutor
+        Assert.Equal(PANEL_NAME.UPGRADE_PANEL, Panel);
+        GameSession.Start(keepSaves: true);
+        Assert.False(TutorialManager.m_pIns.m_Enable);
+    }
+
+    [Fact]
+    public void TheOptionsSwitchAndSaveTheSettingsAndAboutOpensAndCloses()
+    {
+        GameSession.Start();
+        GameSession.Start(keepSaves: true);   // a later start: music, sound and tutorial off unless saved on
+        Assert.False(GameRunningData.m_pIns.GameConfigInfo.MusicState);
+        GameSession.Play("call InitPanelLogic.Invoke_OptionsPanel", "frames 5", "call OptionPanelLogic.Invoke_EnableMusic",
+            "call OptionPanelLogic.Invoke_EnableTutorial", "call SettingPanelLogic.Invoke_SetSoundState true", "call OptionPanelLogic.Invoke_About");
+        Assert.Equal(1f, AudioManager.m_pIns.m_MusicVolume);
+        Assert.True(TutorialManager.m_pIns.m_Enable);
+        Assert.True(OptionPanelLogic.m_pIns.About_Obj.activeSelf);
+        GameSession.Play("call OptionPanelLogic.Invoke_CloseAout");
+        Assert.True(OptionPanelLogic.m_pIns.SystemSettings_Obj.activeSelf && !OptionPanelLogic.m_pIns.About_Obj.activeSelf);
+        GameSession.Start(keepSaves: true);
+        SimpleGameConfigBase config = GameRunningData.m_pIns.GameConfigInfo;
+        Assert.True(config.MusicState && config.SoundState && config.TutorialState);
+    }
+
+    [Fact]
+    public void TheMusicPlaysAtTheMenuAndARunStartAndFollowsTheMusicSwitch()
+    {
+        GameSession.Start();
+        MusicController music = MusicController.m_pIns;
+        AudioSource menu = music.GetComponent<AudioSource>();
+        Assert.True(menu.isPlaying);
+        Assert.Equal(1f, menu.volume);   // a new game has its music on
+        GameSession.Play("call InitPanelLogic.Invoke_OptionsPanel", "frames 5", "call OptionPanelLogic.Invoke_EnableMusic",
+            "call OptionPanelLogic.Invoke_EnableTutorial");
+        Assert.Equal(0f, menu.volume);
+        GameSession.Play("key Escape", "frames 5");
+        Run();
+        Assert.False(menu.isPlaying);
+        Assert.True(music.m_audioSource[1].isPlaying);   // tune 2, the run's
+        Assert.Equal(0f, music.m_audioSource[1].volume);
+    }
+
+    [Fact]
+    public void InRunItemsAreUsedFromStockAndAnEmptyStockOpensTheirShop()
+    {
+        StartRun();
+        ItemClassManager.m_pIns.GetItem(GameLogicNew.ItemLogic.ItemType.IPDash, 1, false);
+        ItemClassManager.m_pIns.GetItem(GameLogicNew.ItemLogic.ItemType.IPHealHP, 1, false);
+        GameSession.Play("call MainPanelLogic.Invoke_UseIPDash", "call MainPanelLogic.Invoke_UseIPHealHP", "frames 1");
+        Assert.True(RoleControl.m_pIns.m_bDash);
+        Assert.Equal(0, ItemClassManager.m_pIns.GetItemSurplusNumber(GameLogicNew.ItemLogic.ItemType.IPDash));
+        Assert.Equal(1, ItemClassManager.m_pIns.GetItemSurplusNumber(GameLogicNew.ItemLogic.ItemType.IPHealHP));   // refused at full HP
+        Assert.False(GameUIController.m_pIns.m_PauseGame);
+        GameSession.Play("call MainPanelLogic.Invoke_UseIPShield");
+        Assert.False(RoleRunLogic.m_pIns.BeInShield);
+        Assert.True(GameUIController.m_pIns.m_PauseGame && MainPanelLogic.m_pIns.buyItem);   // none left: the shop opens
+    }
+}

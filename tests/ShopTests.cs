@@ -1,0 +1,182 @@
+// The shop, packages and purchases (issue 14): buying through PayManager, PGIAPManager and the phone plug-in's
+// stand-in, which answers unpaid; only these tests' own calls set it to answer paid.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using Xunit;
+
+public class ShopTests
+{
+    static int Currency(CURRENCY_TYPE type) { return (int)GameRunningData.m_pIns.CurrencyInfoMap[type].CurrencyValue; }
+
+    static bool Shown(MonoBehaviour tip) { return tip.gameObject.activeInHierarchy; }
+
+    /// <summary>A game after its first start (which has the tutorial), on its init panel.</summary>
+    static void SecondStart()
+    {
+        GameSession.Start();
+        GameSession.Start(keepSaves: true);
+    }
+
+    /// <summary>The game's server stand-in on a free port, its channel settings turning the package tips on.</summary>
+    sealed class PackageTipsServer : IDisposable
+    {
+        readonly Process m_Server;
+
+        public PackageTipsServer()
+        {
+            string project = Path.GetFullPath("../../../../stubs/GameServer"), dll = Path.Combine(project, "bin/Debug/net10.0/GameServer.dll");
+            if (!File.Exists(dll)) Process.Start("dotnet", "build -v:q \"" + project + "\"").WaitForExit();
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            string state = Path.Combine(Path.GetTempPath(), "shop-tests-server.json");
+            File.WriteAllText(state, "{\"channel\": {\"IDG\": \"YOUR_IDG\", \"CHANNEL_ID\": \"QPay\", \"CHANNEL_NAME\": \"default\", \"VERSION_CODE\": \"16\", "
+                + "\"ENABLE_UPDATE\": \"0\", \"URL_DOWNLOAD\": \"\", \"ENABLE_AD\": \"0\", \"ENABLE_SECOND_IAP\": \"1\", \"ENABLE_SHARE\": \"0\", "
+                + "\"ENABLE_IAP_TIP\": \"1\", \"ENABLE_PAY_CHANNEL\": \"0\"}}");
+            m_Server = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" " + port + " \"" + state + "\"") { RedirectStandardOutput = true });
+            m_Server.StandardOutput.ReadLine();
+            m_Server.StandardOutput.BaseStream.CopyToAsync(Stream.Null);
+            Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("GAME_SERVER", null);
+            m_Server.Kill();
+        }
+    }
+
+    [Fact]
+    public void BuyingCoinsFailsUnpaidAndGivesThemOnceWhenPaid()
+    {
+        GameSession.Start();
+        int gold = Currency(CURRENCY_TYPE.GOLD);
+        GameSession.Play("call PayManager.Invoke_BuyCoin2");
+        Assert.True(Shown(PopPackageLogic.m_pIns.buyingTipObj));
+        GameSession.Play("frames 2");
+        Assert.False(Shown(PopPackageLogic.m_pIns.buyingTipObj));
+        Assert.True(Shown(PopPackageLogic.m_pIns.failureBuyTipObj));
+        Assert.Equal(gold, Currency(CURRENCY_TYPE.GOLD));
+
+        AndroidJavaObject.AnswerPaid = true;
+        GameSession.Play("call FailureBuyTip.Invoke_CloseFailureBuy", "call PayManager.Invoke_BuyCoin2", "frames 5");
+        Assert.Equal(gold + 18000, Currency(CURRENCY_TYPE.GOLD));
+        Assert.True(Shown(PopPackageLogic.m_pIns.successPayTipObj));
+        Assert.Equal("金币X18000", PopPackageLogic.m_pIns.successPayTipObj.SuccessIntroduce.text);
+        Assert.True(PopPackageLogic.m_pIns.successPayTipObj.Pic_Gold[1].activeSelf);
+    }
+
+    [Fact]
+    public void TheSuperPackageOpensOnTheWayToPKAndItsBuyButtonBuysIt()
+    {
+        using (new PackageTipsServer())
+        {
+            GameSession.Start();
+            GameSession.Play("frames 30", "call InitPanelLogic.Invoke_ShowPK", "frames 5");
+            SuperPackageTip tip = PopPackageLogic.m_pIns.superPackageTipObj;
+            Assert.True(Shown(tip));
+            int gold = Currency(CURRENCY_TYPE.GOLD);
+            GameSession.Play("call SuperPackageTip.Invoke_BuySuperPackage", "frames 2");
+            Assert.True(Shown(PopPackageLogic.m_pIns.failureBuyTipObj));
+            Assert.Equal(gold, Currency(CURRENCY_TYPE.GOLD));
+
+            AndroidJavaObject.AnswerPaid = true;
+            GameSession.Play("call SuperPackageTip.Invoke_BuySuperPackage", "frames 2");
+            Assert.Equal(gold + 45000, Currency(CURRENCY_TYPE.GOLD));
+            Assert.True(tip.SuperPackageGet[1].activeSelf);
+            Assert.Equal(1, LocalInfoLogic.m_pIns.GetInt("HaveBuySuperPackageOnce", 0));
+            GameSession.Play("call SuperPackageTip.Invoke_CloseSuperPackage");
+            Assert.False(Shown(tip));
+        }
+    }
+
+    [Fact]
+    public void AddCoinAndAddCandyOpenTheShopOnTheirTabs()
+    {
+        SecondStart();
+        GameSession.Play("call InitPanelLogic.Invoke_CharacterPanel", "call DailyLogPanel.Invoke_CloseDailyLog", "call InitPanelLogic.Invoke_CharacterPanel",
+            "call CharacterPanelLogic.Invoke_AddCoin", "frames 5");
+        Assert.Equal(PANEL_NAME.POWERUPS_PANEL, UILogic.m_pIns.CurPanelName);
+        Assert.True(PowerupsPanelLogic.m_pIns.OptionItems[(int)OptionItem.Gold].activeSelf);
+        GameSession.Play("call PowerupsPanelLogic.Invoke_AddCandy");
+        Assert.True(PowerupsPanelLogic.m_pIns.OptionItems[(int)OptionItem.Candy].activeSelf);
+        Assert.False(PowerupsPanelLogic.m_pIns.OptionItems[(int)OptionItem.Gold].activeSelf);
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<FirstBuyGemDoubleTip>());
+        GameSession.Play("call PowerupsPanelLogic.Invoke_Return", "frames 5");
+        Assert.Equal(PANEL_NAME.CHARACTER_PANEL, UILogic.m_pIns.CurPanelName);
+    }
+
+    [Fact]
+    public void TooLittleGoldOffersTheSmallestCoinPackThatCoversIt()
+    {
+        GameSession.Start();
+        GameSession.Play("call InitPanelLogic.Invoke_ShopButton", "call PowerupsPanelLogic.Invoke_UpgradICPMagnet");
+        NeedMoreCoinCandyTip tip = PopPackageLogic.m_pIns.needMoreCoinCandyTipObj;
+        Assert.True(Shown(tip));
+        Assert.Equal("3000", tip.NeedNumber.text);
+        GameSession.Play("call NeedMoreCoinCandyTip.Invoke_GetMoreCoinCandyNO", "frames 2");
+        Assert.False(Shown(tip));
+
+        AndroidJavaObject.AnswerPaid = true;
+        GameSession.Play("call PowerupsPanelLogic.Invoke_UpgradICPMagnet", "call NeedMoreCoinCandyTip.Invoke_GetMoreCoinCandyYES", "frames 2");
+        Assert.Equal(3000, Currency(CURRENCY_TYPE.GOLD));
+
+        // Past the biggest pack, the 45000 coins sold at 4 yuan.
+        PopPackageLogic.m_pIns.ShowNeedMoreCoinCandy(CURRENCY_TYPE.GOLD, 50000);
+        Assert.Equal("45000", tip.NeedNumber.text);
+        Assert.Equal("￥4.00", tip.text_Money.text);
+    }
+
+    [Fact]
+    public void OnlyTheFirstCandyPurchaseIsDoubled()
+    {
+        GameSession.Start();
+        AndroidJavaObject.AnswerPaid = true;
+        GameSession.Play("call PayManager.Invoke_BuyCandy1", "frames 2", "call SuccessPayTip.Invoke_CloseSuccessBuy", "call PayManager.Invoke_BuyCandy1", "frames 2");
+        Assert.Equal(30, Currency(CURRENCY_TYPE.GEM));
+        Assert.Equal("棒棒糖X10", PopPackageLogic.m_pIns.successPayTipObj.SuccessIntroduce.text);
+    }
+
+    [Fact]
+    public void TheMonthPassIsBoughtOnceAndPaysOutAtEachDailyClaim()
+    {
+        GameSession.Start();
+        AndroidJavaObject.AnswerPaid = true;
+        GameSession.Play("call InitPanelLogic.Invoke_ShopButton", "call PowerupsPanelLogic.Invoke_BuyMonthPackageBtn", "frames 2");
+        Assert.True(Shown(PopPackageLogic.m_pIns.monthPackageTodayTipObj));
+        Assert.Equal(0, Currency(CURRENCY_TYPE.GOLD));
+        GameSession.Play("call MonthPackageTodayTip.Invoke_CloseMonthPackageToday");
+        Assert.Equal(30000, Currency(CURRENCY_TYPE.GOLD));
+        Assert.Equal(100, Currency(CURRENCY_TYPE.GEM));
+        Assert.Equal(2, LocalInfoLogic.m_pIns.GetInt("GetMonthPackageallDay", 1));
+
+        GameSession.Play("call PowerupsPanelLogic.Invoke_BuyMonthPackageBtn");
+        Assert.False(Shown(PopPackageLogic.m_pIns.buyingTipObj));
+    }
+
+    [Fact]
+    public void FinishedRunsOfferTheFreePackageThenTheSpecialOffer()
+    {
+        using (new PackageTipsServer())
+        {
+            SecondStart();
+            GameSession.Play("frames 30", "call PopPackageLogic.FinishPanelPopPackage", "call PopPackageLogic.FinishPanelClickPackage");
+            FreePackageTip free = PopPackageLogic.m_pIns.freePackageTipObj;
+            Assert.True(Shown(free));
+            GameSession.Play("call FreePackageTip.Invoke_BuyFreePackage");
+            Assert.Equal(1, ItemClassManager.m_pIns.GetItemSurplusNumber(GameLogicNew.ItemLogic.ItemType.IPDash));
+            Assert.True(free.FreePackageGet[1].activeSelf);
+            GameSession.Play("call FreePackageTip.Invoke_CloseFreePackage");
+            Assert.False(Shown(free));
+            Assert.True(free.FreePackageGet[0].activeSelf);
+
+            GameSession.Play("call PopPackageLogic.FinishPanelPopPackage", "call PopPackageLogic.FinishPanelClickPackage");
+            Assert.True(Shown(PopPackageLogic.m_pIns.specialOfferPackageTipObj));
+        }
+    }
+}
