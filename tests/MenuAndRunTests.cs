@@ -57,6 +57,7 @@ public class MenuAndRunTests
     [Fact]
     public void ARunTakesSwipesAndCoinsEndsAtAnObstacleAndItsFinishIsSaved()
     {
+        UnityEngine.Random.seed = 1;   // the same roads each time
         StartRun();
         GameSession.Play("swipe left", "frames 10");
         Assert.Equal(-2f, Runner.x, 1);
