@@ -43,6 +43,8 @@ public static class GameHost
     {
         Engine.Reset();
         ForgetStatics();
+        // The project's script execution order: the saves are loaded (GameRunningData.Start) before other scripts start.
+        Engine.ExecutionOrder[typeof(GameRunningData)] = -1;
         s_Scene.Clear();
         GameObject uiRoot = Build("UI Root", typeof(UILogic));
         GameObject popPackage = Build("PopPackage", typeof(PopPackageLogic));

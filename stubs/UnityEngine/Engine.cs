@@ -14,6 +14,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 
@@ -52,6 +53,9 @@ namespace UnityEngine
             set { s_ResourcesRoot = value; }
         }
 
+        /// <summary>The project's script execution order: scripts of a lower number start and update first (0 unless set).</summary>
+        public static readonly Dictionary<Type, int> ExecutionOrder = new Dictionary<Type, int>();
+
         public static void Frame()
         {
             WWW.WaitPending(FrameTime);
@@ -64,7 +68,7 @@ namespace UnityEngine
                 if (go != null) go.SendMessage(m[1], m[2]);
                 else Debug.LogWarning("UnitySendMessage: no object " + m[0]);
             }
-            MonoBehaviour[] scripts = s_Live.ToArray();
+            MonoBehaviour[] scripts = s_Live.OrderBy(mb => ExecutionOrder.TryGetValue(mb.GetType(), out int order) ? order : 0).ToArray();
             foreach (MonoBehaviour mb in scripts)
                 if (mb.m_Live && !mb.m_Started) { mb.m_Started = true; CallMagic(mb, "Start"); }
             foreach (MonoBehaviour mb in scripts)
