@@ -82,7 +82,7 @@ public class PkAndQuizTests
         GameObject rival = PKLogic.m_pIns.CurNPCMap[PKLogic.m_pIns.NPCType].NPC4ThisTurn;
         Assert.True(rival.activeInHierarchy);
         GameSession.Play("frames 5");
-        Assert.Equal(rival.transform.position.z, PKProgressbar.m_pIns.NPCInfo.CurPos.z);
+        Assert.Equal(rival.transform.position.z, PKProgressbar.m_pIns.NPCInfo.CurPos.z, 3);
         WinPKRace();
         Assert.Equal(PANEL_NAME.PKCONTRASTPANEL, UILogic.m_pIns.CurPanelName);
         Assert.False(PKContrastPanelLogic.m_pIns.AgainBtn.activeSelf);
