@@ -1,13 +1,14 @@
 // The start: what Unity and the player's fingers do for the game, and nothing more.
 //   GameHost.Start()        starts the game as a new process would (its static values as it first had them, the
-//                           last start's static instances and events forgotten) and loads the scene Unity would load: the "UI Root" object (UILogic) with its "PopPackage"
-//                           child (PopPackageLogic), and one object for each scene singleton of the game: each
-//                           MonoBehaviour that keeps a static instance of itself (m_pIns, m_pInstance or instance,
-//                           set in its Awake) and that no prefab under Resources/ carries (built from
-//                           Resources/Scene/<class>.prefab where the scene gave it more); and "QBPlugin", the
-//                           object the login plug-in answers (QBLogic, Resources/Scene/QBPlugin.prefab). Every object is built
-//                           inactive with its inspector fields filled, then all are activated: each Awake sees
-//                           its fields, and every Awake comes before the first Start.
+//                           last start's static instances and events forgotten) and loads the scene Unity would
+//                           load: the "UI Root" object (UILogic) with its "PopPackage" child (PopPackageLogic),
+//                           and one object for each scene singleton of the game: each MonoBehaviour that keeps a
+//                           static instance of itself (m_pIns, m_pInstance or instance, set in its Awake) and
+//                           that no prefab under Resources/ carries (built from Resources/Scene/<class>.prefab
+//                           where the scene gave it more); and "QBPlugin", the object the login plug-in answers
+//                           (QBLogic, Resources/Scene/QBPlugin.prefab). Every object is built inactive with its
+//                           inspector fields filled, then all are activated: each Awake sees its fields, and
+//                           every Awake comes before the first Start.
 //   GameHost.Run(line)      does one command and returns what the host shows (the game's log goes to standard
 //                           output through Debug.Log); a blank line or one starting with # does nothing:
 //     frames N                  runs N frames of 1/30 s
@@ -18,8 +19,8 @@
 //     swipe left|right|up|down  a one-finger swipe across the middle of the screen (and runs its three frames)
 //     labels                    the path and text of every active UILabel: the screen, as text
 //     quit                      ends the program (Engine.QuitRequested)
+// As in Unity, an exception in what a call or a click runs is logged (Engine.Call) and the game goes on.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -38,6 +39,7 @@ public static class GameHost
         { "left", Vector2.left }, { "right", Vector2.right }, { "up", Vector2.up }, { "down", Vector2.down },
     };
     static readonly List<GameObject> s_Scene = new List<GameObject>();
+    const BindingFlags Statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
     public static void Start()
     {
@@ -64,16 +66,15 @@ public static class GameHost
 
     static void ForgetStatics()
     {
-        const BindingFlags statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         Type[] types = typeof(UILogic).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters).ToArray();
-        FieldInfo[] fields = types.SelectMany(t => t.GetFields(statics)).Where(f => !f.IsLiteral && !f.IsInitOnly).ToArray();
+        FieldInfo[] fields = types.SelectMany(t => t.GetFields(Statics)).Where(f => !f.IsLiteral && !f.IsInitOnly).ToArray();
         if (s_FirstStatics == null)
             s_FirstStatics = fields.Where(f => f.FieldType.IsValueType || f.FieldType == typeof(string)).ToDictionary(f => f, f => f.GetValue(null));
         foreach (FieldInfo f in fields)
             if (s_FirstStatics.TryGetValue(f, out object first)) f.SetValue(null, first);
             else if (f.FieldType == f.DeclaringType || typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
         foreach (Type t in types.Where(t => t.IsClass && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null))
-            typeof(Singleton<>).MakeGenericType(t).GetField("_instance", statics).SetValue(null, null);
+            typeof(Singleton<>).MakeGenericType(t).GetField("_instance", Statics).SetValue(null, null);
     }
 
     static GameObject Build(string name, params Type[] components)
@@ -100,10 +101,9 @@ public static class GameHost
         HashSet<string> onPrefabs = new HashSet<string>(Directory.EnumerateFiles(Engine.ResourcesRoot, "*.prefab", SearchOption.AllDirectories)
             .SelectMany(file => File.ReadLines(file).Where(line => !line.TrimStart().StartsWith("#")).SelectMany(line => line.Split(' ', ':', '\t'))
                 .Where(word => Path.GetFileName(Path.GetDirectoryName(file)) != "Scene" || word != Path.GetFileNameWithoutExtension(file))));
-        const BindingFlags statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         return typeof(UILogic).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(MonoBehaviour)) && !t.IsAbstract && !t.ContainsGenericParameters
             && !onPrefabs.Contains(t.Name) && !onPrefabs.Contains(t.FullName)
-            && new[] { "m_pIns", "m_pInstance", "instance" }.Any(n => t.GetField(n, statics)?.FieldType == t || t.GetProperty(n, statics)?.PropertyType == t));
+            && new[] { "m_pIns", "m_pInstance", "instance" }.Any(n => t.GetField(n, Statics)?.FieldType == t || t.GetProperty(n, Statics)?.PropertyType == t));
     }
 
     public static string Run(string commandLine)
@@ -118,7 +118,9 @@ public static class GameHost
             case "click":
                 GameObject target = GameObject.Find(rest);
                 NGUIButton button = target == null ? null : target.GetComponent<NGUIButton>();
-                return button == null ? "no button at " + rest : Logged(button.OnClick);
+                if (button == null) return "no button at " + rest;
+                Engine.Call(button, typeof(NGUIButton).GetMethod("OnClick"), null);
+                return "";
             case "key":
                 Input.FeedKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
                 Frames(1);
@@ -149,14 +151,7 @@ public static class GameHost
             .FirstOrDefault(m => m.Name == words[0].Substring(dot + 1) && m.GetParameters().Length == arity);
         if (method == null) return "no method " + words[0] + " with " + arity + " parameter(s)";
         object[] args = arity == 0 ? null : new[] { ToParameter(words[1].Trim(), method.GetParameters()[0].ParameterType) };
-        return Logged(() => { if (method.Invoke(live, args) is IEnumerator routine) ((MonoBehaviour)live).StartCoroutine(routine); });
-    }
-
-    // As in Unity, an exception in what a touch or a button runs is logged and the game goes on.
-    static string Logged(Action action)
-    {
-        try { action(); }
-        catch (Exception e) { Debug.LogException(e is TargetInvocationException && e.InnerException != null ? e.InnerException : e); }
+        Engine.Call(live, method, args);
         return "";
     }
 
@@ -173,8 +168,8 @@ public static class GameHost
         d *= Screen.height / 3f;
         Vector2 p = new Vector2(Screen.width / 2f, Screen.height / 2f);
         Input.FeedTouches(new Touch { phase = TouchPhase.Began, position = p });
-        Input.FeedTouches(new Touch { phase = TouchPhase.Moved, position = p + d / 2f, deltaPosition = d / 2f, deltaTime = Engine.FrameTime });
-        Input.FeedTouches(new Touch { phase = TouchPhase.Ended, position = p + d, deltaPosition = d / 2f, deltaTime = Engine.FrameTime });
+        Input.FeedTouches(new Touch { phase = TouchPhase.Moved, position = p + d / 2f });
+        Input.FeedTouches(new Touch { phase = TouchPhase.Ended, position = p + d });
         Frames(3);
         return "";
     }

@@ -4,13 +4,6 @@
 /// </summary>
 public class AddupAward
 {
-    public AddupAward(int _gem, ChipInfo _chipInfo, BoxType _boxType)
-    {
-        this.Gem = _gem;
-        this.ChipObj = _chipInfo;
-        this.BType = _boxType;
-    }
-
     public int Gem { get; private set; }
 
     public ChipInfo ChipObj { get; private set; }

@@ -5,14 +5,12 @@ using UnityEngine;
 /// </summary>
 public class BounceTrick : MonoBehaviour
 {
-    public BounceType BType;
     public float ZSpeed;
     public float YHeight;
     public float SpeedFactor;
 
     public void Init(BounceInfo _info)
     {
-        BType = _info.BType;
         ZSpeed = _info.ZSpeed;
         YHeight = _info.YHeight;
         SpeedFactor = _info.SpeedFactor;

@@ -136,12 +136,7 @@ public class CurStatistics : StatisticsInfoBase
         HP = _hp;
         if (!_isRevive)
         {
-            Gold = 0;
-            Gem = 0;
-            Score = 0;
-            Length = 0;
-            MonsterKill = 0;
-            ReviveCount = 0;
+            Reset();
             LotteryCoinCount = 0;
             Progress = 0;
             Multiple = 1;

@@ -51,15 +51,17 @@ public class HPTipManager : MonoBehaviour
     {
         _label.SetText(_txt);
         _label.gameObject.SetActive(true);
-        follow(_label);
+        FollowWorldPos(_label.transform, worldTrans.position);
     }
 
-    // 把头顶挂点的屏幕位置换到界面摄像机下
-    private void follow(UILabel _label)
+    /// <summary>
+    /// 把头顶挂点的屏幕位置换到界面摄像机下（对手头顶的血条也这样跟随）
+    /// </summary>
+    public static void FollowWorldPos(Transform _uiTrans, Vector3 _worldPos)
     {
-        Vector3 viewPos = CameraController.m_pIns.MainCamera.WorldToViewportPoint(worldTrans.position);
+        Vector3 viewPos = CameraController.m_pIns.MainCamera.WorldToViewportPoint(_worldPos);
         Vector3 uiPos = CameraController.m_pIns.UICamera.ViewportToWorldPoint(viewPos);
-        _label.transform.position = new Vector3(uiPos.x, uiPos.y, _label.transform.position.z);
+        _uiTrans.position = new Vector3(uiPos.x, uiPos.y, _uiTrans.position.z);
     }
 
     // 计时结束时隐藏，未结束时跟随
@@ -72,7 +74,7 @@ public class HPTipManager : MonoBehaviour
         }
         else
         {
-            follow(_label);
+            FollowWorldPos(_label.transform, worldTrans.position);
         }
         return _timer;
     }

@@ -34,8 +34,7 @@ public class ItemConfig
             for (int j = 0; j < levelLst.Count; j++)
             {
                 XmlElement levelEle = (XmlElement)levelLst[j];
-                ItemInfoAdvance info = new ItemInfoAdvance(itemType,
-                    itemEle.GetAttributeValue("Name", string.Empty),
+                ItemInfoAdvance info = new ItemInfoAdvance(itemEle.GetAttributeValue("Name", string.Empty),
                     itemEle.GetAttributeValue("Desc", string.Empty),
                     itemEle.GetAttributeValue("MC", "0"),
                     levelEle.GetAttributeValue("LV", string.Empty),

@@ -6,13 +6,10 @@ using System.Collections.Generic;
 /// </summary>
 public class CollectedItemInfo
 {
-    public CollectedItemInfo(StudyItemType _itemType, int _itemCount)
+    public CollectedItemInfo(int _itemCount)
     {
-        this.ItemType = _itemType;
         this.ItemCount = _itemCount;
     }
-
-    public StudyItemType ItemType { get; private set; }
 
     public Int ItemCount { get; set; }
 }
@@ -29,8 +26,8 @@ public class ItemCollectionManager : GameLogicNew.PKItemCollectionManager
         PersistantCollectionMap = new Dictionary<StudyItemType, CollectedItemInfo>();
         foreach (StudyItemType itemType in Enum.GetValues(typeof(StudyItemType)))
         {
-            PersistantCollectionMap.Add(itemType, new CollectedItemInfo(itemType,
-                LocalInfoLogic.m_pIns.GetInt("Collection_" + itemType, 0)));
+            PersistantCollectionMap.Add(itemType,
+                new CollectedItemInfo(LocalInfoLogic.m_pIns.GetInt("Collection_" + itemType, 0)));
         }
     }
 

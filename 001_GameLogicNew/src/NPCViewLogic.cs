@@ -43,10 +43,7 @@ public class NPCViewLogic : MonoBehaviour
         HPRoot.SetActive(visible);
         if (visible)
         {
-            // 头顶挂点的屏幕位置换到界面摄像机下
-            Vector3 viewPos = CameraController.m_pIns.MainCamera.WorldToViewportPoint(_worldPos);
-            Vector3 uiPos = CameraController.m_pIns.UICamera.ViewportToWorldPoint(viewPos);
-            HPRoot.transform.position = new Vector3(uiPos.x, uiPos.y, HPRoot.transform.position.z);
+            HPTipManager.FollowWorldPos(HPRoot.transform, _worldPos);
         }
     }
 }

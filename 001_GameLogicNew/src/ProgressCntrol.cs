@@ -13,12 +13,9 @@ public class ProgressCntrol
 
     public ProgressCntrol(int _itemType, float _totalCondition)
     {
-        CurItemType = _itemType;
         totalCondition = _totalCondition;
         ProgressManager.m_pIns.Add(this);
     }
-
-    public int CurItemType { get; private set; }
 
     public void AddCondition(float _deltaCondition)
     {

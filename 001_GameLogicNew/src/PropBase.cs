@@ -1,6 +1,6 @@
 /// <summary>
-/// 老虎机道具 (GameRunningData.PropMap, keyed by PROP_TYPE: boost ahead, double coin, double
-/// soul): won on the slot machine, it takes effect for the next run.
+/// 老虎机道具 (PropLogicManager's boost ahead, double coin and double soul, the PROP_TYPE kinds of
+/// GameRunningData.PropMap): won on the slot machine, it takes effect for the next run.
 /// </summary>
 public class PropBase
 {

@@ -7,20 +7,11 @@ public class PropLogicManager : MonoBehaviour
 {
     public static PropLogicManager m_pIns = null;
 
-    public class PropLogic
-    {
-        // 老虎机赢得，下一局生效
-        public bool BuffPropItemFlagBySlot;
+    public PropBase PropBoostAhead = new PropBase();
 
-        // 本局生效中
-        public bool BeInUse;
-    }
+    public PropBase PropDoubleCoin = new PropBase();
 
-    public PropLogic PropBoostAhead = new PropLogic();
-
-    public PropLogic PropDoubleCoin = new PropLogic();
-
-    public PropLogic PropDoubleSoul = new PropLogic();
+    public PropBase PropDoubleSoul = new PropBase();
 
     private bool beInRun;
 
@@ -82,13 +73,13 @@ public class PropLogicManager : MonoBehaviour
         }
     }
 
-    private static void useFlag(PropLogic _prop)
+    private static void useFlag(PropBase _prop)
     {
         _prop.BeInUse = _prop.BuffPropItemFlagBySlot;
         _prop.BuffPropItemFlagBySlot = false;
     }
 
-    private static int doubleDelta(PropLogic _prop, int _last, int _cur)
+    private static int doubleDelta(PropBase _prop, int _last, int _cur)
     {
         if (_prop.BeInUse && _cur > _last && UILogic.m_pIns.CurPanelName == PANEL_NAME.MAIN_PANEL)
         {

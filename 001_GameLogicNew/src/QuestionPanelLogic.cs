@@ -236,15 +236,4 @@ public class QuestionPanelLogic : MonoBehaviour
         ChangeQuestionStateShow(QuestionState.REGULATION);
         UpdateRemainChance();
     }
-
-    public void Invoke_Return()
-    {
-        if (Singleton<QuestionLogic>.Instance.BoxAnimPlaying)
-            return;
-        if (CurQuestionState == QuestionState.ANSWER)
-        {
-            Invoke_ReturnYesForUILogic();
-        }
-        UILogic.m_pIns.BringLastPanelIn();
-    }
 }

@@ -63,8 +63,7 @@ public class SceneBuilder4Plane
     /// </summary>
     public void Reset()
     {
-        m_bColliderActive = true;
-        setCollider();
+        ActiveCollider();
     }
 
     public void ActiveCollider()

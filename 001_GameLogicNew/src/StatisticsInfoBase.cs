@@ -77,6 +77,19 @@ public class StatisticsInfoBase
     }
 
     /// <summary>
+    /// Clears the counters; fever is left as it is.
+    /// </summary>
+    public void Reset()
+    {
+        Gold = 0;
+        Gem = 0;
+        Score = 0;
+        Length = 0;
+        MonsterKill = 0;
+        ReviveCount = 0;
+    }
+
+    /// <summary>
     /// Fever is kept between 0 and Common.MAX_FEVER.
     /// </summary>
     public void SetFever(int _fever)

@@ -1,8 +1,8 @@
-// Stand-in for the game's HTTP server (server time, channel info, activity info, mail and rank systems, redeem
-// codes, login and purchase callbacks): an HttpListener on 127.0.0.1 that answers from a JSON state file, in the
-// text shapes the game's code parses ("DATE:<time>", "Info|<payload>"). It routes by the last segment of the path,
-// so every version/database prefix of the game's addresses lands here, and reads its fields from the query and the
-// form (names case-insensitive). Every change is saved to the state file at once. It contacts no other address.
+// Stand-in for the game's HTTP server (server time, channel info, activity info, mail system, redeem codes,
+// login callback): an HttpListener on 127.0.0.1 that answers from a JSON state file, in the text shapes the
+// game's code parses ("DATE:<time>", "Info|<payload>"). It routes by the last segment of the path, so every
+// version/database prefix of the game's addresses lands here, and reads its fields from the query and the form
+// (names case-insensitive). Every change is saved to the state file at once. It contacts no other address.
 // Start: dotnet run --project stubs/GameServer -- [port, 8089] [state file, server-state.json]
 using System;
 using System.Collections.Specialized;
@@ -108,8 +108,6 @@ static class GameServer
             }
             case "mail_system.php":
                 return MailSystem(f["opc"], f["uid"] ?? string.Empty, f["mailid"] ?? string.Empty);
-            case "rank_system.php":
-                return RankSystem(f["opc"], f["uid"] ?? string.Empty, f);
             case "redeem_code.php":
             {
                 // PopPackageLogic: a known, unused code answers "Info|<type:count;...>" and is used up; an unknown
@@ -125,14 +123,6 @@ static class GameServer
                 s_State["players"][f["user_id"] ?? string.Empty] = f["user_name"] ?? string.Empty;
                 Save();
                 return "Info|ok";
-            case "ios_purchase_result.php":
-            {
-                JsonObject purchase = new JsonObject { ["TIME"] = Now() };
-                foreach (string key in f.AllKeys) purchase[key ?? string.Empty] = f[key];
-                s_State["purchases"].AsArray().Add(purchase);
-                Save();
-                return "Info|ok";
-            }
         }
         return null;
     }
@@ -192,43 +182,7 @@ static class GameServer
         return removed;
     }
 
-    /// <summary>ServerLogic.OPC 400 RANK_LST, 401 UPDATE_RANKINFO (uid, name, score, icon), 402 GET_RANKINFO (uid).</summary>
-    static string RankSystem(string opc, string uid, NameValueCollection f)
-    {
-        JsonArray rows = s_State["rank"].AsArray();
-        if (opc == "401")
-        {
-            JsonNode row = rows.FirstOrDefault(r => (string)r["UID"] == uid);
-            if (row == null)
-            {
-                row = new JsonObject { ["UID"] = uid, ["NAME"] = uid, ["ICON_NAME"] = "Head_Son", ["SCORE"] = 0 };
-                rows.Add(row);
-            }
-            if (f["name"] != null) row["NAME"] = f["name"];
-            if (f["icon"] != null) row["ICON_NAME"] = f["icon"];
-            row["SCORE"] = Math.Max((int)row["SCORE"], int.Parse(f["score"] ?? "0"));
-            Save();
-        }
-        // Rows by score, best first, each with its 1-based RANK.
-        JsonNode[] ranked = rows.OrderByDescending(r => (int)r["SCORE"]).Select((r, i) =>
-        {
-            JsonObject copy = r.DeepClone().AsObject();
-            copy["RANK"] = i + 1;
-            return (JsonNode)copy;
-        }).ToArray();
-        switch (opc)
-        {
-            case "400":
-                return "Info|" + Json(new JsonObject { ["rank"] = new JsonArray(ranked) });
-            case "401":
-            case "402":
-                JsonNode mine = ranked.FirstOrDefault(r => (string)r["UID"] == uid);
-                return "Info|" + (mine == null ? "-1" : Json(mine));
-        }
-        return "Error|unknown opc " + opc;
-    }
-
-    /// <summary>The state a new file starts with: mails for every player, redeem codes, rank rows, activities
+    /// <summary>The state a new file starts with: mails for every player, redeem codes, activities
     /// (a flash award running for a week from now, weekend and Wednesday-evening weekly ones) and channel info.</summary>
     static JsonObject DefaultState()
     {
@@ -248,15 +202,7 @@ static class GameServer
             "DASH3": { "AWARD": "100:3;", "USED_BY": null },
             "LANTERNS": { "AWARD": "4000:210;", "USED_BY": null }
           },
-          "rank": [
-            { "UID": "npc1", "NAME": "Runner One", "ICON_NAME": "Head_Son", "SCORE": 1000000 },
-            { "UID": "npc2", "NAME": "Runner Two", "ICON_NAME": "Head_Candy", "SCORE": 500000 },
-            { "UID": "npc3", "NAME": "Runner Three", "ICON_NAME": "Head_Teacher", "SCORE": 200000 },
-            { "UID": "npc4", "NAME": "Runner Four", "ICON_NAME": "Head_Hero", "SCORE": 50000 },
-            { "UID": "npc5", "NAME": "Runner Five", "ICON_NAME": "Head_Ming", "SCORE": 10000 }
-          ],
           "players": {},
-          "purchases": [],
           "activity": {
             "SuperRole": [ { "START_DATE": "{{now.ToString("yyyy-MM-dd")}}", "FINISH_DATE": "{{now.AddDays(7).ToString("yyyy-MM-dd")}}" } ],
             "Weekly": [

@@ -59,13 +59,10 @@ public class UIScrollView : MonoBehaviour
 	public NGUIProgressBar verticalScrollBar;
 }
 
-/// <summary>Lays its children out in cells of cellWidth x cellHeight, maxPerLine to a line (0: one line),
+/// <summary>Lays its children out in rows of cells of cellWidth x cellHeight, maxPerLine to a row (0: one row),
 /// on Start and whenever repositionNow is set (or the grid is enabled again).</summary>
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
-
-	public Arrangement arrangement = Arrangement.Horizontal;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
 	public int maxPerLine = 0;
@@ -89,10 +86,7 @@ public class UIGrid : MonoBehaviour
 		{
 			Transform t = transform.GetChild(i);
 			if (hideInactive && !t.gameObject.activeSelf) continue;
-			float z = t.localPosition.z;
-			t.localPosition = arrangement == Arrangement.Horizontal
-				? new Vector3(cellWidth * x, -cellHeight * y, z)
-				: new Vector3(cellWidth * y, -cellHeight * x, z);
+			t.localPosition = new Vector3(cellWidth * x, -cellHeight * y, t.localPosition.z);
 			if (++x >= maxPerLine && maxPerLine > 0)
 			{
 				x = 0;

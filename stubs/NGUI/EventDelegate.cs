@@ -67,12 +67,6 @@ public class EventDelegate
 		list.Add(del);
 		return del;
 	}
-
-	public static bool Remove(List<EventDelegate> list, Callback callback)
-	{
-		if (list == null) return false;
-		return list.RemoveAll(d => d != null && d.Matches(callback)) > 0;
-	}
 }
 
 /// <summary>Lets a delegate list be set in place: <c>tween.onFinished.Set(() => ...)</c> is EventDelegate.Set.</summary>

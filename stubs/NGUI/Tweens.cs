@@ -70,18 +70,9 @@ public class TweenScale : UITweener
 	}
 }
 
-/// <summary>Plays the tweens on its object when the object is clicked, while enabled (a disabled one is how
-/// the game stops a click from playing them).</summary>
+/// <summary>In NGUI, plays the tweens of its object when the object is clicked, unless disabled (which is how
+/// the game stops a click from playing them). No click message reaches it here (the host's click runs a
+/// button's onClick), so it has only its enabled flag.</summary>
 public class UIPlayTween : MonoBehaviour
 {
-	void OnClick()
-	{
-		if (enabled) Play(true);
-	}
-
-	public void Play(bool forward)
-	{
-		foreach (UITweener tw in GetComponents<UITweener>())
-			tw.Play(forward);
-	}
 }

@@ -60,11 +60,6 @@ public class UIWidget : MonoBehaviour
 	}
 
 	/// <summary>Anchors the widget to the target, offsets all zero: it takes the target's place (and size, if a widget).</summary>
-	public void SetAnchor(GameObject go)
-	{
-		if (go != null) SetAnchor(go.transform);
-	}
-
 	public void SetAnchor(Transform t)
 	{
 		if (t == null) return;

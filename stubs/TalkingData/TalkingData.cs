@@ -20,10 +20,7 @@ public static class TalkingDataGA
 
 	public static void OnEvent(string actionId, Dictionary<string, string> parameters)
 	{
-		List<string> pairs = new List<string>();
-		if (parameters != null)
-			foreach (KeyValuePair<string, string> kv in parameters) pairs.Add(kv.Key + "=" + kv.Value);
-		Debug.Log("[TalkingData] event " + actionId + " {" + string.Join(", ", pairs) + "}");
+		Debug.Log("[TalkingData] event " + actionId + " " + Umeng.Analytics.Describe(parameters));
 	}
 }
 
@@ -31,7 +28,6 @@ public static class TalkingDataGA
 public class TDGAAccount
 {
 	public string accountId;
-	public AccountType accountType;
 
 	public static TDGAAccount SetAccount(string accountId)
 	{
@@ -39,11 +35,7 @@ public class TDGAAccount
 		return new TDGAAccount { accountId = accountId };
 	}
 
-	public void SetAccountType(AccountType type)
-	{
-		accountType = type;
-		Debug.Log("[TalkingData] account " + accountId + " type " + type);
-	}
+	public void SetAccountType(AccountType type) { Debug.Log("[TalkingData] account " + accountId + " type " + type); }
 }
 
 public static class TDGAVirtualCurrency

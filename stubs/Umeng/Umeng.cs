@@ -10,8 +10,6 @@ namespace Umeng
 		public static string AppKey { get; private set; }
 		public static string ChannelId { get; private set; }
 
-		static bool s_logEnabled;
-
 		public static void StartWithAppKeyAndChannelId(string appKey, string channelId)
 		{
 			AppKey = appKey;
@@ -19,11 +17,7 @@ namespace Umeng
 			Debug.Log("[Umeng] start appKey=" + appKey + " channel=" + channelId);
 		}
 
-		public static void SetLogEnabled(bool value)
-		{
-			s_logEnabled = value;
-			Debug.Log("[Umeng] log " + (s_logEnabled ? "on" : "off"));
-		}
+		public static void SetLogEnabled(bool value) { Debug.Log("[Umeng] log " + (value ? "on" : "off")); }
 
 		public static void Event(string eventId, Dictionary<string, string> attributes)
 		{
@@ -39,7 +33,8 @@ namespace Umeng
 
 		public static void onKillProcess() { Debug.Log("[Umeng] kill process"); }
 
-		protected static string Describe(Dictionary<string, string> attributes)
+		/// <summary>"{key=value, ...}" (TalkingData's events are logged the same way).</summary>
+		internal static string Describe(Dictionary<string, string> attributes)
 		{
 			List<string> pairs = new List<string>();
 			if (attributes != null)

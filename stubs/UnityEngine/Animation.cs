@@ -13,9 +13,7 @@ namespace UnityEngine
     {
         Default = 0,
         Once = 1,
-        Clamp = 1,
         Loop = 2,
-        PingPong = 4,
         ClampForever = 8,
     }
 
@@ -46,7 +44,6 @@ namespace UnityEngine
 
         public AnimationClip clip { get; }
         public string name { get; set; }
-        public float weight { get; set; }
         public int layer { get; set; }
         public WrapMode wrapMode { get; set; }
         public float length { get { return clip.length; } }
@@ -88,12 +85,6 @@ namespace UnityEngine
         {
             get { Sync(); return m_Time; }
             set { Sync(); m_Time = value; }
-        }
-
-        public float normalizedTime
-        {
-            get { return time / length; }
-            set { time = value * length; }
         }
 
         public float speed
@@ -185,7 +176,6 @@ namespace UnityEngine
                 state.time = 0f;
                 state.enabled = true;
             }
-            state.weight = 1f;
             return true;
         }
 
@@ -195,13 +185,6 @@ namespace UnityEngine
         public void Stop()
         {
             foreach (AnimationState s in m_States) { s.enabled = false; s.time = 0f; }
-        }
-
-        public void Stop(string name)
-        {
-            AnimationState s = this[name];
-            s.enabled = false;
-            s.time = 0f;
         }
 
         public int GetClipCount() { return m_States.Count; }

@@ -1,8 +1,9 @@
 // Stand-in for UnityEngine.Debug, Application, Screen, SleepTimeout, SystemInfo, RuntimePlatform,
-// NetworkReachability, the serialization attributes and UnityEngine.SceneManagement.SceneManager (engine).
+// NetworkReachability, the serialization attributes and the namespace UnityEngine.SceneManagement (engine).
 // The game runs as on an Android phone; the log goes to standard output.
 using System;
 using System.Net.NetworkInformation;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -11,25 +12,23 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void Log(object message, Object context) { Log(message); }
         public static void LogWarning(object message) { Console.WriteLine("[Warning] " + message); }
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Console.WriteLine("[Error] " + message); }
-        public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogException(Exception exception) { Console.WriteLine("[Exception] " + exception); }
+        /// <summary>An exception thrown through reflection (a message, a button, a delegate) is logged as the
+        /// one the script threw, as Unity logs it.</summary>
+        public static void LogException(Exception exception)
+        {
+            while (exception is TargetInvocationException && exception.InnerException != null) exception = exception.InnerException;
+            Console.WriteLine("[Exception] " + exception);
+        }
     }
 
-    public enum RuntimePlatform
-    {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13,
-    }
+    public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
 
     public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
 
     public static class Application
     {
-        public static string loadedLevelName { get; internal set; } = string.Empty;
-
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 
         /// <summary>Reachable over the local network when GAME_SERVER is set or the machine has a network up.</summary>
@@ -50,11 +49,10 @@ namespace UnityEngine
 
         public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
 
-        /// <summary>No scene file is loaded here: the level is recorded and its time starts.</summary>
+        /// <summary>No scene file is loaded here: the level's time starts.</summary>
         public static void LoadLevel(string name)
         {
             Debug.Log("Application.LoadLevel: " + name);
-            loadedLevelName = name;
             Time.LevelLoaded();
         }
     }
@@ -97,21 +95,19 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class HideInInspector : Attribute { }
 
-    /// <summary>AddComponent adds the named components first when the object lacks them.</summary>
+    /// <summary>AddComponent adds the named component first when the object lacks it.</summary>
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
-        internal readonly Type m_Type0, m_Type1, m_Type2;
-        public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent) { m_Type1 = requiredComponent2; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) : this(requiredComponent, requiredComponent2) { m_Type2 = requiredComponent3; }
+        internal readonly Type m_Type;
+        public RequireComponent(Type requiredComponent) { m_Type = requiredComponent; }
     }
 }
 
+// SweepLightManager.cs imports UnityEngine.SceneManagement but takes nothing from it. A namespace exists for
+// C# only while it holds a type (an internal one is enough for another assembly's `using`), so it holds this
+// empty one.
 namespace UnityEngine.SceneManagement
 {
-    public static class SceneManager
-    {
-        public static void LoadScene(string sceneName) { Application.LoadLevel(sceneName); }
-    }
+    internal static class NamespacePlaceholder { }
 }

@@ -11,7 +11,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour m_Owner;
         internal IEnumerator m_Routine;
-        internal string m_Name;
         internal object m_Wait;
         internal float m_Until;
         internal int m_Frame;

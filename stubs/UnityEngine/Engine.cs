@@ -1,7 +1,8 @@
 // Stand-in for Unity's player loop (engine): not a Unity class; the host and the tests drive the game with it.
-//   Engine.Frame()           one frame of 1/30 s: Time and Input advance; each live script gets Start (once),
-//                            Update; then Invoke timers and coroutines; then LateUpdate; then what was destroyed
-//                            during the frame goes (OnDisable, OnDestroy).
+//   Engine.Frame()           one frame of 1/30 s: Time and Input advance and the plug-in's messages arrive; each
+//                            live script gets Start (once), Update (in ExecutionOrder); then Invoke timers,
+//                            coroutines and animation end events; then LateUpdate; then what was destroyed during
+//                            the frame goes (OnDisable, OnDestroy).
 //   Engine.Reset()           destroys the whole scene and resets Time, Input, the loaded assets and PlayerPrefs'
 //                            memory (read again from its file).
 //   Engine.ResourcesRoot     the folder Resources.Load reads (GAME_RESOURCES, else the first "Resources" folder
@@ -9,6 +10,8 @@
 //   Engine.QuitRequested     set by Application.Quit.
 //   Engine.FillInspectorFields(component)  what Unity's inspector would have filled (see Inspector.cs). To have
 //                            it done before Awake, add the component to an inactive object, fill, then activate.
+//   Engine.Call(target, method, args)  calls a script's method as Unity would (a button wired to it, a message):
+//                            an exception is logged and the game goes on; a coroutine method's routine starts.
 // A script's magic methods are found by reflection (private ones too) and cached per type; an exception in
 // one is logged and the frame goes on, as in Unity.
 using System;
@@ -36,7 +39,7 @@ namespace UnityEngine
         static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
         static string s_ResourcesRoot;
 
-        class InvokeCall { public MonoBehaviour mb; public string name; public float time, repeat; public bool done; }
+        class InvokeCall { public MonoBehaviour mb; public string name; public float time; public bool done; }
 
         public static string ResourcesRoot
         {
@@ -98,7 +101,6 @@ namespace UnityEngine
             Animation.ForgetEvents();
             PlayerPrefs.Forget();
             AndroidJavaObject.Reset();
-            Application.loadedLevelName = string.Empty;
             QuitRequested = false;
         }
 
@@ -154,7 +156,7 @@ namespace UnityEngine
                     s_Live.Remove(mb);
                     CallMagic(mb, "OnDisable");
                 }
-                if (!go.isLive) StopCoroutines(mb, r => true);
+                if (!go.isLive) StopCoroutines(mb);
             }
         }
 
@@ -202,7 +204,7 @@ namespace UnityEngine
             {
                 if (mb.m_Awoken) CallMagic(mb, "OnDestroy");
                 CancelInvoke(mb, null);
-                StopCoroutines(mb, r => true);
+                StopCoroutines(mb);
             }
             c.m_Destroyed = true;
         }
@@ -232,16 +234,16 @@ namespace UnityEngine
         }
 
         /// <summary>Calls m on target; an exception is logged. A coroutine method's routine is started.</summary>
-        internal static void Call(Object target, MethodInfo m, object[] args)
+        public static void Call(Object target, MethodInfo m, object[] args)
         {
             try
             {
                 object result = m.Invoke(target, args);
-                if (result is IEnumerator && target is MonoBehaviour) StartCoroutine((MonoBehaviour)target, (IEnumerator)result, m.Name);
+                if (result is IEnumerator && target is MonoBehaviour) StartCoroutine((MonoBehaviour)target, (IEnumerator)result);
             }
             catch (Exception e)
             {
-                Debug.LogException(e is TargetInvocationException && e.InnerException != null ? e.InnerException : e);
+                Debug.LogException(e);
             }
         }
 
@@ -268,9 +270,9 @@ namespace UnityEngine
 
         // ---- Invoke ----
 
-        internal static void AddInvoke(MonoBehaviour mb, string name, float time, float repeat)
+        internal static void AddInvoke(MonoBehaviour mb, string name, float time)
         {
-            s_Invokes.Add(new InvokeCall { mb = mb, name = name, time = Time.time + time, repeat = repeat });
+            s_Invokes.Add(new InvokeCall { mb = mb, name = name, time = Time.time + time });
         }
 
         internal static void CancelInvoke(MonoBehaviour mb, string name)
@@ -280,18 +282,12 @@ namespace UnityEngine
             s_Invokes.RemoveAll(c => c.done);
         }
 
-        internal static bool IsInvoking(MonoBehaviour mb, string name)
-        {
-            return s_Invokes.Exists(c => !c.done && c.mb == (object)mb && c.name == name);
-        }
-
         static void RunInvokes()
         {
             foreach (InvokeCall c in s_Invokes.ToArray())
             {
                 if (c.done || c.time > Time.time) continue;
-                if (c.repeat > 0f) c.time += c.repeat;
-                else c.done = true;
+                c.done = true;
                 MethodInfo m = FindMethod(c.mb.GetType(), c.name, false);
                 if (m != null) Call(c.mb, m, null);
                 else Debug.LogError("Trying to Invoke method: " + c.mb.GetType().Name + "." + c.name + " couldn't be called.");
@@ -301,23 +297,23 @@ namespace UnityEngine
 
         // ---- coroutines ----
 
-        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string name)
+        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
         {
             if (!mb.gameObject.isLive)
             {
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
                 return null;
             }
-            Coroutine c = new Coroutine { m_Owner = mb, m_Routine = routine, m_Name = name };
+            Coroutine c = new Coroutine { m_Owner = mb, m_Routine = routine };
             s_Coroutines.Add(c);
             Step(c);
             return c;
         }
 
-        internal static void StopCoroutines(MonoBehaviour mb, Predicate<Coroutine> which)
+        internal static void StopCoroutines(MonoBehaviour mb)
         {
             foreach (Coroutine c in s_Coroutines)
-                if (c.m_Owner == (object)mb && which(c)) c.m_Done = true;
+                if (c.m_Owner == (object)mb) c.m_Done = true;
         }
 
         static void Step(Coroutine c)
@@ -328,7 +324,7 @@ namespace UnityEngine
             catch (Exception e) { Debug.LogException(e); more = false; }
             if (!more || c.m_Done) { c.m_Done = true; return; }
             object y = c.m_Routine.Current;
-            if (y is IEnumerator) y = StartCoroutine(c.m_Owner, (IEnumerator)y, null);
+            if (y is IEnumerator) y = StartCoroutine(c.m_Owner, (IEnumerator)y);
             if (y is WaitForSeconds) c.m_Until = Time.time + ((WaitForSeconds)y).m_Seconds;
             c.m_Wait = y;
         }

@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.Input, Touch, TouchPhase and KeyCode (engine): the phone's keys and touch screen,
 // fed by the host between frames through two plain calls:
 //   Input.FeedKey(KeyCode key)            the key is held during the next frame: GetKey and GetKeyDown are true
-//                                         in it, GetKeyUp in the frame after (feed it again to keep holding it).
+//                                         in it (feed it again to keep holding it).
 //   Input.FeedTouches(params Touch[] t)   queues the touches of one frame: each frame takes the next queued set
 //                                         (none queued: no touch). A one-finger swipe is three calls, e.g.
 //                                         Began at p, Moved at p+d/2, Ended at p+d, over three frames.
@@ -12,26 +12,16 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+    public enum TouchPhase { Began = 0, Moved = 1, Ended = 3, Canceled = 4 }
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 
-    public enum KeyCode
-    {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
-        Menu = 319, Mouse0 = 323, Mouse1 = 324, Mouse2 = 325,
-    }
+    // The keys the game reads.
+    public enum KeyCode { Escape = 27, Space = 32, A = 97, D = 100, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276 }
 
     public static class Input
     {
@@ -69,7 +59,6 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) { return s_Held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return s_Held.Contains(key) && !s_Before.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return s_Before.Contains(key) && !s_Held.Contains(key); }
 
         public static Touch[] touches
         {
@@ -89,8 +78,5 @@ namespace UnityEngine
         {
             return button == 0 && s_Touches.Length > 0 && s_Touches[0].phase != TouchPhase.Ended && s_Touches[0].phase != TouchPhase.Canceled;
         }
-
-        public static bool GetMouseButtonDown(int button) { return button == 0 && s_Touches.Length > 0 && s_Touches[0].phase == TouchPhase.Began; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && s_Touches.Length > 0 && s_Touches[0].phase == TouchPhase.Ended; }
     }
 }

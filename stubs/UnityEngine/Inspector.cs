@@ -1,11 +1,24 @@
 // Stand-in for Unity's serialization (engine): which fields of a component Unity keeps (public or
 // [SerializeField], not static, readonly or [NonSerialized], of a type Unity can store), how Instantiate copies
-// them, and what the inspector would have filled in a prefab or a scene: a null field of a Component type gets
-// a blank child object named after the field carrying that component (a GameObject field gets the child
-// itself), a null field of another engine asset type a blank placeholder, a null array, List<T> or
-// [Serializable] class an empty one, and an empty slot of an array the code sized a blank child. A field that a component of its type on the same object, or the live
-// instance of a scene singleton, can fill is linked to it instead. Children made so are filled too, down to a
-// depth of 3; a field of the component's own class, or one its class's code stores into, is left null.
+// them, what the inspector would have filled in a prefab or a scene, and the field lines of a prefab file.
+// Engine.FillInspectorFields(component) fills as the inspector would have: a null field of a Component type is
+// linked to a component of its type on the same object or to the live instance of a scene singleton, else it
+// gets a blank child object named after the field carrying that component (a GameObject field gets the child
+// itself); a null field of another engine asset type gets a blank placeholder; a null array, List<T> or
+// [Serializable] class an empty one; an empty slot of an array the code sized a blank child. Children made so
+// are filled too, down to a depth of 3. A field of the component's own class, or one its class's code stores
+// into, is left null.
+// Engine.SetPrefabField(object, line) applies a field line of a prefab file (Resources.cs) to the first
+// component of the object that has the field:
+//   field = value      a number, string or enum; "x y z" for a Vector3 ("tag = X" and "layer = N" set the
+//                      object's own)
+//   field: A B         a child named after the field, carrying the components A and B (and the field's class),
+//                      linked to the field; for a list or an array, one element for each class named (a component
+//                      on a child of its own, GameObject a blank child, another class a new instance)
+//   field: Dir/Name    the prefab asset at that path under Resources (in a list: one element each)
+//   field: @path       the object at that path from the prefab's top (in a list: "@Name", the child Name)
+//   child Name: A B    a child that no field links, carrying A and B
+//   Name.line          any of these lines for the child Name, which an earlier line made
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -38,9 +51,8 @@ namespace UnityEngine
                     // scene's live instance of a class that keeps one of itself, before any blank child.
                     Object linked = t == typeof(GameObject) || t == typeof(Transform) ? null : (Object)c.GetComponent(t) ?? LiveInstance(t);
                     if (linked != null) { f.SetValue(c, linked); continue; }
-                    GameObject child = new GameObject(f.Name);
+                    GameObject child = AddChild(c.transform, f.Name);
                     child.SetActive(false);
-                    child.transform.SetParent(c.transform, false);
                     if (t == typeof(GameObject)) f.SetValue(c, child);
                     else
                     {
@@ -71,8 +83,7 @@ namespace UnityEngine
             for (int i = 0; i < slots.Length; i++)
             {
                 if (slots.GetValue(i) != null) continue;
-                GameObject child = new GameObject(name + i);
-                child.transform.SetParent(c.transform, false);
+                GameObject child = AddChild(c.transform, name + i);
                 if (t == typeof(GameObject)) { slots.SetValue(child, i); continue; }
                 Component added = child.AddComponent(t);
                 slots.SetValue(added, i);
@@ -80,28 +91,36 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>A prefab file's "field = value" or "field: A B" line, on the first root component with that field
-        /// (for a list or an array field, "field: A B" gives it one element of each type named; GameObject names a blank child;
-        /// "field.member = value" or "field.member: A B" sets a field of the linked child's components; "child Name: A B" adds
-        /// a child of that name that no field links, which "field: @Name" makes an element of a list; a field that is no list
-        /// "field: @path" links to the object at that path from the prefab's top; a name with a "/" is the prefab asset at that
-        /// path under Resources; "tag = X" and "layer = N" set the object's own, "field = x y z" a Vector3).</summary>
+        /// <summary>A blank child of parent named name, carrying the components of the classes named.</summary>
+        static GameObject AddChild(Transform parent, string name, params string[] types)
+        {
+            GameObject child = new GameObject(name);
+            child.transform.SetParent(parent, false);
+            foreach (string type in types) child.AddComponent(FindType(type));
+            return child;
+        }
+
+        /// <summary>FillInspectorFields for every component of the object, as a child at that depth.</summary>
+        internal static void FillInspectorFields(GameObject go, int depth)
+        {
+            foreach (Component c in go.GetComponents<Component>()) Fill(c, depth);
+        }
+
+        /// <summary>A field line of a prefab file, on root (see the header).</summary>
         internal static void SetPrefabField(GameObject root, string line)
         {
             bool isValue = line.IndexOf('=') >= 0 && (line.IndexOf(':') < 0 || line.IndexOf('=') < line.IndexOf(':'));
             int at = isValue ? line.IndexOf('=') : line.IndexOf(':');
             string name = line.Substring(0, at).Trim(), rest = line.Substring(at + 1).Trim();
-            // "field.member ...": a line for the child that an earlier line linked to the field (named after it).
+            string[] words = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            // "Name.line": a line for the child Name.
             if (name.IndexOf('.') > 0) { SetPrefabField(root.transform.Find(name.Substring(0, name.IndexOf('.'))).gameObject, line.Substring(line.IndexOf('.') + 1)); return; }
             if (isValue && name == "tag") { root.tag = rest; return; }
             if (isValue && name == "layer") { root.layer = int.Parse(rest); return; }
             // "child Name: A B": a child of that name that no field links, carrying A and B.
             if (name.StartsWith("child "))
             {
-                GameObject named = new GameObject(name.Substring(6).Trim());
-                named.transform.SetParent(root.transform, false);
-                foreach (string type in rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)) named.AddComponent(FindType(type));
-                foreach (Component part in named.GetComponents<Component>()) Fill(part, 1);
+                FillInspectorFields(AddChild(root.transform, name.Substring(6).Trim(), words), 1);
                 return;
             }
             foreach (Component c in root.GetComponents<Component>())
@@ -111,26 +130,24 @@ namespace UnityEngine
                     Type t = f.FieldType;
                     if (isValue && t == typeof(Vector3))
                     {
-                        float[] v = Array.ConvertAll(rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries), x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture));
+                        float[] v = Array.ConvertAll(words, x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture));
                         f.SetValue(c, new Vector3(v[0], v[1], v[2]));
                         return;
                     }
                     if (isValue) { f.SetValue(c, t.IsEnum ? Enum.Parse(t, rest) : Convert.ChangeType(rest, t, System.Globalization.CultureInfo.InvariantCulture)); return; }
-                    string[] types = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                     Type element = t.IsArray ? t.GetElementType() : IsList(t) ? t.GetGenericArguments()[0] : null;
                     if (element != null)
                     {
                         // A list or array: one element a type named, a child carrying it or a blank asset.
                         IList items = (IList)Activator.CreateInstance(IsList(t) ? t : typeof(List<>).MakeGenericType(element));
-                        for (int i = 0; i < types.Length; i++)
+                        for (int i = 0; i < words.Length; i++)
                         {
                             // "@Name": the child of that name that an earlier "child Name" line made.
-                            if (types[i][0] == '@') { Transform named = root.transform.Find(types[i].Substring(1)); items.Add(element == typeof(GameObject) ? named.gameObject : (object)named.GetComponent(element)); continue; }
-                            if (types[i].Contains("/")) { items.Add(Resources.Load(types[i], element)); continue; }
-                            Type et = FindType(types[i]);
+                            if (words[i][0] == '@') { Transform named = root.transform.Find(words[i].Substring(1)); items.Add(element == typeof(GameObject) ? named.gameObject : (object)named.GetComponent(element)); continue; }
+                            if (words[i].Contains("/")) { items.Add(Resources.Load(words[i], element)); continue; }
+                            Type et = FindType(words[i]);
                             if (!typeof(Component).IsAssignableFrom(et) && et != typeof(GameObject)) { items.Add(Activator.CreateInstance(et, true)); continue; }
-                            GameObject item = new GameObject(name + i);
-                            item.transform.SetParent(root.transform, false);
+                            GameObject item = AddChild(root.transform, name + i);
                             items.Add(et == typeof(GameObject) ? item : (object)item.AddComponent(et));
                         }
                         foreach (object made in items) if (made is Component part) Fill(part, 1);
@@ -141,11 +158,9 @@ namespace UnityEngine
                     // "@path": the object at that path from the prefab's top, made by an earlier "child" line.
                     if (rest[0] == '@') { Transform linked = root.transform.root.Find(rest.Substring(1)); f.SetValue(c, t == typeof(GameObject) ? linked.gameObject : (object)linked.GetComponent(t)); return; }
                     if (rest.Contains("/")) { f.SetValue(c, Resources.Load(rest, t)); return; }
-                    GameObject child = new GameObject(name);
-                    child.transform.SetParent(root.transform, false);
-                    foreach (string type in types) child.AddComponent(FindType(type));
+                    GameObject child = AddChild(root.transform, name, words);
                     f.SetValue(c, t == typeof(GameObject) ? child : (object)(child.GetComponent(t) ?? child.AddComponent(t)));
-                    foreach (Component part in child.GetComponents<Component>()) Fill(part, 1);
+                    FillInspectorFields(child, 1);
                     return;
                 }
             Debug.LogError("Prefab " + root.name + ": no field " + name);

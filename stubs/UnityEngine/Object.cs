@@ -1,24 +1,13 @@
 // Stand-in for UnityEngine.Object and HideFlags (engine): the base of every engine object. A destroyed object
-// compares equal to null and converts to false ("fake null"), as in Unity. Instantiate and Destroy go through
-// the stand-in's frame loop (Engine).
+// compares equal to null ("fake null"), as in Unity. Instantiate and Destroy go through the stand-in's frame
+// loop (Engine).
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     [Flags]
-    public enum HideFlags
-    {
-        None = 0,
-        HideInHierarchy = 1,
-        HideInInspector = 2,
-        DontSaveInEditor = 4,
-        NotEditable = 8,
-        DontSaveInBuild = 16,
-        DontUnloadUnusedAsset = 32,
-        DontSave = 52,
-        HideAndDontSave = 61,
-    }
+    public enum HideFlags { HideInHierarchy = 1 }
 
     public class Object
     {
@@ -34,8 +23,6 @@ namespace UnityEngine
             get { return m_Name; }
             set { m_Name = value; }
         }
-
-        public int GetInstanceID() { return m_InstanceID; }
 
         // A copy of this asset's values, as another object (Instantiate of what is not a GameObject).
         internal Object Copy()
@@ -57,8 +44,6 @@ namespace UnityEngine
 
         public static bool operator !=(Object x, Object y) { return !(x == y); }
 
-        public static implicit operator bool(Object o) { return !IsNull(o); }
-
         public override bool Equals(object other)
         {
             Object o = other as Object;
@@ -73,7 +58,6 @@ namespace UnityEngine
         /// <summary>Destroyed at the end of the current frame (or once t seconds of game time have passed).</summary>
         public static void Destroy(Object obj, float t) { if (obj != null) Engine.Destroy(obj, t); }
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
-        public static void DestroyImmediate(Object obj) { if (obj != null) Engine.DestroyNow(obj); }
 
         /// <summary>Nothing to mark: Application.LoadLevel loads no scene here, so every object outlives it.</summary>
         public static void DontDestroyOnLoad(Object target) { }

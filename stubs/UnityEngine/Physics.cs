@@ -41,8 +41,6 @@ namespace UnityEngine
         None = 0,
         Sides = 1,
         CollidedSides = 1,
-        Above = 2,
-        CollidedAbove = 2,
         Below = 4,
         CollidedBelow = 4,
     }
@@ -55,7 +53,6 @@ namespace UnityEngine
 
         public CollisionFlags collisionFlags { get; private set; }
         List<Collider> m_InTriggers = new List<Collider>();
-        public bool isGrounded { get { return (collisionFlags & CollisionFlags.Below) != 0; } }
 
         public CollisionFlags Move(Vector3 motion)
         {
@@ -82,7 +79,7 @@ namespace UnityEngine
                         if (c != this && c.enabled && me.Intersects(c.bounds)) touched.Add(c);
             List<Collider> inTriggers = touched.FindAll(c => c.isTrigger);
             foreach (Collider c in touched)
-                if (!c.isTrigger) Tell(gameObject, "OnControllerColliderHit", new ControllerColliderHit(this, c));
+                if (!c.isTrigger) Tell(gameObject, "OnControllerColliderHit", new ControllerColliderHit(c));
                 else if (!m_InTriggers.Contains(c)) { Tell(c.gameObject, "OnTriggerEnter", this); Tell(gameObject, "OnTriggerEnter", c); }
             foreach (Collider c in m_InTriggers)
                 if (!inTriggers.Contains(c)) { Tell(c.gameObject, "OnTriggerExit", this); Tell(gameObject, "OnTriggerExit", c); }
@@ -106,10 +103,9 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>What OnCollisionEnter receives; no collision is simulated, so none is made.</summary>
     public class Collision
     {
-        public Collision(Collider collider) { this.collider = collider; }
-
         public Collider collider { get; }
         public GameObject gameObject { get { return collider.gameObject; } }
         public Transform transform { get { return collider.transform; } }
@@ -117,16 +113,10 @@ namespace UnityEngine
 
     public class ControllerColliderHit
     {
-        public ControllerColliderHit(CharacterController controller, Collider collider)
-        {
-            this.controller = controller;
-            this.collider = collider;
-        }
+        public ControllerColliderHit(Collider collider) { this.collider = collider; }
 
-        public CharacterController controller { get; }
         public Collider collider { get; }
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 
     public class Rigidbody : Component
@@ -142,15 +132,10 @@ namespace UnityEngine
     {
         public Collider collider { get; set; }
         public Vector3 point { get; set; }
-        public Vector3 normal { get; set; }
-        public float distance { get; set; }
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
 
     public static class Physics
     {
-        public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
-
         // The world has no colliders for a ray to hit.
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.PlayerPrefs (engine): the saved settings, kept in a text file (GAME_PREFS, else
 // PlayerPrefs.txt in the current directory) that is written on each change. One entry a line:
-// <i|f|s> TAB key TAB value, with backslash, tab and line breaks escaped.
+// <i|s> TAB key TAB value, with backslash, tab and line breaks escaped.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -34,9 +34,7 @@ namespace UnityEngine
                     string[] p = line.Split('\t');
                     if (p.Length != 3) continue;
                     string key = Unescape(p[1]), value = Unescape(p[2]);
-                    if (p[0] == "i") s_Data[key] = int.Parse(value, CultureInfo.InvariantCulture);
-                    else if (p[0] == "f") s_Data[key] = float.Parse(value, CultureInfo.InvariantCulture);
-                    else s_Data[key] = value;
+                    s_Data[key] = p[0] == "i" ? int.Parse(value, CultureInfo.InvariantCulture) : value;
                 }
                 return s_Data;
             }
@@ -68,9 +66,8 @@ namespace UnityEngine
             StringBuilder b = new StringBuilder();
             foreach (KeyValuePair<string, object> e in Data)
             {
-                string type = e.Value is int ? "i" : e.Value is float ? "f" : "s";
-                string value = e.Value is float ? ((float)e.Value).ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(e.Value, CultureInfo.InvariantCulture);
-                b.Append(type).Append('\t').Append(Escape(e.Key)).Append('\t').Append(Escape(value)).Append('\n');
+                string value = Convert.ToString(e.Value, CultureInfo.InvariantCulture);
+                b.Append(e.Value is int ? "i" : "s").Append('\t').Append(Escape(e.Key)).Append('\t').Append(Escape(value)).Append('\n');
             }
             File.WriteAllText(FilePath, b.ToString());
         }
@@ -82,32 +79,14 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value ?? string.Empty); }
 
-        public static int GetInt(string key, int defaultValue)
-        {
-            object v;
-            return Data.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
-        }
+        // The value saved under key if it is of that type, else the default.
+        static T Get<T>(string key, T defaultValue) { return Data.TryGetValue(key, out object v) && v is T t ? t : defaultValue; }
 
-        public static float GetFloat(string key, float defaultValue)
-        {
-            object v;
-            return Data.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
-        }
-
-        public static string GetString(string key, string defaultValue)
-        {
-            object v;
-            return Data.TryGetValue(key, out v) && v is string ? (string)v : defaultValue;
-        }
-
-        public static int GetInt(string key) { return GetInt(key, 0); }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
+        public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
+        public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
         public static string GetString(string key) { return GetString(key, string.Empty); }
-
-        public static bool HasKey(string key) { return Data.ContainsKey(key); }
 
         public static void DeleteKey(string key)
         {

@@ -1,15 +1,15 @@
 // Stand-in for UnityEngine.Resources and TextAsset (engine): assets read from Engine.ResourcesRoot.
 //   <path>.txt/.csv/.xml/.json/.bytes  a TextAsset.
-//   <path>.prefab                      a prefab: a GameObject outside the scene whose root carries the component
-//                                      classes named in the file, one a line (full name, or a name in the global
-//                                      namespace or in UnityEngine); blank lines and lines starting with # are
-//                                      skipped; a line "tag X" gives the root the tag X, "field = value" sets a
-//                                      field of a root component, "field: A B" links it to a child named after it
-//                                      carrying the components A and B (a list or array field: one element of
-//                                      each type named; "field.member ..." the same for that child; "child Name: A B" a child no field links, "@Name" it as a list's element);
-//                                      "inactive child" saves that child inactive, "event clip Function" gives the
-//                                      root's Animation that clip's end event (Animation.cs). The other fields are filled as the
-//                                      inspector would have (Inspector.cs).
+//   <path>.prefab                      a prefab: a GameObject outside the scene, made from the file's lines
+//                                      (blank lines and lines starting with # are skipped):
+//     ClassName            a component of the root (full name, or a name in the global namespace or in
+//                          UnityEngine)
+//     tag X                the root's tag
+//     field = value, field: A B, child Name: A B, Name.line ...
+//                          a field line (any line with "=" or ":"): values, links and children (Inspector.cs)
+//     inactive Name        that child is saved inactive
+//     event clip Function  the root's Animation sends Function when that clip ends (Animation.cs)
+//   The fields that no line sets are filled as the inspector would have (Inspector.cs).
 // Asking for a component type gives that component of the prefab's root. A missing art asset (any other engine
 // type: texture, material, clip...) is a blank placeholder of the asked type; a missing text, prefab or
 // component is null, with a warning. A loaded asset is kept until UnloadAsset / UnloadUnusedAssets.
@@ -24,10 +24,7 @@ namespace UnityEngine
     {
         readonly byte[] m_Bytes;
 
-        public TextAsset() : this(new byte[0]) { }
         public TextAsset(byte[] bytes) { m_Bytes = bytes; }
-
-        public byte[] bytes { get { return m_Bytes; } }
 
         public string text
         {
@@ -52,17 +49,19 @@ namespace UnityEngine
         public static Object Load(string path, Type type)
         {
             bool any = type == typeof(Object);
-            if (any || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            bool prefabType = any || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type);
+            bool textType = any || type == typeof(TextAsset);
+            if (prefabType)
             {
                 GameObject prefab = (GameObject)Loaded("prefab:" + path, () => ReadPrefab(path));
                 if (prefab != null) return type == typeof(GameObject) || any ? prefab : prefab.GetComponent(type);
             }
-            if (any || type == typeof(TextAsset))
+            if (textType)
             {
                 Object text = Loaded("text:" + path, () => ReadText(path));
                 if (text != null) return text;
             }
-            if (any || type == typeof(GameObject) || type == typeof(TextAsset) || typeof(Component).IsAssignableFrom(type))
+            if (prefabType || textType)
             {
                 Debug.LogWarning("Resources.Load: no " + type.Name + " at " + path);
                 return null;
@@ -116,7 +115,7 @@ namespace UnityEngine
                     else go.AddComponent(t);
                 }
                 foreach (string setting in settings) Engine.SetPrefabField(go, setting);
-                foreach (Component c in go.GetComponents<Component>()) Engine.FillInspectorFields(c);
+                Engine.FillInspectorFields(go, 0);
                 foreach (string child in inactive) go.transform.Find(child).gameObject.SetActive(false);
                 foreach (string clipEvent in events) go.GetComponent<Animation>().AddEndEvent(clipEvent);
                 return go;

@@ -8,9 +8,7 @@ namespace UnityEngine
         static float s_LevelStart;
 
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
         public static float fixedDeltaTime { get; set; }
         public static float timeSinceLevelLoad { get { return time - s_LevelStart; } }
@@ -26,9 +24,8 @@ namespace UnityEngine
         internal static void Reset()
         {
             s_TimeScale = 1f;
-            time = s_LevelStart = realtimeSinceStartup = 0f;
+            time = s_LevelStart = 0f;
             frameCount = 0;
-            unscaledDeltaTime = Engine.FrameTime;
             deltaTime = Engine.FrameTime;
             fixedDeltaTime = 0.02f;
         }
@@ -36,10 +33,8 @@ namespace UnityEngine
         internal static void Advance(float step)
         {
             frameCount++;
-            unscaledDeltaTime = step;
             deltaTime = step * s_TimeScale;
             time += deltaTime;
-            realtimeSinceStartup += step;
         }
 
         internal static void LevelLoaded() { s_LevelStart = time; }

@@ -20,8 +20,6 @@ namespace UnityEngine
             set { SetParent(value, true); }
         }
 
-        public void SetParent(Transform newParent) { SetParent(newParent, true); }
-
         /// <summary>Moves this object under newParent; with worldPositionStays its place in the world is kept.</summary>
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
@@ -97,12 +95,9 @@ namespace UnityEngine
         }
 
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
         /// <summary>Moves along this object's own axes.</summary>
         public void Translate(Vector3 translation) { position += TransformDirection(translation); }
-
-        public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles); }
 
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
         {
@@ -118,7 +113,6 @@ namespace UnityEngine
         }
 
         public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
-        public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
 
         public int childCount { get { return m_Children.Count; } }
         public Transform GetChild(int index) { return m_Children[index]; }

@@ -23,8 +23,6 @@ namespace UnityEngine
             m_Body.Append(WebUtility.UrlEncode(fieldName)).Append('=').Append(WebUtility.UrlEncode(value));
         }
 
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-
         public byte[] data { get { return Encoding.UTF8.GetBytes(m_Body.ToString()); } }
     }
 
@@ -43,12 +41,10 @@ namespace UnityEngine
 
         public WWW(string url, byte[] postData)
         {
-            this.url = url;
             Task task = Run(url, postData);
             lock (s_Pending) s_Pending.Add(task);
         }
 
-        public string url { get; private set; }
         public bool isDone { get { return m_Done; } }
         public string error { get { return m_Done ? m_Error : null; } }
         public byte[] bytes { get { return m_Done ? m_Bytes : new byte[0]; } }

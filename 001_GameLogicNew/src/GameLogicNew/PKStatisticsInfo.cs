@@ -9,15 +9,5 @@ namespace GameLogicNew
             : base(_gold, _gem, _score, _length, _monsterKill, 0)
         {
         }
-
-        public void Reset()
-        {
-            Gold = 0;
-            Gem = 0;
-            Score = 0;
-            Length = 0;
-            MonsterKill = 0;
-            ReviveCount = 0;
-        }
     }
 }

@@ -7,10 +7,9 @@ namespace GameLogicNew.ItemLogic
     /// </summary>
     public class ItemInfoAdvance
     {
-        public ItemInfoAdvance(int _type, string _name, string _desc, string _maxCount,
+        public ItemInfoAdvance(string _name, string _desc, string _maxCount,
             string _level, string _effectValue, string _purchaseStr, string _upgradeStr)
         {
-            this.Type = _type;
             this.Name = _name;
             this.Desc = _desc;
             this.MaxCount = int.Parse(_maxCount);
@@ -20,7 +19,6 @@ namespace GameLogicNew.ItemLogic
             this.UpgradeNeed = _upgradeStr.Conver2CurrencyTypeValuePairArr();
         }
 
-        public int Type { get; private set; }
         public string Name { get; private set; }
         public string Desc { get; private set; }
         public int MaxCount { get; private set; }
