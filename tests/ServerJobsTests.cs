@@ -2,17 +2,13 @@
 // sharing, server time and the version check, played from the game's start through the host with the server
 // stand-in (stubs/GameServer) running on a free port with a fresh state file, and offline with it stopped.
 using System;
-using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
 public class ServerJobsTests : IDisposable
 {
-    static readonly string s_State = Path.Combine(Path.GetTempPath(), "game-tests-server-" + Environment.ProcessId + ".json");
-    Process m_Server;
+    ServerStandIn m_Server;
 
     static PANEL_NAME Panel { get { return UILogic.m_pIns.CurPanelName; } }
 
@@ -20,53 +16,15 @@ public class ServerJobsTests : IDisposable
 
     static bool Shown(string _path) { GameObject go = GameObject.Find(_path); return go != null && go.activeInHierarchy; }
 
-    /// <summary>The server stand-in on a free port with a fresh state (its default, changed by edit), the game pointed at it.</summary>
-    void StartServer(Func<string, string> edit = null)
-    {
-        File.Delete(s_State);
-        int port = FreePort();
-        Launch(port);
-        if (edit != null)
-        {
-            StopServer();
-            File.WriteAllText(s_State, edit(File.ReadAllText(s_State)));
-            Launch(port);
-        }
-        Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
-    }
+    void StartServer(Func<string, string> edit = null) { m_Server = new ServerStandIn(edit); }
 
-    void Launch(int port)
-    {
-        string dll = Path.Combine(AppContext.BaseDirectory, "GameServer.dll");
-        m_Server = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" " + port + " \"" + s_State + "\"") { RedirectStandardOutput = true });
-        m_Server.StandardOutput.ReadLine();   // "GameServer listening on ...": the state is saved and requests are taken
-        m_Server.StandardOutput.ReadToEndAsync();   // its request log, drained
-    }
+    void StopServer() { m_Server.Stop(); }
 
-    void StopServer()
-    {
-        if (m_Server == null) return;
-        m_Server.Kill();
-        m_Server.WaitForExit();
-        m_Server = null;
-    }
-
-    /// <summary>Offline: the game's server address is a port where nothing listens.</summary>
-    static void Offline() { Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + FreePort()); }
-
-    static int FreePort()
-    {
-        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        return port;
-    }
+    static void Offline() { ServerStandIn.Offline(); }
 
     public void Dispose()
     {
-        StopServer();
-        File.Delete(s_State);
+        if (m_Server != null) m_Server.Dispose();
         Environment.SetEnvironmentVariable("GAME_SERVER", null);
     }
 

@@ -1,10 +1,6 @@
 // The shop, packages and purchases (issue 14): buying through PayManager, PGIAPManager and the phone plug-in's
 // stand-in, which answers unpaid; only these tests' own calls set it to answer paid.
 using System;
-using System.Diagnostics;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -19,36 +15,6 @@ public class ShopTests
     {
         GameSession.Start();
         GameSession.Start(keepSaves: true);
-    }
-
-    /// <summary>The game's server stand-in on a free port, its channel settings turning the package tips on.</summary>
-    sealed class PackageTipsServer : IDisposable
-    {
-        readonly Process m_Server;
-
-        public PackageTipsServer()
-        {
-            string project = Path.GetFullPath("../../../../stubs/GameServer"), dll = Path.Combine(project, "bin/Debug/net10.0/GameServer.dll");
-            if (!File.Exists(dll)) Process.Start("dotnet", "build -v:q \"" + project + "\"").WaitForExit();
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            string state = Path.Combine(Path.GetTempPath(), "shop-tests-server.json");
-            File.WriteAllText(state, "{\"channel\": {\"IDG\": \"YOUR_IDG\", \"CHANNEL_ID\": \"QPay\", \"CHANNEL_NAME\": \"default\", \"VERSION_CODE\": \"16\", "
-                + "\"ENABLE_UPDATE\": \"0\", \"URL_DOWNLOAD\": \"\", \"ENABLE_AD\": \"0\", \"ENABLE_SECOND_IAP\": \"1\", \"ENABLE_SHARE\": \"0\", "
-                + "\"ENABLE_IAP_TIP\": \"1\", \"ENABLE_PAY_CHANNEL\": \"0\"}}");
-            m_Server = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" " + port + " \"" + state + "\"") { RedirectStandardOutput = true });
-            m_Server.StandardOutput.ReadLine();
-            m_Server.StandardOutput.BaseStream.CopyToAsync(Stream.Null);
-            Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
-        }
-
-        public void Dispose()
-        {
-            Environment.SetEnvironmentVariable("GAME_SERVER", null);
-            m_Server.Kill();
-        }
     }
 
     [Fact]
@@ -74,25 +40,22 @@ public class ShopTests
     [Fact]
     public void TheSuperPackageOpensOnTheWayToPKAndItsBuyButtonBuysIt()
     {
-        using (new PackageTipsServer())
-        {
-            GameSession.Start();
-            GameSession.Play("frames 30", "call InitPanelLogic.Invoke_ShowPK", "frames 5");
-            SuperPackageTip tip = PopPackageLogic.m_pIns.superPackageTipObj;
-            Assert.True(Shown(tip));
-            int gold = Currency(CURRENCY_TYPE.GOLD);
-            GameSession.Play("call SuperPackageTip.Invoke_BuySuperPackage", "frames 2");
-            Assert.True(Shown(PopPackageLogic.m_pIns.failureBuyTipObj));
-            Assert.Equal(gold, Currency(CURRENCY_TYPE.GOLD));
+        GameSession.Start();
+        GameSession.Play("frames 30", "call InitPanelLogic.Invoke_ShowPK", "frames 5");
+        SuperPackageTip tip = PopPackageLogic.m_pIns.superPackageTipObj;
+        Assert.True(Shown(tip));
+        int gold = Currency(CURRENCY_TYPE.GOLD);
+        GameSession.Play("call SuperPackageTip.Invoke_BuySuperPackage", "frames 2");
+        Assert.True(Shown(PopPackageLogic.m_pIns.failureBuyTipObj));
+        Assert.Equal(gold, Currency(CURRENCY_TYPE.GOLD));
 
-            AndroidJavaObject.AnswerPaid = true;
-            GameSession.Play("call SuperPackageTip.Invoke_BuySuperPackage", "frames 2");
-            Assert.Equal(gold + 45000, Currency(CURRENCY_TYPE.GOLD));
-            Assert.True(tip.SuperPackageGet[1].activeSelf);
-            Assert.Equal(1, LocalInfoLogic.m_pIns.GetInt("HaveBuySuperPackageOnce", 0));
-            GameSession.Play("call SuperPackageTip.Invoke_CloseSuperPackage");
-            Assert.False(Shown(tip));
-        }
+        AndroidJavaObject.AnswerPaid = true;
+        GameSession.Play("call SuperPackageTip.Invoke_BuySuperPackage", "frames 2");
+        Assert.Equal(gold + 45000, Currency(CURRENCY_TYPE.GOLD));
+        Assert.True(tip.SuperPackageGet[1].activeSelf);
+        Assert.Equal(1, LocalInfoLogic.m_pIns.GetInt("HaveBuySuperPackageOnce", 0));
+        GameSession.Play("call SuperPackageTip.Invoke_CloseSuperPackage");
+        Assert.False(Shown(tip));
     }
 
     [Fact]
@@ -162,21 +125,18 @@ public class ShopTests
     [Fact]
     public void FinishedRunsOfferTheFreePackageThenTheSpecialOffer()
     {
-        using (new PackageTipsServer())
-        {
-            SecondStart();
-            GameSession.Play("frames 30", "call PopPackageLogic.FinishPanelPopPackage", "call PopPackageLogic.FinishPanelClickPackage");
-            FreePackageTip free = PopPackageLogic.m_pIns.freePackageTipObj;
-            Assert.True(Shown(free));
-            GameSession.Play("call FreePackageTip.Invoke_BuyFreePackage");
-            Assert.Equal(1, ItemClassManager.m_pIns.GetItemSurplusNumber(GameLogicNew.ItemLogic.ItemType.IPDash));
-            Assert.True(free.FreePackageGet[1].activeSelf);
-            GameSession.Play("call FreePackageTip.Invoke_CloseFreePackage");
-            Assert.False(Shown(free));
-            Assert.True(free.FreePackageGet[0].activeSelf);
+        SecondStart();
+        GameSession.Play("frames 30", "call PopPackageLogic.FinishPanelPopPackage", "call PopPackageLogic.FinishPanelClickPackage");
+        FreePackageTip free = PopPackageLogic.m_pIns.freePackageTipObj;
+        Assert.True(Shown(free));
+        GameSession.Play("call FreePackageTip.Invoke_BuyFreePackage");
+        Assert.Equal(1, ItemClassManager.m_pIns.GetItemSurplusNumber(GameLogicNew.ItemLogic.ItemType.IPDash));
+        Assert.True(free.FreePackageGet[1].activeSelf);
+        GameSession.Play("call FreePackageTip.Invoke_CloseFreePackage");
+        Assert.False(Shown(free));
+        Assert.True(free.FreePackageGet[0].activeSelf);
 
-            GameSession.Play("call PopPackageLogic.FinishPanelPopPackage", "call PopPackageLogic.FinishPanelClickPackage");
-            Assert.True(Shown(PopPackageLogic.m_pIns.specialOfferPackageTipObj));
-        }
+        GameSession.Play("call PopPackageLogic.FinishPanelPopPackage", "call PopPackageLogic.FinishPanelClickPackage");
+        Assert.True(Shown(PopPackageLogic.m_pIns.specialOfferPackageTipObj));
     }
 }
