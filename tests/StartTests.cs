@@ -19,4 +19,21 @@ public class StartTests
         GameSession.Start(keepSaves: true);
         Assert.Equal("false", LocalInfoLogic.m_pIns.GetString("SuperRoleFlag", "false"));
     }
+
+    [Fact]
+    public void TheFirstEntryOfADayStartsTheDaysBestScoreAndShareAwardAgain()
+    {
+        GameSession.Start();
+        GameSession.Start(keepSaves: true);   // past the first start's tutorial
+        LocalInfoLogic.m_pIns.SetInt("TodayGameScore", 500);
+        LocalInfoLogic.m_pIns.SetInt("TodayShareAwardGet", 1);
+        LocalInfoLogic.m_pIns.SetString("DailyLogDate", "2000-01-01");
+        GameSession.Play("call InitPanelLogic.Invoke_CharacterPanel", "frames 5");
+        Assert.Equal(0, LocalInfoLogic.m_pIns.GetInt("TodayGameScore", 0));
+        Assert.Equal(0, LocalInfoLogic.m_pIns.GetInt("TodayShareAwardGet", 0));
+        GameSession.Play("key Escape", "frames 5");
+        LocalInfoLogic.m_pIns.SetInt("TodayShareAwardGet", 1);
+        GameSession.Play("call InitPanelLogic.Invoke_CharacterPanel", "frames 5");
+        Assert.Equal(1, LocalInfoLogic.m_pIns.GetInt("TodayShareAwardGet", 0));
+    }
 }

@@ -2,7 +2,7 @@ using System;
 
 /// <summary>
 /// 每日登录: the daily log is shown on the first entry of each day (the date is saved under
-/// "DailyLogDate").
+/// "DailyLogDate"), which also starts the day's counters again.
 /// </summary>
 public class DayilyLoginLogic
 {
@@ -31,6 +31,9 @@ public class DayilyLoginLogic
             return false;
         }
         LocalInfoLogic.m_pIns.SetString("DailyLogDate", today);
+        // A new day: the day's best score and share award start again.
+        LocalInfoLogic.m_pIns.DeleteKey("TodayGameScore");
+        LocalInfoLogic.m_pIns.DeleteKey("TodayShareAwardGet");
         return true;
     }
 }
