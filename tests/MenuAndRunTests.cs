@@ -113,9 +113,16 @@ public class MenuAndRunTests
         Assert.True(GameUIController.m_pIns.m_PauseGame);
         GameSession.Play("swipe up");
         Assert.False(GameUIController.m_pIns.m_PauseGame);
+        // The attack step: the first roadside monster near stops the game for the dialog that unlocks the tap attack.
+        Assert.True(Until(() => TutorialAttack.m_pIns.AttackTip.activeSelf));
+        Assert.True(GameUIController.m_pIns.m_PauseGame);
+        GameSession.Play("frames 60", "call TutorialDialogManager.Invoke_NextAction", "frames 1");
+        Assert.False(GameUIController.m_pIns.m_PauseGame || TutorialAttack.m_pIns.AttackTip.activeSelf);
         Assert.True(Until(() => TutorialSwitchRoad.LeftTutorialFlag));
         GameSession.Play("swipe left", "frames 10");
         Assert.True(Runner.x < -1.5f);
+        GameSession.Play("frames 5", "key Space", "frames 1");   // a tap: the attack the dialog taught
+        Assert.Equal(CharacterState.Attacking, RoleControl.m_pIns.m_characterState);
         GameSession.Play("click UI Root/PopPackage/StepBtnPrefab(Clone)", "frames 5");   // the skip button: Invoke_StepTutor
         Assert.Equal(PANEL_NAME.UPGRADE_PANEL, Panel);
         GameSession.Start(keepSaves: true);
