@@ -123,6 +123,8 @@ public class MenuAndRunTests
         Assert.True(Runner.x < -1.5f);
         GameSession.Play("frames 5", "key Space", "frames 1");   // a tap: the attack the dialog taught
         Assert.Equal(CharacterState.Attacking, RoleControl.m_pIns.m_characterState);
+        // Taps hit the nearest monster ahead once it is close enough (MonsterManager.AttackMonster).
+        Assert.True(Until(() => { GameSession.Play("key Space", "frames 1"); return RoleRunLogic.m_pIns.CurStatisticsInfo.MonsterKill == 1; }, 300));
         GameSession.Play("click UI Root/PopPackage/StepBtnPrefab(Clone)", "frames 5");   // the skip button: Invoke_StepTutor
         Assert.Equal(PANEL_NAME.UPGRADE_PANEL, Panel);
         GameSession.Start(keepSaves: true);

@@ -2,15 +2,14 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// 路边怪物管理: the roadside monsters of the built roads, kept per road name as MonsterManager
-/// does. Each prefab is a path whose animation walks the monster along the road; the paths stop
-/// while the game is paused.
+/// 路边怪物管理: places the roadside monsters of the built roads, which MonsterManager keeps per road
+/// name (and attacks and forgets). Each prefab is a path whose animation walks the monster along the
+/// road; the paths stop while the game is paused.
 /// </summary>
 public class RoadSideMonsterManager : MonoBehaviour
 {
     public static RoadSideMonsterManager m_pIns = null;
 
-    private readonly IDictionary<string, List<GameObject>> m_MonsterMap = new Dictionary<string, List<GameObject>>();
     private bool m_bPause = false;
 
     void Awake()
@@ -40,41 +39,13 @@ public class RoadSideMonsterManager : MonoBehaviour
             setPause(obj, m_bPause);
             monsters.Add(obj);
         }
-        m_MonsterMap[_road.m_Obj.name] = monsters;
-    }
-
-    public void RemoveMonsters(CreateRoadInfo _road)
-    {
-        m_MonsterMap.Remove(_road.m_Obj.name);
-    }
-
-    /// <summary>
-    /// The nearest monster still alive ahead of the runner on the current road, or null.
-    /// </summary>
-    public MonsterControl GetNextMonster()
-    {
-        List<GameObject> monsters;
-        if (!m_MonsterMap.TryGetValue(SceneBuilder.m_pIns.m_CurrentRoad.m_Obj.name, out monsters))
-        {
-            return null;
-        }
-        MonsterControl next = null;
-        foreach (GameObject obj in monsters)
-        {
-            MonsterControl control = obj.GetComponentInChildren<MonsterControl>();
-            if (control != null && control.CanbeAttack() && control.RoleDistance() > 0f
-                && (next == null || control.RoleDistance() < next.RoleDistance()))
-            {
-                next = control;
-            }
-        }
-        return next;
+        MonsterManager.m_pIns.m_MonsterMap[_road.m_Obj.name] = monsters;
     }
 
     public void Pause(bool _pause)
     {
         m_bPause = _pause;
-        foreach (List<GameObject> monsters in m_MonsterMap.Values)
+        foreach (List<GameObject> monsters in MonsterManager.m_pIns.m_MonsterMap.Values)
         {
             foreach (GameObject obj in monsters)
             {
@@ -88,7 +59,7 @@ public class RoadSideMonsterManager : MonoBehaviour
     /// </summary>
     public void Reset()
     {
-        foreach (List<GameObject> monsters in m_MonsterMap.Values)
+        foreach (List<GameObject> monsters in MonsterManager.m_pIns.m_MonsterMap.Values)
         {
             foreach (GameObject obj in monsters)
             {

@@ -148,7 +148,6 @@ public class SceneBuilder : MonoBehaviour
     private void removeRoad(CreateRoadInfo _road)
     {
         MonsterManager.m_pIns.RemoveMonster(_road.m_Obj.name);
-        RoadSideMonsterManager.m_pIns.RemoveMonsters(_road);
         Destroy(_road.m_Obj);
         m_RoadLst.Remove(_road);
     }

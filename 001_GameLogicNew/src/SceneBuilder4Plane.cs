@@ -51,7 +51,6 @@ public class SceneBuilder4Plane
         foreach (CreateRoadInfo road in m_RoadLst)
         {
             MonsterManager.m_pIns.RemoveMonster(road.m_Obj.name);
-            RoadSideMonsterManager.m_pIns.RemoveMonsters(road);
             Object.Destroy(road.m_Obj);
         }
         m_RoadLst.Clear();

@@ -119,5 +119,7 @@ public class TouchScreenInput : MonoBehaviour
             StartTimer = true;
         }
         RoleControl.m_pIns.DispatchCommand(ROLE_ACTION.ACTION_ATTACK);
+        // The nearest monster ahead on the road, if it is close enough, is hit.
+        MonsterManager.m_pIns.AttackMonster();
     }
 }

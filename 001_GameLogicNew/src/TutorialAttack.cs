@@ -32,8 +32,8 @@ public class TutorialAttack : TutorialBase
         {
             return;
         }
-        MonsterControl next = RoadSideMonsterManager.m_pIns.GetNextMonster();
-        if (next != null && next.RoleDistance() < TIP_DISTANCE)
+        GameObject next = MonsterManager.m_pIns.getNextMonster();
+        if (next != null && next.GetComponentInChildren<MonsterControl>().RoleDistance() < TIP_DISTANCE)
         {
             m_pState = TUTORIAL_STATE.DOING;
             GameUIController.m_pIns.PauseGame(true);
