@@ -1,4 +1,4 @@
-// The menu, a run, pause, the tutorial, the options and the music, played from the game's start (issue 10).
+// The menu, a run (its power-ups and slot machine), pause, the tutorial, the options and the music, played from the game's start (issue 10).
 using System;
 using UnityEngine;
 using Xunit;
@@ -78,6 +78,44 @@ public class MenuAndRunTests
         GameSession.Start(keepSaves: true);
         Assert.Equal(gold, (int)GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GOLD].CurrencyValue);
         Assert.Equal(score, GameRunningData.m_pIns.SingleStatisticsInfo.Score);
+    }
+
+    /// <summary>A frame of a run in which the player swipes into the lane of the next power-up ahead, once it is near.</summary>
+    static void Steer()
+    {
+        Transform next = null;
+        foreach (Transform road in SceneBuilder.m_pIns.transform)
+            foreach (Transform thing in road)
+                if (thing.GetComponent<RoadItem>() != null && thing.gameObject.activeSelf && thing.position.z > Runner.z && (next == null || thing.position.z < next.position.z)) next = thing;
+        if (next != null && next.position.z < Runner.z + 40f && Mathf.Abs(next.position.x - Runner.x) > 1.5f)
+            GameSession.Play(next.position.x < Runner.x ? "swipe left" : "swipe right", "frames 10");
+        else GameSession.Play("frames 1");
+    }
+
+    [Fact]
+    public void PowerUpsOnTheRoadTakeEffectAndALotteryCoinSpinsTheSlotMachineAtTheEnd()
+    {
+        UnityEngine.Random.seed = 51;   // the same roads each time: a lottery coin, a dash, then a magnet
+        StartRun();
+        CurStatistics run = (CurStatistics)RoleRunLogic.m_pIns.CurStatisticsInfo;
+        Assert.True(Until(() => { Steer(); return RoleRunLogic.m_pIns.BeSorbCoin(); }));
+        Assert.Equal(1, run.LotteryCoinCount);
+        int gold = run.Gold;
+        float z = Runner.z;
+        Assert.True(Until(() => Runner.z > z + 25f));
+        Assert.Equal(0f, Runner.x, 1);
+        Assert.True(run.Gold >= gold + 2);   // the coins of the other lanes ahead were drawn in
+        // The first fall's forced revive; at the second the revive is refused, and the slot machine spins the coin, then ends.
+        Assert.True(Until(() => { Steer(); return PKTutorialDialogManager.m_pIns.DialogObj != null; }));
+        GameSession.Play("call PKTutorialDialogManager.Invoke_NextAction", "frames 60", "call PKTutorialDialogManager.Invoke_NextAction",
+            "call MainPanelLogic.Invoke_ResurrectYesGoOn");
+        Assert.True(Until(() => { Steer(); return GameUIController.m_pIns.haveShowResurrect; }));
+        GameSession.Play("call MainPanelLogic.Invoke_ResurrectNoReturn", "frames 5");
+        Assert.Equal(MACHINE_STATE.SLOT_SPIN, UI_SlotMachine.m_pIns.m_State);
+        Assert.Equal(0, LotteryManager.m_pIns.LRunningData.LotteryCount);
+        GameSession.Play("call UI_SlotMachine.PullSlot", "frames 200");
+        Assert.Equal(PANEL_NAME.FINISH_PANEL, Panel);
+        Assert.False(MainPanelLogic.m_pIns.LotteryPanel.activeSelf || UILogic.m_pIns.inLottorPanel);
     }
 
     [Fact]

@@ -241,8 +241,7 @@ public class PkAndQuizTests
         GameUIController.m_pIns.EnterDeath(DEATH_TYPE.BLOCK);
         GameSession.Play("frames 30", "call MainPanelLogic.Invoke_ResurrectNoReturn", "frames 5");
         Assert.True(MainPanelLogic.m_pIns.LotteryPanel.activeSelf);
-        GameSession.Play("call UI_SlotMachine.BeginSpin");
-        // Each pull spends a coin; a prize respins after it, a revive (once in the bag of 15) ends the machine.
+        // Each spin spends a coin; a prize respins after it, a revive (once in the bag of 15) closes the machine on the run.
         List<SLOT_ITEM> drawn = new List<SLOT_ITEM>();
         for (int i = 0; i < 15 && UI_SlotMachine.m_pIns.m_State == MACHINE_STATE.SLOT_SPIN; i++)
         {
@@ -252,6 +251,8 @@ public class PkAndQuizTests
         Assert.Equal(SLOT_ITEM.REVIVE, drawn.Last());
         Assert.Equal(15 - drawn.Count, LotteryManager.m_pIns.LRunningData.LotteryCount);
         Assert.Equal(1, RoleRunLogic.m_pIns.CurStatisticsInfo.ReviveCount);
+        GameSession.Play("frames 150");   // the revive's count
+        Assert.False(MainPanelLogic.m_pIns.LotteryPanel.activeSelf || UILogic.m_pIns.inLottorPanel || GameUIController.m_pIns.m_PauseGame);
         Assert.Equal(drawn.Contains(SLOT_ITEM.DASH), PropLogicManager.m_pIns.PropBoostAhead.BuffPropItemFlagBySlot);
         Assert.Equal(drawn.Contains(SLOT_ITEM.DOUBLE_COIN), PropLogicManager.m_pIns.PropDoubleCoin.BuffPropItemFlagBySlot);
     }

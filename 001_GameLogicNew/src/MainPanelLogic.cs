@@ -512,6 +512,9 @@ public class MainPanelLogic : MonoBehaviour
     private void showLotteryPanel()
     {
         LotteryPanel.SetActive(true);
+        UI_SlotMachine.m_pIns.InitSlotNum(LotteryManager.m_pIns.LRunningData.LotteryCount);
+        UI_SlotMachine.m_pIns.Reset();
+        UI_SlotMachine.m_pIns.BeginSpin();
     }
 
     public void HidLotteryPanel()

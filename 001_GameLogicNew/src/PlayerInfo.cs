@@ -27,10 +27,12 @@ public class PlayerInfo
     }
 
     /// <summary>
-    /// Spends _count lottery coins; false, with nothing spent, when fewer are left.
+    /// Spends _count lottery coins on spins of the slot machine, whose spin count goes down with them; false, with
+    /// nothing spent, when fewer are left: the count then goes below zero and the machine ends.
     /// </summary>
     public bool UseSlot(int _count)
     {
+        UI_SlotMachine.m_pIns.SetSpinNum(UI_SlotMachine.m_pIns.m_SlotNum - _count);
         return LotteryManager.m_pIns.LRunningData.UseLC(_count);
     }
 }

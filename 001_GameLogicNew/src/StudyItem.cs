@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// 跑道上的学习物品（数字、水果、碎片、灯笼……）：碰到的物体由 TriggerEnterHandler 通知出去（亲子模式计数）；
-/// 玩家碰到时按物品配置的加成加金币或分数，收集 ItemValue 个，然后消失
+/// 玩家碰到时按物品配置的加成加金币或分数（宝石加本局宝石），收集 ItemValue 个，然后消失；磁铁生效时金币被吸向玩家
 /// </summary>
 public class StudyItem : MonoBehaviour
 {
@@ -16,6 +16,24 @@ public class StudyItem : MonoBehaviour
     public void SetItemValue(int _value)
     {
         itemValue = _value;
+    }
+
+    // 磁铁吸金币：前方这个距离内的金币飞向玩家
+    private static readonly float SORB_DISTANCE = 15f;
+    private static readonly float SORB_SPEED = 8f;
+
+    void Update()
+    {
+        if (SIType != StudyItemType.Coin || !RoleRunLogic.m_pIns.BeSorbCoin())
+        {
+            return;
+        }
+        Vector3 runner = RoleControl.m_pIns.transform.position;
+        float ahead = transform.position.z - runner.z;
+        if (ahead > 0f && ahead < SORB_DISTANCE)
+        {
+            transform.position = Vector3.Lerp(transform.position, runner, SORB_SPEED * Time.deltaTime);
+        }
     }
 
     void OnTriggerEnter(Collider _collider)
@@ -43,6 +61,10 @@ public class StudyItem : MonoBehaviour
                 RoleRunLogic.m_pIns.UpdateScore(buffValue);
                 MainPanelLogic.m_pIns.ScoreBuffAnim(buffValue);
             }
+        }
+        if (SIType == StudyItemType.Gem)
+        {
+            RoleRunLogic.m_pIns.AddGem(itemValue);
         }
         GameRunningData.m_pIns.CollectionManager.CollectItem(SIType, itemValue);
 

@@ -255,10 +255,14 @@ public class UI_SlotMachine : MonoBehaviour {
     public void GameOver()
     {
         MusicController.m_pIns.PlayMusicByIndex(4);
+        UILogic.m_pIns.ExPanel();
+        MainPanelLogic.m_pIns.Return();
     }
 
 	public void Revive()
 	{
+		UILogic.m_pIns.ExPanel();
+		MainPanelLogic.m_pIns.HidLotteryPanel();
 		GameUIController.m_pIns.Revive ( 1);
 	}
 

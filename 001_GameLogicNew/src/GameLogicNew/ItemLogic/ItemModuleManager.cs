@@ -5,7 +5,8 @@ namespace GameLogicNew.ItemLogic
 {
     /// <summary>
     /// 跑酷中主角道具效果的管理：道具生效、计时、结束。效果值为道具配置中该等级的 EffectValue：
-    /// 冲刺、护盾、磁铁、弹簧鞋为持续秒数，飞机为飞行距离，回血与加血上限为百分比
+    /// 冲刺、护盾、磁铁、弹簧鞋为持续秒数，飞机为飞行距离，回血与加血上限为百分比，
+    /// 魔法宝箱为加怒气的等级（Common.FeverNum），幸运转盘每个给本局一个抽奖币
     /// </summary>
     public class ItemModuleManager
     {
@@ -120,6 +121,14 @@ namespace GameLogicNew.ItemLogic
                 SceneBuilder.m_pIns.PlaneSceneBuilder.CreateFirstRoad();
                 FlyControl.m_pIns.FlyUpToPos(new Vector3(0f, SceneBuilder4Plane.SkyHeight, 0f), FLY_UP_TIME);
                 FlyControl.m_pIns.SetConditionFlyDistance(_effectValue);
+            }
+            else if (_type == ItemType.ICPBoxFever)
+            {
+                ((CurStatistics)RoleRunLogic.m_pIns.CurStatisticsInfo).ComputeFever(Common.FeverNum((int)_effectValue));
+            }
+            else if (_type == ItemType.ICPLottery)
+            {
+                ((CurStatistics)RoleRunLogic.m_pIns.CurStatisticsInfo).LotteryCoinCount++;
             }
         }
 
