@@ -60,6 +60,11 @@ public class HeroesAndItemsTests
         GameSession.Play("call UnlockNewRoleTip.Invoke_BuyNewRoleEnough", "frames 5");
         Assert.Equal(0, Currency(CURRENCY_TYPE.GEM));
         Assert.Equal(HeroType.Sugar, Data.CurHeroType);
+        // Her suit, bought apart, shows its success tip.
+        Data.UpdateGem(100);
+        GameSession.Play("call SuitPreviewLogic.Invoke_ChangeSuitBtn", "call SuitCharacterPanel.Invoke_CharacterPanelBuySuitBtn", "frames 5",
+            "call BuyNewSuitTip.Invoke_BuyNewSuitBtn", "frames 5");
+        Assert.Contains("GetClothesSuccessPopTip(Clone)/suitNameTxt: 贴贴的蜘蛛侠装", GameSession.Play("labels"));
     }
 
     [Fact]
@@ -187,7 +192,7 @@ public class HeroesAndItemsTests
 
     /// <summary>From the item-begin panel, a run to its end at an obstacle: a save's first fall gets the tutorial's word and
     /// a revive it has to take, the next one the offer, which is turned down.</summary>
-    static void RunToItsEnd()
+    internal static void RunToItsEnd()
     {
         GameSession.Play("call ItemBeginPanelLogic.Invoke_StartGame");
         Assert.True(Until(() => PKTutorialDialogManager.m_pIns.DialogObj != null));

@@ -58,9 +58,13 @@ public class MenuAndRunTests
     public void ARunTakesSwipesAndCoinsEndsAtAnObstacleAndItsFinishIsSaved()
     {
         UnityEngine.Random.seed = 1;   // the same roads each time
-        StartRun();
+        GameSession.Start();
+        LocalInfoLogic.m_pIns.SetInt("Single_Score", 1);   // the best of an earlier game, which the run passes at once
+        GameSession.Start(keepSaves: true);
+        Run();
         GameSession.Play("swipe left", "frames 10");
         Assert.Equal(-2f, Runner.x, 1);
+        Assert.False(MainPanelLogic.m_pIns.GameNewRecord.activeSelf);   // the new record's animation played once and ended
         GameSession.Play("swipe right", "frames 10", "swipe up", "frames 3");
         Assert.True(Runner.y > 0.5f);
         CurStatistics run = (CurStatistics)RoleRunLogic.m_pIns.CurStatisticsInfo;
@@ -75,6 +79,8 @@ public class MenuAndRunTests
         Assert.Equal(PANEL_NAME.FINISH_PANEL, Panel);
         Assert.True(Until(() => FinishPanelLogic.m_pIns.CouldExitFinishPanel));
         int gold = run.Gold, score = run.Score;
+        Assert.Equal(score.ToString(), RecordPanelLogic.m_pIns.Score_SingleTxt.text);   // the record panel shows the saved records
+        Assert.Equal("1", RecordPanelLogic.m_pIns.GamePlayCount_TotalTxt.text);
         GameSession.Start(keepSaves: true);
         Assert.Equal(gold, (int)GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GOLD].CurrencyValue);
         Assert.Equal(score, GameRunningData.m_pIns.SingleStatisticsInfo.Score);
@@ -84,7 +90,7 @@ public class MenuAndRunTests
     public void PauseStopsTheRunBackToGameGoesOnAfterTheCountAndReturnLeavesToTheMenu()
     {
         StartRun();
-        GameSession.Play("call MainPanelLogic.Invoke_Pause", "frames 1");
+        GameSession.Play("call MainPanelLogic.Invoke_Pause", "frames 1", "swipe left");
         Vector3 stopped = Runner;
         GameSession.Play("frames 30");
         Assert.Equal(PANEL_NAME.PAUSE_PANEL, Panel);
@@ -93,6 +99,8 @@ public class MenuAndRunTests
         Assert.Equal(PANEL_NAME.MAIN_PANEL, Panel);
         Assert.Equal(stopped, Runner);   // the count of four seconds runs first
         Assert.True(Until(() => Runner.z > stopped.z, 150));
+        GameSession.Play("frames 10");
+        Assert.Equal(stopped.x, Runner.x, 1);   // the swipe made while paused is not carried out
         GameSession.Play("key Escape", "frames 1", "call PausePanelLogic.Invoke_Return", "frames 5");
         Assert.Equal(PANEL_NAME.CHARACTER_PANEL, Panel);
         Assert.False(CameraFocus.GameStartTruly);

@@ -90,6 +90,7 @@ public class ServerJobsTests : IDisposable
         GameSession.Play("call MailDetailPanel.Invoke_Return", "call MailPanel.Invoke_DeleteAllCheckedMail", "frames 5");
         Assert.True(Shown("UI Root/PopPackage/MailPopTip(Clone)/deleteAllReadPop"));
         GameSession.Play("call MailPopTip.Invoke_CancleDeleteAllCheckedMail", "frames 30");
+        Assert.False(Shown("UI Root/PopPackage/MailPopTip(Clone)/receiveAllAwardPop"));   // the accept-all pop never showed
         Assert.Equal(3, Singleton<MailManager>.Instance.MailLst.Count);
         GameSession.Play("call MailPanel.Invoke_DeleteAllCheckedMail", "call MailPopTip.Invoke_ConfirmDeleteAllCheckedMail", "frames 30");
         Assert.False(Shown("UI Root/PopPackage/MailPopTip(Clone)/deleteAllReadPop"));
@@ -127,6 +128,7 @@ public class ServerJobsTests : IDisposable
         float gold = Currency(CURRENCY_TYPE.GOLD);
         Redeem("WELCOME");
         Assert.True(Shown("UI Root/PopPackage/RedeemGiftSuccessTip(Clone)"));
+        Assert.Contains("RedeemGiftSuccessTip(Clone)/awardIcons0/Count: X500", GameSession.Play("labels"));
         Assert.Equal(gold + 500, Currency(CURRENCY_TYPE.GOLD));
         GameSession.Play("call RedeemGiftSuccessTip.Invoke_CloseRedeemFailedPanel");
         Redeem("WELCOME");
@@ -193,6 +195,8 @@ public class ServerJobsTests : IDisposable
         Assert.Equal(1, RankLogic.m_pIns.LastRank);
         Assert.True(Shown("UI Root/PopPackage/RankAwardTip(Clone)"));
         Assert.Equal("第一名", GameObject.Find("UI Root/PopPackage/RankAwardTip(Clone)/rank123Txt").GetComponent<UILabel>().text);
+        string rows = GameSession.Play("labels");
+        Assert.Equal(rows.IndexOf("ItemRoot/RankItem(Clone)/NameTxt: "), rows.IndexOf("ItemRoot/RankItem(Clone)/NameTxt: 你"));   // the player's row on top
         Assert.Equal(gold + 79000, Currency(CURRENCY_TYPE.GOLD));   // the coins of the five ranks passed
         GameSession.Play("call RankAwardTip.Invoke_RankAwardOK", "call RankPanelLogic.Invoke_Return", "frames 5",
             "call FinishPanelLogic.Invoke_EnterRank", "frames 100");
@@ -233,6 +237,7 @@ public class ServerJobsTests : IDisposable
         GameSession.Play("call LanternShopPanelLogic.Invoke_CloseExPanel",
             "call LanternShopPanelLogic.Invoke_GiftExchange UI Root/LanternShopPanel/GiftExBtnItems4");
         Assert.True(Shown("UI Root/PopPackage/ExchangeAwardSuccessTip(Clone)"));
+        Assert.Contains("ExchangeAwardSuccessTip(Clone)/awardIcons0/Count: X30", GameSession.Play("labels"));
         Assert.Equal(gem + 30, Currency(CURRENCY_TYPE.GEM));
         Assert.False(Shown("UI Root/LanternShopPanel/GiftItems4"));   // a gift to be had once
         Assert.Equal("0", GameObject.Find("UI Root/LanternShopPanel/lanternNumText").GetComponent<UILabel>().text);

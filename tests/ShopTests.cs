@@ -1,5 +1,6 @@
 // The shop, packages and purchases (issue 14): buying through PayManager, PGIAPManager and the phone plug-in's
-// stand-in, which answers unpaid; only these tests' own calls set it to answer paid.
+// stand-in, which answers unpaid; only these tests' own calls set it to answer paid. The packages that pop by
+// themselves do so when the server's channel info switches their tips on (ENABLE_IAP_TIP).
 using System;
 using UnityEngine;
 using Xunit;
@@ -9,6 +10,8 @@ public class ShopTests
     static int Currency(CURRENCY_TYPE type) { return (int)GameRunningData.m_pIns.CurrencyInfoMap[type].CurrencyValue; }
 
     static bool Shown(MonoBehaviour tip) { return tip.gameObject.activeInHierarchy; }
+
+    static string PackageTipsOn(string _state) { return _state.Replace("\"ENABLE_IAP_TIP\": \"0\"", "\"ENABLE_IAP_TIP\": \"1\""); }
 
     /// <summary>A game after its first start (which has the tutorial), on its init panel.</summary>
     static void SecondStart()
@@ -40,9 +43,10 @@ public class ShopTests
     [Fact]
     public void TheSuperPackageOpensOnTheWayToPKAndItsBuyButtonBuysIt()
     {
+        using ServerStandIn server = new ServerStandIn(PackageTipsOn);
         GameSession.Start();
         GameSession.Play("frames 30", "call InitPanelLogic.Invoke_ShowPK", "frames 5");
-        SuperPackageTip tip = PopPackageLogic.m_pIns.superPackageTipObj;
+        SuperPackageTip tip = UnityEngine.Object.FindObjectOfType<SuperPackageTip>();   // popped by the game
         Assert.True(Shown(tip));
         int gold = Currency(CURRENCY_TYPE.GOLD);
         GameSession.Play("call SuperPackageTip.Invoke_BuySuperPackage", "frames 2");
@@ -125,9 +129,16 @@ public class ShopTests
     [Fact]
     public void FinishedRunsOfferTheFreePackageThenTheSpecialOffer()
     {
+        using ServerStandIn server = new ServerStandIn(PackageTipsOn);
         SecondStart();
-        GameSession.Play("frames 30", "call PopPackageLogic.FinishPanelPopPackage", "call PopPackageLogic.FinishPanelClickPackage");
-        FreePackageTip free = PopPackageLogic.m_pIns.freePackageTipObj;
+        // The character button brings the all-hero package that the switch allows (and, first, the day's log): back closes them.
+        GameSession.Play("call InitPanelLogic.Invoke_CharacterPanel", "frames 5", "key Escape", "frames 5", "key Escape", "frames 5",
+            "call InitPanelLogic.Invoke_CharacterPanel", "frames 5", "key Escape", "call CharacterPanelLogic.Invoke_StartGame", "frames 5");
+        HeroesAndItemsTests.RunToItsEnd();
+        // The end of the finish panel's last animation (the total score's effect) pops the package.
+        GameSession.Play("frames 300", "call FinishPanelLogic.Invoke_FinishPanelClickPackage");
+        Assert.Equal(1, LocalInfoLogic.m_pIns.GetInt("TimesOfPlayGame", 0));
+        FreePackageTip free = UnityEngine.Object.FindObjectOfType<FreePackageTip>();
         Assert.True(Shown(free));
         GameSession.Play("call FreePackageTip.Invoke_BuyFreePackage");
         Assert.Equal(1, ItemClassManager.m_pIns.GetItemSurplusNumber(GameLogicNew.ItemLogic.ItemType.IPDash));
@@ -136,7 +147,9 @@ public class ShopTests
         Assert.False(Shown(free));
         Assert.True(free.FreePackageGet[0].activeSelf);
 
-        GameSession.Play("call PopPackageLogic.FinishPanelPopPackage", "call PopPackageLogic.FinishPanelClickPackage");
-        Assert.True(Shown(PopPackageLogic.m_pIns.specialOfferPackageTipObj));
+        GameSession.Play("call FinishPanelLogic.Invoke_RestartGame", "frames 90");
+        GameUIController.m_pIns.EnterDeath(DEATH_TYPE.BLOCK);
+        GameSession.Play("frames 30", "call MainPanelLogic.Invoke_ResurrectNoReturn", "frames 300", "call FinishPanelLogic.Invoke_FinishPanelClickPackage");
+        Assert.True(Shown(UnityEngine.Object.FindObjectOfType<SpecialOfferPackageTip>()));
     }
 }

@@ -47,21 +47,22 @@ public class ExchangeClothSuccessTip : MonoBehaviour
     }
 
     /// <summary>
-    /// Keyed by hero type. Only these three heroes have entries.
+    /// Keyed by hero type: every hero whose suit is sold.
     /// </summary>
     public static IDictionary<int ,RoleSuitInfo> ConfigMap = new Dictionary<int, RoleSuitInfo>()
     {
         {GameLogicNew.RoleLogicNew.HeroType.BHSon, new RoleSuitInfo(GameLogicNew.RoleLogicNew.HeroType.BHSon,"奔跑50米自动回血1点","Role_Datou")},
         {GameLogicNew.RoleLogicNew.HeroType.BHMother, new RoleSuitInfo(GameLogicNew.RoleLogicNew.HeroType.BHMother,"死亡后自动复活并回血50%","Role_Mum")},
-        {GameLogicNew.RoleLogicNew.HeroType.XiaoMing, new RoleSuitInfo(GameLogicNew.RoleLogicNew.HeroType.XiaoMing,"将动物变成水果并加100分","Role_Xiaoming")}
+        {GameLogicNew.RoleLogicNew.HeroType.XiaoMing, new RoleSuitInfo(GameLogicNew.RoleLogicNew.HeroType.XiaoMing,"将动物变成水果并加100分","Role_Xiaoming")},
+        {GameLogicNew.RoleLogicNew.HeroType.Sugar, new RoleSuitInfo(GameLogicNew.RoleLogicNew.HeroType.Sugar,"换上全新的蜘蛛侠外观","Role_Mianhuatang")},
+        {GameLogicNew.RoleLogicNew.HeroType.Panada, new RoleSuitInfo(GameLogicNew.RoleLogicNew.HeroType.Panada,"换上全新的嘟嘟外观","Role_Panda")}
     };
 
     public void InitAndShow(int _heroType)
     {
         gameObject.SetActive(true);
 
-        // Throws KeyNotFoundException for a hero type not in ConfigMap. The icon is limited to
-        // 130.
+        // The icon is limited to 130.
         roleClothIcon.SetSpriteDynamicMax(addAtlas2, ConfigMap[_heroType].SuitIconName, 130);
         suitNameTxt.SetText(ConfigMap[_heroType].HeroSuitName);
 

@@ -545,6 +545,7 @@ public class GameRunningData : MonoBehaviour {
             curTotalStatisticsInfo.SetValue(TotalStatisticsInfo,
                 LocalInfoLogic.m_pIns.GetInt("Total_" + curTotalStatisticsInfo.Name, 0), null);
         }
+        RecordPanelLogic.m_pIns.BindTotalStatisticsInfoShow(TotalStatisticsInfo);
     }
 
     private void loadSingleStatisticsInfo() {
@@ -557,6 +558,7 @@ public class GameRunningData : MonoBehaviour {
             curSingleStatisticsInfo.SetValue(SingleStatisticsInfo,
                 LocalInfoLogic.m_pIns.GetInt("Single_" + curSingleStatisticsInfo.Name, 0), null);
         }
+        RecordPanelLogic.m_pIns.BindSingleStatisticsInfoShow(SingleStatisticsInfo);
     }
 
     private IEnumerator controlMusicForGameBase() {

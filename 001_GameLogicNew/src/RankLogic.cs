@@ -2,9 +2,10 @@ using GameLogicNew.RoleLogicNew;
 
 /// <summary>
 /// 排行榜逻辑: ranks are 1-based against RankInfo.RankConfigLst, a score ranking above every entry
-/// it beats (so Count + 1 is the last place). BestRank is the player's place by best score;
-/// LastRank the place last shown on the rank panel (saved under "BestRank", as ShowRankPanelTip
-/// does); BestRole the hero of the best run (saved under "BestRole").
+/// it beats (so Count + 1 is the last place). BestRank is the player's place, the one last shown
+/// until a run's best score raises it (the rank panel's rows are built at BestRank and its climb
+/// moves the row at LastRank); LastRank the place last shown on the rank panel (saved under
+/// "BestRank", as ShowRankPanelTip does); BestRole the hero of the best run (saved under "BestRole").
 /// </summary>
 public class RankLogic
 {
@@ -27,8 +28,8 @@ public class RankLogic
 
     private RankLogic()
     {
-        BestRank = computeRank(GameRunningData.m_pIns.SingleStatisticsInfo.Score);
         lastRank = LocalInfoLogic.m_pIns.GetInt("BestRank", RankInfo.RankConfigLst.Count + 1);
+        BestRank = lastRank;
         bestRole = LocalInfoLogic.m_pIns.GetInt("BestRole", HeroType.BHSon);
     }
 
