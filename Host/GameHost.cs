@@ -12,13 +12,18 @@
 //   GameHost.Run(line)      does one command and returns what the host shows (the game's log goes to standard
 //                           output through Debug.Log); a blank line or one starting with # does nothing:
 //     frames N                  runs N frames of 1/30 s
-//     call Type.Method [arg]    calls that method of the live component of that type, as a button wired to it
-//                               in a prefab would; an arg goes to a method of one parameter, converted to its type
-//     click path/of/button      fires the onClick of the NGUI button at that object path
+//     call [path: ]Type.Method [arg]  taps a button wired in a prefab to that method of the live component of that
+//                               type (on the object at that path, when one is named); an arg goes to a method of one
+//                               parameter, converted to its type. Refused, with nothing done: a disabled component,
+//                               and a method that no button leads to (IsButton: what the game's code calls)
+//     click path/of/button      fires the onClick of the NGUI button at that object path (a button the code wires)
+//     type path/of/input: text  types the text into the UIInput at that object path
 //     key KeyCode               holds that key down for one frame (and runs it)
 //     swipe left|right|up|down  a one-finger swipe across the middle of the screen (and runs its three frames)
 //     labels                    the path and text of every active UILabel: the screen, as text
 //     quit                      ends the program (Engine.QuitRequested)
+// An object path runs from a root of the scene through the shown objects, as labels prints it; "path#n" is the
+// nth object shown at that path (a row of a list), and in call and type the path ends at the first ':'.
 // As in Unity, an exception in what a call or a click runs is logged (Engine.Call) and the game goes on.
 using System;
 using System.Collections.Generic;
@@ -26,6 +31,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using System.Text;
 using UnityEngine;
 
@@ -114,12 +120,19 @@ public static class GameHost
         switch (words[0])
         {
             case "frames": Frames(int.Parse(rest)); return "";
-            case "call": return Call(rest.Split(' ', 2));
+            case "call": return Call(rest);
             case "click":
-                GameObject target = GameObject.Find(rest);
+                GameObject target = At(rest);
                 NGUIButton button = target == null ? null : target.GetComponent<NGUIButton>();
                 if (button == null) return "no button at " + rest;
                 Engine.Call(button, typeof(NGUIButton).GetMethod("OnClick"), null);
+                return "";
+            case "type":
+                int colon = rest.IndexOf(':');
+                GameObject field = colon < 0 ? null : At(rest.Substring(0, colon));
+                UIInput input = field == null ? null : field.GetComponent<UIInput>();
+                if (input == null) return "no input at " + rest;
+                input.value = rest.Substring(colon + 1).Trim();
                 return "";
             case "key":
                 Input.FeedKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
@@ -128,7 +141,8 @@ public static class GameHost
             case "swipe": return Swipe(rest);
             case "labels":
                 StringBuilder screen = new StringBuilder();
-                foreach (GameObject root in s_Scene) Labels(root.transform, root.name, screen);
+                foreach ((string path, GameObject go) in Shown())
+                    if (go.GetComponent<UILabel>() is UILabel label && label.enabled) screen.Append(path).Append(": ").Append(label.text.Replace("\n", "\\n")).Append('\n');
                 return screen.ToString().TrimEnd('\n');
             case "quit": Engine.QuitRequested = true; return "";
         }
@@ -140,19 +154,89 @@ public static class GameHost
         for (int i = 0; i < n && !Engine.QuitRequested; i++) Engine.Frame();
     }
 
-    static string Call(string[] words)
+    static string Call(string line)
     {
+        int colon = line.IndexOf(':');
+        GameObject at = colon < 0 ? null : At(line.Substring(0, colon));
+        if (colon >= 0 && at == null) return "nothing shown at " + line.Substring(0, colon);
+        string[] words = line.Substring(colon + 1).Trim().Split(' ', 2);
         int dot = words[0].LastIndexOf('.');
         Type type = dot < 0 ? null : Engine.FindType(words[0].Substring(0, dot));
-        Component live = type == null ? null : UnityEngine.Object.FindObjectOfType(type) as Component;
+        Component live = type == null ? null : at != null ? at.GetComponent(type) : UnityEngine.Object.FindObjectOfType(type) as Component;
         if (live == null) return "no live component for " + words[0];
         int arity = words.Length - 1;
         MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
             .FirstOrDefault(m => m.Name == words[0].Substring(dot + 1) && m.GetParameters().Length == arity);
         if (method == null) return "no method " + words[0] + " with " + arity + " parameter(s)";
+        if (!IsButton(method)) return words[0] + " is no button: the game's code reaches it";
+        if (live is Behaviour behaviour && !behaviour.enabled) return words[0] + " is not shown: its component is disabled";
         object[] args = arity == 0 ? null : new[] { ToParameter(words[1].Trim(), method.GetParameters()[0].ParameterType) };
         Engine.Call(live, method, args);
         return "";
+    }
+
+    // A button is wired in a prefab to its handler. No button: a method named in a string of the game's or the engine
+    // stand-in's code (Invoke, SendMessage, StartCoroutine, EventDelegate, the plug-in's answer receivers, the
+    // messages the engine sends), a prefab's animation event, one of Unity's messages that the engine does not send;
+    // a method that the game's code calls (call, callvirt, newobj, ldftn, ldvirtftn in its IL), unless it is a handler
+    // (Invoke_..., the game's name for them) that only handlers call (a tap leading on to another button's work), none
+    // of them a handler of the same name on another class (whose button passes its tap on to it).
+    static Dictionary<(Module, int), bool> s_Called;   // a method the game's code calls: whether other code than such handlers does
+    static HashSet<string> s_Named;
+    static readonly string[] s_UnityMessages = { "FixedUpdate", "OnGUI", "OnApplicationPause", "OnApplicationQuit", "OnBecameVisible",
+        "OnBecameInvisible", "OnTriggerStay", "OnCollisionEnter", "OnPreRender", "OnPostRender", "Reset" };
+
+    static bool IsHandler(MethodBase m) { return m.Name.TrimStart('_').StartsWith("invok", StringComparison.OrdinalIgnoreCase); }
+
+    static bool IsButton(MethodInfo m)
+    {
+        if (s_Called == null)
+        {
+            s_Called = new Dictionary<(Module, int), bool>();
+            s_Named = new HashSet<string>(s_UnityMessages.Concat(Directory.EnumerateFiles(Engine.ResourcesRoot, "*.prefab", SearchOption.AllDirectories)
+                .SelectMany(File.ReadLines).Select(line => line.Trim().Split(' ')).Where(w => w.Length == 3 && w[0] == "event").Select(w => w[2])));
+            const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            foreach (Type t in new[] { typeof(UILogic).Assembly, typeof(Engine).Assembly }.SelectMany(a => a.GetTypes()))
+                foreach (MethodBase code in t.GetMethods(all).Cast<MethodBase>().Concat(t.GetConstructors(all))) Scan(code);
+        }
+        if (s_Named.Contains(m.Name)) return false;
+        foreach (MethodInfo def in new[] { m, m.GetBaseDefinition() })
+            if (s_Called.TryGetValue((def.Module, def.MetadataToken), out bool byOther) && (byOther || !IsHandler(m))) return false;
+        return true;
+    }
+
+    static readonly Dictionary<short, OpCode> s_OpCodes = typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static)
+        .Select(f => (OpCode)f.GetValue(null)).ToDictionary(op => op.Value);
+
+    static void Scan(MethodBase code)
+    {
+        byte[] il = code.GetMethodBody()?.GetILAsByteArray();
+        Type[] typeArgs = code.DeclaringType.IsGenericType ? code.DeclaringType.GetGenericArguments() : null;
+        Type[] methodArgs = code.IsGenericMethod ? code.GetGenericArguments() : null;
+        for (int i = 0; il != null && i < il.Length; )
+        {
+            OpCode op = s_OpCodes[il[i] == 0xFE ? unchecked((short)(0xFE00 | il[i + 1])) : il[i]];
+            i += op.Size;
+            if (op.OperandType == OperandType.InlineString) s_Named.Add(code.Module.ResolveString(BitConverter.ToInt32(il, i)));
+            if (op.OperandType == OperandType.InlineMethod)
+                try
+                {
+                    MethodBase called = code.Module.ResolveMethod(BitConverter.ToInt32(il, i), typeArgs, methodArgs);
+                    bool byOther = !IsHandler(code) || code.Name == called.Name && code.DeclaringType != called.DeclaringType;
+                    foreach (MethodBase def in new[] { called, (called as MethodInfo)?.GetBaseDefinition() ?? called })
+                        s_Called[(def.Module, def.MetadataToken)] = byOther || s_Called.GetValueOrDefault((def.Module, def.MetadataToken));
+                }
+                catch (ArgumentException) { }
+            i += op.OperandType switch
+            {
+                OperandType.InlineNone => 0,
+                OperandType.ShortInlineBrTarget or OperandType.ShortInlineI or OperandType.ShortInlineVar => 1,
+                OperandType.InlineVar => 2,
+                OperandType.InlineI8 or OperandType.InlineR => 8,
+                OperandType.InlineSwitch => 4 + 4 * BitConverter.ToInt32(il, i),
+                _ => 4,
+            };
+        }
     }
 
     static object ToParameter(string arg, Type type)
@@ -174,11 +258,21 @@ public static class GameHost
         return "";
     }
 
-    static void Labels(Transform t, string path, StringBuilder screen)
+    // The objects shown (active in the hierarchy) from the roots of the scene, with their paths, in the scene's order.
+    static IEnumerable<(string, GameObject)> Shown() { return s_Scene.Where(root => root != null).SelectMany(root => Shown(root.transform, root.name)); }
+
+    static IEnumerable<(string, GameObject)> Shown(Transform t, string path)
     {
-        if (t == null || !t.gameObject.activeSelf) return;
-        UILabel label = t.GetComponent<UILabel>();
-        if (label != null && label.enabled) screen.Append(path).Append(": ").Append(label.text.Replace("\n", "\\n")).Append('\n');
-        foreach (Transform child in t) Labels(child, path + "/" + child.name, screen);
+        if (!t.gameObject.activeSelf) return Enumerable.Empty<(string, GameObject)>();
+        return new[] { (path, t.gameObject) }.Concat(t.Cast<Transform>().ToArray().SelectMany(child => Shown(child, path + "/" + child.name)));
+    }
+
+    // The object shown at that path; "path#n", the nth of them.
+    static GameObject At(string path)
+    {
+        int hash = path.LastIndexOf('#');
+        int n = hash < 0 ? 1 : int.Parse(path.Substring(hash + 1));
+        string at = (hash < 0 ? path : path.Substring(0, hash)).Trim();
+        return Shown().Where(s => s.Item1 == at).Select(s => s.Item2).Skip(n - 1).FirstOrDefault();
     }
 }

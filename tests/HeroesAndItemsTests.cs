@@ -40,7 +40,7 @@ public class HeroesAndItemsTests
         Assert.True(Shown<NeedMoreCoinCandyTip>());
 
         Data.UpdateGem(100);
-        GameSession.Play("call CharacterPanelLogic.Invoke_StartGame", "frames 5");
+        GameSession.Play("click UI Root/PopPackage/startBtnPrefab(Clone)", "frames 5");
         Assert.True(UnLockCharacterWin.m_pInstance.gameObject.activeSelf);
         GameSession.Play("call UnLockCharacterWin.Invoke_LockRoleByCurrency", "frames 5", "call CharacterPanelLogic.Invoke_LastPresentShowRole");
         Assert.Equal(40, Currency(CURRENCY_TYPE.GEM));   // 30 chips of 2 gems
@@ -55,7 +55,7 @@ public class HeroesAndItemsTests
         OpenCharacterPanel();
         Data.UpdateGem(80);
         GameSession.Play("call CharacterPanelLogic.Invoke_NextPresentShowRole", "call CharacterPanelLogic.Invoke_NextPresentShowRole",
-            "call CharacterPanelLogic.Invoke_NextPresentShowRole", "call CharacterPanelLogic.Invoke_StartGame", "frames 5");
+            "call CharacterPanelLogic.Invoke_NextPresentShowRole", "click UI Root/PopPackage/startBtnPrefab(Clone)", "frames 5");
         Assert.True(Shown<UnlockNewRoleTip>());
         GameSession.Play("call UnlockNewRoleTip.Invoke_BuyNewRoleEnough", "frames 5");
         Assert.Equal(0, Currency(CURRENCY_TYPE.GEM));
@@ -91,7 +91,8 @@ public class HeroesAndItemsTests
         Assert.False(WearsSuitParts(RoleRunLogic.m_pIns.ModelLogicObj.CurrentModel));
 
         Data.UpdateGem(100);
-        GameSession.Play("call SuitCharacterPanel.Invoke_CharacterPanelBuySuitBtn", "frames 5", "call BuyNewSuitTip.Invoke_BuyNewSuitBtn", "frames 5");
+        GameSession.Play("click UI Root/CharacterPanel/suitBtn", "frames 5",
+            "click UI Root/PopPackage/BuyNewSuitTip(Clone)/BuyButton", "frames 5");
         Assert.Equal(40, Currency(CURRENCY_TYPE.GEM));
         Assert.True(WearsSuitParts(RoleRunLogic.m_pIns.ModelLogicObj.CurrentModel));
 
@@ -124,7 +125,7 @@ public class HeroesAndItemsTests
     {
         OpenCharacterPanel();
         Data.CurrencyInfoMap[CURRENCY_TYPE.GEM].UseCurrency(Currency(CURRENCY_TYPE.GEM));
-        GameSession.Play("call CharacterPanelLogic.Invoke_StartGame", "frames 5");
+        GameSession.Play("click UI Root/PopPackage/startBtnPrefab(Clone)", "frames 5");
         for (int i = 0; i < 3; i++)
         {
             GameSession.Play("call MagicBoxManager.Invoke_RandomMB", "frames 5");
@@ -147,7 +148,7 @@ public class HeroesAndItemsTests
         Data.UpdateGold(100000);
         Data.UpdateGem(1000);
         int gold = Currency(CURRENCY_TYPE.GOLD);
-        GameSession.Play("call CharacterPanelLogic.Invoke_Upgrade", "frames 5", "call UpgradePanelLogic.Invoke_UpgradeNormal", "frames 5");
+        GameSession.Play("click UI Root/PopPackage/upgradeBtnPrefab(Clone)", "frames 5", "call UpgradePanelLogic.Invoke_UpgradeNormal", "frames 5");
         Assert.Equal(2, Data.GetPropertyAndSkillLevel(HeroType.BHSon));
         Assert.Equal(gold - 500, Currency(CURRENCY_TYPE.GOLD));
         for (int i = 0; i < 30 && !Data.RoleLevelMax(HeroType.BHSon); i++) GameSession.Play("call UpgradePanelLogic.Invoke_UpgradeNormal");
@@ -164,7 +165,7 @@ public class HeroesAndItemsTests
     {
         OpenCharacterPanel();
         Data.UpdateGold(4000 - Currency(CURRENCY_TYPE.GOLD));
-        GameSession.Play("call CharacterPanelLogic.Invoke_StartGame", "frames 5", "call ItemBeginPanelLogic.Invoke_BuyIBPlane",
+        GameSession.Play("click UI Root/PopPackage/startBtnPrefab(Clone)", "frames 5", "call ItemBeginPanelLogic.Invoke_BuyIBPlane",
             "call ItemBeginPanelLogic.Invoke_BuyIBMoreHP", "call ItemBeginPanelLogic.Invoke_BuyIBDash", "frames 5");
         Assert.Equal(0, Currency(CURRENCY_TYPE.GOLD));   // 2000 each: the third is refused
         Assert.Equal(new[] { 1, 1, 0 }, new[] { Stock(GameLogicNew.ItemLogic.ItemType.IBPlane), Stock(GameLogicNew.ItemLogic.ItemType.IBMoreHP), Stock(GameLogicNew.ItemLogic.ItemType.IBDash) });
@@ -191,10 +192,10 @@ public class HeroesAndItemsTests
     {
         GameSession.Play("call ItemBeginPanelLogic.Invoke_StartGame");
         Assert.True(Until(() => PKTutorialDialogManager.m_pIns.DialogObj != null));
-        GameSession.Play("call PKTutorialDialogManager.Invoke_NextAction", "frames 60", "call PKTutorialDialogManager.Invoke_NextAction",
-            "call MainPanelLogic.Invoke_ResurrectYesGoOn");
+        GameSession.Play("click PKTutorialDialogManager/Dialog(Clone)/Mask", "frames 60", "click PKTutorialDialogManager/Dialog(Clone)/Mask",
+            "call MainPanelLogic.Invoke_BuyRevive");
         Assert.True(Until(() => GameUIController.m_pIns.haveShowResurrect));
-        GameSession.Play("call MainPanelLogic.Invoke_ResurrectNoReturn");
+        GameSession.Play("key Escape");
         Assert.Equal(PANEL_NAME.FINISH_PANEL, UILogic.m_pIns.CurPanelName);
     }
 
@@ -202,7 +203,7 @@ public class HeroesAndItemsTests
     public void ChipsCollectedInARunUnlockTheirHero()
     {
         OpenCharacterPanel();
-        GameSession.Play("call CharacterPanelLogic.Invoke_StartGame", "frames 5");
+        GameSession.Play("click UI Root/PopPackage/startBtnPrefab(Clone)", "frames 5");
         // What a chip picked up on the road does (StudyItem), for the 30 that BHFather takes.
         Data.CollectionManager.CollectItem(StudyItemType.FatherChip, 30);
         RunToItsEnd();
@@ -216,7 +217,7 @@ public class HeroesAndItemsTests
     {
         OpenCharacterPanel();
         Data.UpdateGem(10);
-        GameSession.Play("call CharacterPanelLogic.Invoke_StartGame", "frames 5");
+        GameSession.Play("click UI Root/PopPackage/startBtnPrefab(Clone)", "frames 5");
         // A box of hurt shows no bonus at the settlement: the test draws again, as a player may.
         MagicBoxType box = 0;
         for (int i = 0; i < 8 && (box == 0 || box == MagicBoxType.MBHurt); i++)

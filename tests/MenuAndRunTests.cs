@@ -28,7 +28,7 @@ public class MenuAndRunTests
     static void Run()
     {
         GameSession.Play("call InitPanelLogic.Invoke_CharacterPanel", "frames 5", "key Escape", "frames 5",
-            "call InitPanelLogic.Invoke_CharacterPanel", "frames 5", "call CharacterPanelLogic.Invoke_StartGame", "frames 5",
+            "call InitPanelLogic.Invoke_CharacterPanel", "frames 5", "click UI Root/PopPackage/startBtnPrefab(Clone)", "frames 5",
             "call ItemBeginPanelLogic.Invoke_StartGame");
         Assert.Equal(PANEL_NAME.MAIN_PANEL, Panel);
         Assert.True(Until(() => CameraFocus.GameStartTruly && !GameUIController.m_pIns.m_PauseGame && Runner.y < 0.01f && Mathf.Abs(Runner.x) < 0.01f));
@@ -49,7 +49,7 @@ public class MenuAndRunTests
         Assert.Equal(PANEL_NAME.DAILYLOG_PANEL, Panel);
         GameSession.Play("key Escape", "frames 5");
         Assert.Equal(PANEL_NAME.OPTIONS_PANEL, Panel);   // the credits go back to the options
-        GameSession.Play("key Escape", "frames 5", "key Escape", "frames 5", "call InitPanelLogic.Invoke_ExitGameTipNo", "frames 5");
+        GameSession.Play("key Escape", "frames 5", "key Escape", "frames 5");
         Assert.Equal(PANEL_NAME.INIT_PANEL, Panel);
         Assert.False(Engine.QuitRequested);   // this build's channel asks through the phone's own exit dialog
     }
@@ -66,12 +66,12 @@ public class MenuAndRunTests
         CurStatistics run = (CurStatistics)RoleRunLogic.m_pIns.CurStatisticsInfo;
         // The first fall of a save gets the tutorial's word and a revive it has to take; the next one the offer.
         Assert.True(Until(() => PKTutorialDialogManager.m_pIns.DialogObj != null));
-        GameSession.Play("call PKTutorialDialogManager.Invoke_NextAction", "frames 60", "call PKTutorialDialogManager.Invoke_NextAction",
-            "call MainPanelLogic.Invoke_ResurrectYesGoOn");
+        GameSession.Play("click PKTutorialDialogManager/Dialog(Clone)/Mask", "frames 60", "click PKTutorialDialogManager/Dialog(Clone)/Mask",
+            "call MainPanelLogic.Invoke_BuyRevive");
         Assert.True(run.HP > 0);
         Assert.True(Until(() => GameUIController.m_pIns.haveShowResurrect));
         Assert.True(run.Gold > 0);
-        GameSession.Play("call MainPanelLogic.Invoke_ResurrectNoReturn");
+        GameSession.Play("key Escape");
         Assert.Equal(PANEL_NAME.FINISH_PANEL, Panel);
         Assert.True(Until(() => FinishPanelLogic.m_pIns.CouldExitFinishPanel));
         int gold = run.Gold, score = run.Score;
@@ -89,7 +89,7 @@ public class MenuAndRunTests
         GameSession.Play("frames 30");
         Assert.Equal(PANEL_NAME.PAUSE_PANEL, Panel);
         Assert.Equal(stopped, Runner);
-        GameSession.Play("call PausePanelLogic.Invoke_BackToGame", "frames 60");
+        GameSession.Play("key Escape", "frames 60");
         Assert.Equal(PANEL_NAME.MAIN_PANEL, Panel);
         Assert.Equal(stopped, Runner);   // the count of four seconds runs first
         Assert.True(Until(() => Runner.z > stopped.z, 150));
@@ -105,7 +105,7 @@ public class MenuAndRunTests
         Assert.True(TutorialManager.m_pIns.m_Enable);
         GameSession.Play("call InitPanelLogic.Invoke_CharacterPanel");
         // The dialogs go on with a tap when their text is all shown; the fifth starts the run on the tutorial's road.
-        Assert.True(Until(() => { GameSession.Play("frames 30", "call TutorialDialogManager.Invoke_NextAction"); return CameraFocus.GameStartTruly; }, 30));
+        Assert.True(Until(() => { GameSession.Play("frames 30", "click TutorialDialogManager/Dialog(Clone)/Mask"); return CameraFocus.GameStartTruly; }, 30));
         Assert.Equal(PANEL_NAME.MAIN_PANEL, Panel);
         Assert.Equal(13001, (int)SceneBuilder.m_pIns.m_CurrentRoad.m_ID);   // Tutorial_1 in the road table
         Assert.True(Until(() => TutorialJump.JumpTutorialFlag));   // the jump step waits for a swipe up
@@ -116,7 +116,7 @@ public class MenuAndRunTests
         // The attack step: the first roadside monster near stops the game for the dialog that unlocks the tap attack.
         Assert.True(Until(() => TutorialAttack.m_pIns.AttackTip.activeSelf));
         Assert.True(GameUIController.m_pIns.m_PauseGame);
-        GameSession.Play("frames 60", "call TutorialDialogManager.Invoke_NextAction", "frames 1");
+        GameSession.Play("frames 60", "click TutorialDialogManager/Dialog(Clone)/Mask", "frames 1");
         Assert.False(GameUIController.m_pIns.m_PauseGame || TutorialAttack.m_pIns.AttackTip.activeSelf);
         Assert.True(Until(() => TutorialSwitchRoad.LeftTutorialFlag));
         GameSession.Play("swipe left", "frames 10");

@@ -31,21 +31,23 @@ public class PkAndQuizTests
 
     static void Answer(QuesOptionsLogic[] options, bool right)
     {
-        options.First(o => o.thisOptionIsRight == right).Invoke_ChoiceOption();
-        GameSession.Play("frames 35");
+        GameSession.Play("call UI Root/QuestionPanel/QuesOptions" + System.Array.FindIndex(options, o => o.thisOptionIsRight == right)
+            + ": QuesOptionsLogic.Invoke_ChoiceOption", "frames 35");
     }
 
     /// <summary>From the character panel into a run (the start items' panel passed), its opening camera flight over.</summary>
     static void StartRun()
     {
-        GameSession.Play("call CharacterPanelLogic.Invoke_StartGame", "frames 5", "call ItemBeginPanelLogic.Invoke_StartGame", "frames 90");
+        GameSession.Play("click UI Root/PopPackage/startBtnPrefab(Clone)", "frames 5", "call ItemBeginPanelLogic.Invoke_StartGame", "frames 90");
     }
 
     /// <summary>The death that ends a run, its revive offer refused.</summary>
     static void EndRun()
     {
         GameUIController.m_pIns.EnterDeath(DEATH_TYPE.BLOCK);
-        GameSession.Play("frames 30", "call MainPanelLogic.Invoke_ResurrectNoReturn", "frames 5");
+        GameSession.Play("frames 30");
+        MainPanelLogic.m_pIns.Invoke_ResurrectNoReturn();
+        GameSession.Play("frames 5");
     }
 
     /// <summary>Into the first room of PK mode with its fee, and from the tree into the race with hero 1.</summary>
@@ -68,7 +70,10 @@ public class PkAndQuizTests
     static void WinPKRace()
     {
         for (int i = 0; i < 2 && !RoleControl.m_pIns.NPCIsDead; i++)
-            GameSession.Play("call PKControl.BeAttack 1000", "frames 5");
+        {
+            UnityEngine.Object.FindObjectOfType<PKControl>().BeAttack(1000);   // the player's weapon hits
+            GameSession.Play("frames 5");
+        }
         Assert.Contains("gameOverDesc: 对手的血量已经降为0", GameSession.Play("labels"));
         GameSession.Play("call PKEndTip.Invoke_PKGameOverOK", "frames 5");
     }
@@ -108,10 +113,10 @@ public class PkAndQuizTests
         GameUIController.m_pIns.EnterDeath(DEATH_TYPE.BLOCK);
         GameSession.Play("frames 30");
         Assert.True(PKTutorialDialogManager.m_pIns.DialogObj.activeInHierarchy);
-        GameSession.Play("call PKTutorialDialogManager.Invoke_NextAction", "call PKTutorialDialogManager.Invoke_NextAction", "frames 5");
+        GameSession.Play("click PKTutorialDialogManager/Dialog(Clone)/Mask", "click PKTutorialDialogManager/Dialog(Clone)/Mask", "frames 5");
         Assert.True(PKTutorialDialogManager.m_pIns.DialogObj == null);
         Assert.Equal("免费复活", MainPanelLogic.m_pIns.fuhuo_TitleTxt.text);
-        GameSession.Play("call PayManager.Invoke_BuyRevive", "frames 5");
+        GameSession.Play("call MainPanelLogic.Invoke_BuyRevive", "frames 5");
         Assert.Equal(1, RoleRunLogic.m_pIns.CurStatisticsInfo.ReviveCount);
 
         EndRun();
@@ -217,16 +222,16 @@ public class PkAndQuizTests
     {
         Start();
         FromMenu("Invoke_CharacterPanel");
-        GameSession.Play("call CharacterPanelLogic.Invoke_StartGame", "call ItemBeginPanelLogic.Invoke_PreAnswerStart", "frames 5");
+        GameSession.Play("click UI Root/PopPackage/startBtnPrefab(Clone)", "call ItemBeginPanelLogic.Invoke_PreAnswerStart", "frames 5");
         PreWarAnswerPanelLogic quiz = PreWarAnswerPanelLogic.m_pInstance;
         Assert.True(quiz.PreWarAnsPanel.activeSelf);
-        quiz.PreWarQuesOptions.First(o => !o.thisOptionIsRight).Invoke_ChoiceOption();
-        GameSession.Play("frames 90");
+        GameSession.Play("call UI Root/PreAnswerPanel/Option" + quiz.PreWarQuesOptions.First(o => !o.thisOptionIsRight).ThisOption
+            + ": PreWarQuesOptionsLogic.Invoke_ChoiceOption", "frames 90");
         Assert.False(quiz.PreWarAnsPanel.activeSelf);
         Assert.Equal(-1, MagicBoxManager.m_pIns.MBRunningData.CurActiveMB);
         GameSession.Play("call ItemBeginPanelLogic.Invoke_PreAnswerStart", "frames 5");
-        quiz.PreWarQuesOptions.First(o => o.thisOptionIsRight).Invoke_ChoiceOption();
-        GameSession.Play("frames 90");
+        GameSession.Play("call UI Root/PreAnswerPanel/Option" + quiz.PreWarQuesOptions.First(o => o.thisOptionIsRight).ThisOption
+            + ": PreWarQuesOptionsLogic.Invoke_ChoiceOption", "frames 90");
         Assert.NotEqual(-1, MagicBoxManager.m_pIns.MBRunningData.CurActiveMB);
         Assert.Equal(1, LocalInfoLogic.m_pIns.GetInt("PreWarAnswerChance", 3));
     }
@@ -239,9 +244,11 @@ public class PkAndQuizTests
         StartRun();
         ((CurStatistics)RoleRunLogic.m_pIns.CurStatisticsInfo).LotteryCoinCount = 15;   // picked up in the run
         GameUIController.m_pIns.EnterDeath(DEATH_TYPE.BLOCK);
-        GameSession.Play("frames 30", "call MainPanelLogic.Invoke_ResurrectNoReturn", "frames 5");
+        GameSession.Play("frames 30");
+        MainPanelLogic.m_pIns.Invoke_ResurrectNoReturn();   // the revive offer refused
+        GameSession.Play("frames 5");
         Assert.True(MainPanelLogic.m_pIns.LotteryPanel.activeSelf);
-        GameSession.Play("call UI_SlotMachine.BeginSpin");
+        UI_SlotMachine.m_pIns.BeginSpin();
         // Each pull spends a coin; a prize respins after it, a revive (once in the bag of 15) ends the machine.
         List<SLOT_ITEM> drawn = new List<SLOT_ITEM>();
         for (int i = 0; i < 15 && UI_SlotMachine.m_pIns.m_State == MACHINE_STATE.SLOT_SPIN; i++)
@@ -279,7 +286,7 @@ public class PkAndQuizTests
         Start();
         FromMenu("Invoke_CharacterPanel");
         GameSession.Play("call CharacterPanelLogic.Invoke_QuestionButton");
-        for (int i = 0; i < 3; i++) GameSession.Play("call QuestionPanelLogic.Invoke_StartAnswer", "call QuestionPanelLogic.Invoke_ReturnYesForUILogic");
+        for (int i = 0; i < 3; i++) GameSession.Play("call QuestionPanelLogic.Invoke_StartAnswer", "key Escape", "frames 5", "call CharacterPanelLogic.Invoke_QuestionButton");
         GameSession.Play("call QuestionPanelLogic.Invoke_StartAnswer", "call MoreAnswerChanceTip.Invoke_MoreAnswerChanceYes");
         Assert.Equal(QuestionState.REGULATION, QuestionPanelLogic.m_pIns.CurQuestionState);   // no gems: the billing answers unpaid
         GameRunningData.m_pIns.AcceptReward(ChipType.Gem, 10);
@@ -287,7 +294,7 @@ public class PkAndQuizTests
         {
             GameSession.Play("call QuestionPanelLogic.Invoke_StartAnswer", "call MoreAnswerChanceTip.Invoke_MoreAnswerChanceYes");
             Assert.Equal(QuestionState.ANSWER, QuestionPanelLogic.m_pIns.CurQuestionState);
-            GameSession.Play("call QuestionPanelLogic.Invoke_ReturnYesForUILogic");
+            GameSession.Play("key Escape");
         }
         Assert.Equal(0, (int)GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GEM].CurrencyValue);
         GameSession.Play("call QuestionPanelLogic.Invoke_StartAnswer");

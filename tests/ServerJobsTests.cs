@@ -36,7 +36,8 @@ public class ServerJobsTests : IDisposable
         GameSession.Play("frames 30");
     }
 
-    static MailViewItem MailRow(int _index) { return GameObject.Find("UI Root/MailPanel/uiGridObj").transform.GetChild(_index).GetComponent<MailViewItem>(); }
+    /// <summary>A tap on the mail list's row (counted from 1).</summary>
+    static void TapMail(int _row) { GameSession.Play("call UI Root/MailPanel/uiGridObj/mailViewItemPrefab(Clone)#" + _row + ": MailViewItem.Invoke_Click"); }
 
     [Fact]
     public void MailListsTheServersMailsAndGivesEachAwardOnce()
@@ -47,7 +48,7 @@ public class ServerJobsTests : IDisposable
         GameSession.Play("call InitPanelLogic.Invoke_OpenMailPanel", "frames 5");
         Assert.Equal(PANEL_NAME.MAIL_PANEL, Panel);
         float gold = Currency(CURRENCY_TYPE.GOLD);
-        MailRow(0).Invoke_Click();   // "Welcome": 1000 coins and 10 lollipops
+        TapMail(1);   // "Welcome": 1000 coins and 10 lollipops
         GameSession.Play("frames 30");
         Assert.True(Shown("UI Root/PopPackage/MailAwardLogic(Clone)/animRoot"));
         Assert.Equal(gold + 1000, Currency(CURRENCY_TYPE.GOLD));
@@ -68,7 +69,7 @@ public class ServerJobsTests : IDisposable
         StartServer();
         StartGame();
         GameSession.Play("call InitPanelLogic.Invoke_OpenMailPanel", "frames 5");
-        MailRow(2).Invoke_Click();
+        TapMail(3);
         Assert.Equal(PANEL_NAME.MAILDETAIL_PANEL, Panel);
         Assert.Equal("News", GameObject.Find("UI Root/MailDetailPanel/titleTxt").GetComponent<UILabel>().text);
         Assert.Equal(2, Singleton<MailManager>.Instance.MailNewCount);
@@ -86,7 +87,7 @@ public class ServerJobsTests : IDisposable
         StartServer();
         StartGame();
         GameSession.Play("call InitPanelLogic.Invoke_OpenMailPanel", "frames 5");
-        MailRow(2).Invoke_Click();
+        TapMail(3);
         GameSession.Play("call MailDetailPanel.Invoke_Return", "call MailPanel.Invoke_DeleteAllCheckedMail", "frames 5");
         Assert.True(Shown("UI Root/PopPackage/MailPopTip(Clone)/deleteAllReadPop"));
         GameSession.Play("call MailPopTip.Invoke_CancleDeleteAllCheckedMail", "frames 30");
@@ -105,7 +106,7 @@ public class ServerJobsTests : IDisposable
         GameSession.Play("call InitPanelLogic.Invoke_OpenMailPanel", "frames 5");
         StopServer();
         float gold = Currency(CURRENCY_TYPE.GOLD);
-        MailRow(0).Invoke_Click();
+        TapMail(1);
         GameSession.Play("frames 60");
         Assert.True(Shown("UI Root/PopPackage/RequestFailTip(Clone)"));
         Assert.Equal(gold, Currency(CURRENCY_TYPE.GOLD));
@@ -114,9 +115,8 @@ public class ServerJobsTests : IDisposable
 
     static void Redeem(string _code)
     {
-        GameSession.Play("call InitPanelLogic.Invoke_OptionsPanel", "frames 5", "call OptionPanelLogic.Invoke_OpenRedeemPanel");
-        PopPackageLogic.m_pIns.redeemGiftTipObj.CDK.value = _code;   // typed by the player
-        GameSession.Play("call RedeemGiftTip.Invoke_Submit", "frames 30");
+        GameSession.Play("call InitPanelLogic.Invoke_OptionsPanel", "frames 5", "call OptionPanelLogic.Invoke_OpenRedeemPanel",
+            "type UI Root/PopPackage/RedeemGiftTip(Clone)/CDK: " + _code, "call RedeemGiftTip.Invoke_Submit", "frames 30");
     }
 
     [Fact]
@@ -170,12 +170,12 @@ public class ServerJobsTests : IDisposable
     static void RunToFinish()
     {
         CharacterPanel();
-        GameSession.Play("call CharacterPanelLogic.Invoke_StartGame", "frames 5", "call ItemBeginPanelLogic.Invoke_StartGame");
+        GameSession.Play("click UI Root/PopPackage/startBtnPrefab(Clone)", "frames 5", "call ItemBeginPanelLogic.Invoke_StartGame");
         Assert.True(Until(() => PKTutorialDialogManager.m_pIns.DialogObj != null));
-        GameSession.Play("call PKTutorialDialogManager.Invoke_NextAction", "frames 60", "call PKTutorialDialogManager.Invoke_NextAction",
-            "call MainPanelLogic.Invoke_ResurrectYesGoOn");
+        GameSession.Play("click PKTutorialDialogManager/Dialog(Clone)/Mask", "frames 60", "click PKTutorialDialogManager/Dialog(Clone)/Mask",
+            "call MainPanelLogic.Invoke_BuyRevive");
         Assert.True(Until(() => GameUIController.m_pIns.haveShowResurrect));
-        GameSession.Play("call MainPanelLogic.Invoke_ResurrectNoReturn");
+        GameSession.Play("key Escape");
         Assert.True(Until(() => FinishPanelLogic.m_pIns.CouldExitFinishPanel));
     }
 
@@ -227,10 +227,10 @@ public class ServerJobsTests : IDisposable
         Assert.Equal(PANEL_NAME.LANTERNSHOPPANEL, Panel);
         Assert.True(Shown("UI Root/PopPackage/GetClothesSuccessPopTip(Clone)"));
         Assert.True(Singleton<ChangeSuitManager>.Instance.RoleThisSuitIsUnlock(GameLogicNew.RoleLogicNew.HeroType.BHMother, 2));
-        GameSession.Play("call LanternShopPanelLogic.Invoke_CloseExPanel",
+        GameSession.Play("call ExchangeClothSuccessTip.Invoke_CloseGetClothesSuccessPanel",
             "call LanternShopPanelLogic.Invoke_GiftExchange UI Root/LanternShopPanel/GiftExBtnItems1");
         Assert.True(Shown("UI Root/PopPackage/ExchangeFailTip(Clone)"));   // 10 left, the diamond card costs 40
-        GameSession.Play("call LanternShopPanelLogic.Invoke_CloseExPanel",
+        GameSession.Play("call ExchangeAwardFailTip.Invoke_CloseExPanel",
             "call LanternShopPanelLogic.Invoke_GiftExchange UI Root/LanternShopPanel/GiftExBtnItems4");
         Assert.True(Shown("UI Root/PopPackage/ExchangeAwardSuccessTip(Clone)"));
         Assert.Equal(gem + 30, Currency(CURRENCY_TYPE.GEM));

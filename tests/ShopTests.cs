@@ -22,7 +22,7 @@ public class ShopTests
     {
         GameSession.Start();
         int gold = Currency(CURRENCY_TYPE.GOLD);
-        GameSession.Play("call PayManager.Invoke_BuyCoin2");
+        GameSession.Play("call InitPanelLogic.Invoke_ShopButton", "call PowerupsPanelLogic.Invoke_BuyCoin2");
         Assert.True(Shown(PopPackageLogic.m_pIns.buyingTipObj));
         GameSession.Play("frames 2");
         Assert.False(Shown(PopPackageLogic.m_pIns.buyingTipObj));
@@ -30,11 +30,26 @@ public class ShopTests
         Assert.Equal(gold, Currency(CURRENCY_TYPE.GOLD));
 
         AndroidJavaObject.AnswerPaid = true;
-        GameSession.Play("call FailureBuyTip.Invoke_CloseFailureBuy", "call PayManager.Invoke_BuyCoin2", "frames 5");
+        GameSession.Play("call FailureBuyTip.Invoke_CloseFailureBuy", "call PowerupsPanelLogic.Invoke_BuyCoin2", "frames 5");
         Assert.Equal(gold + 18000, Currency(CURRENCY_TYPE.GOLD));
         Assert.True(Shown(PopPackageLogic.m_pIns.successPayTipObj));
         Assert.Equal("金币X18000", PopPackageLogic.m_pIns.successPayTipObj.SuccessIntroduce.text);
         Assert.True(PopPackageLogic.m_pIns.successPayTipObj.Pic_Gold[1].activeSelf);
+    }
+
+    [Fact]
+    public void TheHostTapsOnlyShownButtonsSoNothingIsGrantedUnpaid()
+    {
+        GameSession.Start();
+        int gold = Currency(CURRENCY_TYPE.GOLD);
+        string shown = GameSession.Play("call InitPanelLogic.Invoke_ShopButton", "call PowerupsPanelLogic.Invoke_BuyCoin2",
+            "call PGIAPManager.SMSPurchaseResult SUCCESS;0;7", "call PayManager.SuccessBuySuperPackage", "call PayManager.Invoke_BuyCoin2",
+            "call PopPackageLogic.Invoke_CloseMonthPackageToday", "call GameRunningData.UpdateGold 50000",
+            "call MonthPackageTodayTip.Invoke_CloseMonthPackageToday", "frames 5");
+        Assert.Equal(5, shown.Split(" is no button").Length - 1);
+        Assert.Contains("no live component for MonthPackageTodayTip", shown);   // its tip is not shown
+        Assert.True(Shown(PopPackageLogic.m_pIns.failureBuyTipObj));
+        Assert.Equal(gold, Currency(CURRENCY_TYPE.GOLD));
     }
 
     [Fact]
@@ -100,7 +115,8 @@ public class ShopTests
     {
         GameSession.Start();
         AndroidJavaObject.AnswerPaid = true;
-        GameSession.Play("call PayManager.Invoke_BuyCandy1", "frames 2", "call SuccessPayTip.Invoke_CloseSuccessBuy", "call PayManager.Invoke_BuyCandy1", "frames 2");
+        GameSession.Play("call InitPanelLogic.Invoke_ShopButton", "call PowerupsPanelLogic.Invoke_BuyCandy1", "frames 2", "call SuccessPayTip.Invoke_CloseSuccessBuy",
+            "call PowerupsPanelLogic.Invoke_BuyCandy1", "frames 2");
         Assert.Equal(30, Currency(CURRENCY_TYPE.GEM));
         Assert.Equal("棒棒糖X10", PopPackageLogic.m_pIns.successPayTipObj.SuccessIntroduce.text);
     }
@@ -126,7 +142,9 @@ public class ShopTests
     public void FinishedRunsOfferTheFreePackageThenTheSpecialOffer()
     {
         SecondStart();
-        GameSession.Play("frames 30", "call PopPackageLogic.FinishPanelPopPackage", "call PopPackageLogic.FinishPanelClickPackage");
+        GameSession.Play("frames 30");
+        PopPackageLogic.m_pIns.FinishPanelPopPackage();   // a run's finish panel counts the run; its package button opens the offer
+        PopPackageLogic.m_pIns.FinishPanelClickPackage();
         FreePackageTip free = PopPackageLogic.m_pIns.freePackageTipObj;
         Assert.True(Shown(free));
         GameSession.Play("call FreePackageTip.Invoke_BuyFreePackage");
@@ -136,7 +154,8 @@ public class ShopTests
         Assert.False(Shown(free));
         Assert.True(free.FreePackageGet[0].activeSelf);
 
-        GameSession.Play("call PopPackageLogic.FinishPanelPopPackage", "call PopPackageLogic.FinishPanelClickPackage");
+        PopPackageLogic.m_pIns.FinishPanelPopPackage();
+        PopPackageLogic.m_pIns.FinishPanelClickPackage();
         Assert.True(Shown(PopPackageLogic.m_pIns.specialOfferPackageTipObj));
     }
 }
