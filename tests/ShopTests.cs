@@ -25,7 +25,7 @@ public class ShopTests
     {
         GameSession.Start();
         int gold = Currency(CURRENCY_TYPE.GOLD);
-        GameSession.Play("call PayManager.Invoke_BuyCoin2");
+        GameSession.Play("call InitPanelLogic.Invoke_ShopButton", "call PowerupsPanelLogic.Invoke_BuyCoin2");
         Assert.True(Shown(PopPackageLogic.m_pIns.buyingTipObj));
         GameSession.Play("frames 2");
         Assert.False(Shown(PopPackageLogic.m_pIns.buyingTipObj));
@@ -33,11 +33,26 @@ public class ShopTests
         Assert.Equal(gold, Currency(CURRENCY_TYPE.GOLD));
 
         AndroidJavaObject.AnswerPaid = true;
-        GameSession.Play("call FailureBuyTip.Invoke_CloseFailureBuy", "call PayManager.Invoke_BuyCoin2", "frames 5");
+        GameSession.Play("call FailureBuyTip.Invoke_CloseFailureBuy", "call PowerupsPanelLogic.Invoke_BuyCoin2", "frames 5");
         Assert.Equal(gold + 18000, Currency(CURRENCY_TYPE.GOLD));
         Assert.True(Shown(PopPackageLogic.m_pIns.successPayTipObj));
         Assert.Equal("金币X18000", PopPackageLogic.m_pIns.successPayTipObj.SuccessIntroduce.text);
         Assert.True(PopPackageLogic.m_pIns.successPayTipObj.Pic_Gold[1].activeSelf);
+    }
+
+    [Fact]
+    public void TheHostTapsOnlyShownButtonsSoNothingIsGrantedUnpaid()
+    {
+        GameSession.Start();
+        int gold = Currency(CURRENCY_TYPE.GOLD);
+        string shown = GameSession.Play("call InitPanelLogic.Invoke_ShopButton", "call PowerupsPanelLogic.Invoke_BuyCoin2",
+            "call PGIAPManager.SMSPurchaseResult SUCCESS;0;7", "call PayManager.SuccessBuySuperPackage", "call PayManager.Invoke_BuyCoin2",
+            "call PopPackageLogic.Invoke_CloseMonthPackageToday", "call GameRunningData.UpdateGold 50000",
+            "call MonthPackageTodayTip.Invoke_CloseMonthPackageToday", "frames 5");
+        Assert.Equal(5, shown.Split(" is no button").Length - 1);
+        Assert.Contains("no live component for MonthPackageTodayTip", shown);   // its tip is not shown
+        Assert.True(Shown(PopPackageLogic.m_pIns.failureBuyTipObj));
+        Assert.Equal(gold, Currency(CURRENCY_TYPE.GOLD));
     }
 
     [Fact]
@@ -104,7 +119,8 @@ public class ShopTests
     {
         GameSession.Start();
         AndroidJavaObject.AnswerPaid = true;
-        GameSession.Play("call PayManager.Invoke_BuyCandy1", "frames 2", "call SuccessPayTip.Invoke_CloseSuccessBuy", "call PayManager.Invoke_BuyCandy1", "frames 2");
+        GameSession.Play("call InitPanelLogic.Invoke_ShopButton", "call PowerupsPanelLogic.Invoke_BuyCandy1", "frames 2", "call SuccessPayTip.Invoke_CloseSuccessBuy",
+            "call PowerupsPanelLogic.Invoke_BuyCandy1", "frames 2");
         Assert.Equal(30, Currency(CURRENCY_TYPE.GEM));
         Assert.Equal("棒棒糖X10", PopPackageLogic.m_pIns.successPayTipObj.SuccessIntroduce.text);
     }
@@ -133,7 +149,7 @@ public class ShopTests
         SecondStart();
         // The character button brings the all-hero package that the switch allows (and, first, the day's log): back closes them.
         GameSession.Play("call InitPanelLogic.Invoke_CharacterPanel", "frames 5", "key Escape", "frames 5", "key Escape", "frames 5",
-            "call InitPanelLogic.Invoke_CharacterPanel", "frames 5", "key Escape", "call CharacterPanelLogic.Invoke_StartGame", "frames 5");
+            "call InitPanelLogic.Invoke_CharacterPanel", "frames 5", "key Escape", "click UI Root/PopPackage/startBtnPrefab(Clone)", "frames 5");
         HeroesAndItemsTests.RunToItsEnd();
         // The end of the finish panel's last animation (the total score's effect) pops the package.
         GameSession.Play("frames 300", "call FinishPanelLogic.Invoke_FinishPanelClickPackage");
@@ -149,7 +165,9 @@ public class ShopTests
 
         GameSession.Play("call FinishPanelLogic.Invoke_RestartGame", "frames 90");
         GameUIController.m_pIns.EnterDeath(DEATH_TYPE.BLOCK);
-        GameSession.Play("frames 30", "call MainPanelLogic.Invoke_ResurrectNoReturn", "frames 300", "call FinishPanelLogic.Invoke_FinishPanelClickPackage");
+        GameSession.Play("frames 30");
+        MainPanelLogic.m_pIns.Invoke_ResurrectNoReturn();   // the revive refused
+        GameSession.Play("frames 300", "call FinishPanelLogic.Invoke_FinishPanelClickPackage");
         Assert.True(Shown(UnityEngine.Object.FindObjectOfType<SpecialOfferPackageTip>()));
     }
 }
