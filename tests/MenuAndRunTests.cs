@@ -144,8 +144,34 @@ public class MenuAndRunTests
         Assert.False(CameraFocus.GameStartTruly);
     }
 
+    static string Dialog { get { return TutorialDialogManager.m_pIns.DialogObj == null ? null : TutorialDialogManager.m_pIns.ContentLst[TutorialDialogManager.m_pIns.DialogIndex - 1].TalkStr; } }
+
+    /// <summary>Taps the tutorial's dialog on (a tap while its text is still coming shows it all).</summary>
+    static void TapDialog()
+    {
+        GameSession.Play("frames 60");
+        if (!UIDialogShow.m_pIns.ShowOver) GameSession.Play("click TutorialDialogManager/Dialog(Clone)/Mask");
+        GameSession.Play("click TutorialDialogManager/Dialog(Clone)/Mask", "frames 1");
+    }
+
+    /// <summary>A frame of a run in which the player swipes out of the lane of an obstacle ahead (or jumps, when every lane is blocked).</summary>
+    static void Dodge()
+    {
+        Func<float, float, bool> blocked = (lane, from) =>
+        {
+            foreach (Collider c in SceneBuilder.m_pIns.GetComponentsInChildren<Collider>())
+                if (!c.isTrigger && RoleControl.tagHitHpMap.ContainsKey(c.gameObject.tag) && Mathf.Abs(c.transform.position.x - lane) < 1.2f
+                    && c.transform.position.z > from && c.transform.position.z < Runner.z + 20f) return true;
+            return false;
+        };
+        float now = Mathf.Round(Runner.x / 2f) * 2f;
+        string swipe = !blocked(now, Runner.z) || GameUIController.m_pIns.m_PauseGame ? "frames 1" : now > -2f && !blocked(now - 2f, Runner.z - 3f) ? "swipe left"
+            : now < 2f && !blocked(now + 2f, Runner.z - 3f) ? "swipe right" : "swipe up";
+        GameSession.Play(swipe);
+    }
+
     [Fact]
-    public void ANewGameStartsWithTheTutorialRunAndTheNextStartHasNone()
+    public void ANewGameHasTheTutorialWhichPlaysToItsLastDialogAndTheNextStartHasNone()
     {
         GameSession.Start();
         Assert.True(TutorialManager.m_pIns.m_Enable);
@@ -162,7 +188,7 @@ public class MenuAndRunTests
         // The attack step: the first roadside monster near stops the game for the dialog that unlocks the tap attack.
         Assert.True(Until(() => TutorialAttack.m_pIns.AttackTip.activeSelf));
         Assert.True(GameUIController.m_pIns.m_PauseGame);
-        GameSession.Play("frames 60", "click TutorialDialogManager/Dialog(Clone)/Mask", "frames 1");
+        TapDialog();
         Assert.False(GameUIController.m_pIns.m_PauseGame || TutorialAttack.m_pIns.AttackTip.activeSelf);
         Assert.True(Until(() => TutorialSwitchRoad.LeftTutorialFlag));
         GameSession.Play("swipe left", "frames 10");
@@ -171,7 +197,61 @@ public class MenuAndRunTests
         Assert.Equal(CharacterState.Attacking, RoleControl.m_pIns.m_characterState);
         // Taps hit the nearest monster ahead once it is close enough (MonsterManager.AttackMonster).
         Assert.True(Until(() => { GameSession.Play("key Space", "frames 1"); return RoleRunLogic.m_pIns.CurStatisticsInfo.MonsterKill == 1; }, 300));
-        GameSession.Play("click UI Root/PopPackage/StepBtnPrefab(Clone)", "frames 5");   // the skip button: Invoke_StepTutor
+        Assert.True(Until(() => TutorialSwitchRoad.RightTutorialFlag));
+        GameSession.Play("swipe right");
+        // The magnet ahead stops the game for its two dialogs, the tutorial's key node; the run goes on to take it.
+        Assert.True(Until(() => Dialog != null));
+        Assert.StartsWith("快看，这是自动吸收金币的磁铁", Dialog);
+        TapDialog();
+        TapDialog();
+        Assert.True(TutorialDialogManager.m_pIns.FinishKeyNode());
+        Assert.True(Until(() => RoleRunLogic.m_pIns.BeSorbCoin()));
+        // Past the finish line the race ends for the upgrades the dialogs and the finger lead to, and a restart.
+        Assert.True(Until(() => { Dodge(); return Dialog != null; }));
+        Assert.True(Runner.z > TutorialDialogManager.FinishLinePosZ);
+        TapDialog();
+        Assert.Equal(PANEL_NAME.FINISH_PANEL, Panel);
+        TapDialog();
+        TapDialog();
+        Assert.True(FinishPanelLogic.m_pIns.IsForceIntoUpgrade);
+        GameSession.Play("call FinishPanelLogic.Invoke_UpgradeRole", "frames 30", "call NewPlayerPackageTip.Invoke_GetNewPlayerPackage",
+            "call NewPlayerPackageTip.Invoke_CloseNewPlayerPackage");
+        TapDialog();
+        GameSession.Play("call UpgradePanelLogic.Invoke_UpgradeNormal");
+        TapDialog();
+        GameSession.Play("call UpgradePanelLogic.Invoke_UpgradeNormal");
+        Assert.Contains("UI Root/UpgradePanel/HeroLevelTxt: LV:3", GameSession.Play("labels"));
+        TapDialog();
+        GameSession.Play("call UpgradePanelLogic.Invoke_Return", "call FinishPanelLogic.Invoke_PowerupItem", "call PowerupsPanelLogic.Invoke_UpgradICPPlane",
+            "call PowerupsPanelLogic.Invoke_UpgradICPMagnet", "call PowerupsPanelLogic.Invoke_Return", "call FinishPanelLogic.Invoke_RestartGame");
+        Assert.Equal(PANEL_NAME.MAIN_PANEL, Panel);
+        // The boss race: the raccoon comes out after its distance, and runs away when chased far enough.
+        Assert.True(Until(() => { Dodge(); return Dialog != null; }, 9000));
+        Assert.StartsWith("快看，是浣熊强盗团伙", Dialog);
+        TapDialog();
+        TapDialog();
+        Assert.False(CameraFocus.BossAnimStart);
+        Assert.True(Until(() => { Dodge(); return Dialog != null; }, 9000));
+        Assert.StartsWith("真厉害，你把大坏蛋打跑了", Dialog);
+        TapDialog();
+        Assert.Equal(PANEL_NAME.INIT_PANEL, Panel);
+        TapDialog();
+        TapDialog();
+        Assert.Contains("TutorialDialogManager/Dialog(Clone)/Content: 加油度度！你一定能赢得大奖赛！", GameSession.Play("frames 60", "labels"));
+        TapDialog();
+        Assert.Equal(PANEL_NAME.DAILYLOG_PANEL, Panel);   // the day's log, shown first once a day
+        Assert.False(TutorialManager.m_pIns.m_Enable);
+        GameSession.Start(keepSaves: true);
+        Assert.False(TutorialManager.m_pIns.m_Enable);
+    }
+
+    [Fact]
+    public void TheTutorialsSkipButtonLeadsToTheUpgradePanel()
+    {
+        GameSession.Start();
+        GameSession.Play("call InitPanelLogic.Invoke_CharacterPanel");
+        Assert.True(Until(() => { GameSession.Play("frames 30", "click TutorialDialogManager/Dialog(Clone)/Mask"); return CameraFocus.GameStartTruly; }, 30));
+        GameSession.Play("frames 30", "click UI Root/PopPackage/StepBtnPrefab(Clone)", "frames 5");   // the skip button: Invoke_StepTutor
         Assert.Equal(PANEL_NAME.UPGRADE_PANEL, Panel);
         GameSession.Start(keepSaves: true);
         Assert.False(TutorialManager.m_pIns.m_Enable);

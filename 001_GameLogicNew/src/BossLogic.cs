@@ -58,8 +58,12 @@ public class BossLogic : MonoBehaviour
 
         CameraFocus.BossAnimStart = true;
         Time.timeScale = SLOW_TIME_SCALE;
-        // 教学中由对话“追上了大坏蛋”结束出场镜头
-        if (!TutorialDialogManager.m_pIns.TutorialDialogLogic(22))
+        // 教学中先停下说“快看，是浣熊强盗团伙”，再由对话“追上了大坏蛋”结束出场镜头（TutorialBoss）
+        if (TutorialDialogManager.m_pIns.TutorialDialogLogic(TutorialDialogManager.m_pIns.TutorialBossNode))
+        {
+            GameUIController.m_pIns.PauseGame(true);
+        }
+        else
         {
             Invoke("CallBackCameraResetAnim", BOSS_ANIM_TIME);
         }
@@ -134,8 +138,8 @@ public class BossLogic : MonoBehaviour
     private void leave()
     {
         BossViewLogic.m_pIns.HideHP();
-        // 教学中打跑 Boss 后的对话
-        if (TutorialDialogManager.m_pIns.TutorialDialogLogic(23))
+        // 教学中打跑 Boss 后的对话“真厉害，你把大坏蛋打跑了”
+        if (TutorialDialogManager.m_pIns.TutorialDialogLogic(TutorialDialogManager.m_pIns.TutorialBossNode + 2))
         {
             GameUIController.m_pIns.PauseGame(true);
         }
