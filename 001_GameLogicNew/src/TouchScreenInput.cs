@@ -53,7 +53,7 @@ public class TouchScreenInput : MonoBehaviour
     {
         // Nothing is read while the game is paused, so no swipe is kept for when it goes on; the tutorial's jump step
         // pauses it to wait for its swipe up.
-        if (!m_bStart || (GameUIController.m_pIns.m_PauseGame && !TutorialJump.JumpTutorialFlag))
+        if (!m_bStart || (GameUIController.m_pIns.m_PauseGame && !(TutorialJump.JumpTutorialFlag && !RoleControl.JumpTutorialFinishFlag)))
         {
             return;
         }
