@@ -1,5 +1,6 @@
 // The menu, a run (its power-ups and slot machine), pause, the tutorial, the options and the music, played from the game's start (issue 10).
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -89,10 +90,8 @@ public class MenuAndRunTests
     /// <summary>A frame of a run in which the player swipes into the lane of the next power-up ahead, once it is near.</summary>
     static void Steer()
     {
-        Transform next = null;
-        foreach (Transform road in SceneBuilder.m_pIns.transform)
-            foreach (Transform thing in road)
-                if (thing.GetComponent<RoadItem>() != null && thing.gameObject.activeSelf && thing.position.z > Runner.z && (next == null || thing.position.z < next.position.z)) next = thing;
+        Transform next = SceneBuilder.m_pIns.GetComponentsInChildren<RoadItem>().Select(item => item.transform)
+            .Where(item => item.position.z > Runner.z).OrderBy(item => item.position.z).FirstOrDefault();
         if (next != null && next.position.z < Runner.z + 40f && Mathf.Abs(next.position.x - Runner.x) > 1.5f)
             GameSession.Play(next.position.x < Runner.x ? "swipe left" : "swipe right", "frames 10");
         else GameSession.Play("frames 1");
