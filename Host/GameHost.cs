@@ -15,7 +15,7 @@
 //     call [path: ]Type.Method [arg]  taps a button wired in a prefab to that method of the live component of that
 //                               type (on the object at that path, when one is named); an arg goes to a method of one
 //                               parameter, converted to its type. Refused, with nothing done: a disabled component,
-//                               and a method that no button leads to (IsButton: what the game's code calls)
+//                               and a method that no button is wired to (IsButton, Buttons.txt)
 //     click path/of/button      fires the onClick of the NGUI button at that object path (a button the code wires)
 //     type path/of/input: text  types the text into the UIInput at that object path
 //     key KeyCode               holds that key down for one frame (and runs it)
@@ -31,7 +31,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Reflection.Emit;
 using System.Text;
 using UnityEngine;
 
@@ -168,75 +167,25 @@ public static class GameHost
         MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
             .FirstOrDefault(m => m.Name == words[0].Substring(dot + 1) && m.GetParameters().Length == arity);
         if (method == null) return "no method " + words[0] + " with " + arity + " parameter(s)";
-        if (!IsButton(method)) return words[0] + " is no button: the game's code reaches it";
+        if (!IsButton(live.GetType(), method)) return words[0] + " is no button: no prefab wires it";
         if (live is Behaviour behaviour && !behaviour.enabled) return words[0] + " is not shown: its component is disabled";
         object[] args = arity == 0 ? null : new[] { ToParameter(words[1].Trim(), method.GetParameters()[0].ParameterType) };
         Engine.Call(live, method, args);
         return "";
     }
 
-    // A button is wired in a prefab to its handler. No button: a method named in a string of the game's or the engine
-    // stand-in's code (Invoke, SendMessage, StartCoroutine, EventDelegate, the plug-in's answer receivers, the
-    // messages the engine sends), a prefab's animation event, one of Unity's messages that the engine does not send;
-    // a method that the game's code calls (call, callvirt, newobj, ldftn, ldvirtftn in its IL), unless it is a handler
-    // (Invoke_..., the game's name for them) that only handlers call (a tap leading on to another button's work), none
-    // of them a handler of the same name on another class (whose button passes its tap on to it).
-    static Dictionary<(Module, int), bool> s_Called;   // a method the game's code calls: whether other code than such handlers does
-    static HashSet<string> s_Named;
-    static readonly string[] s_UnityMessages = { "FixedUpdate", "OnGUI", "OnApplicationPause", "OnApplicationQuit", "OnBecameVisible",
-        "OnBecameInvisible", "OnTriggerStay", "OnCollisionEnter", "OnPreRender", "OnPostRender", "Reset" };
+    // The buttons that the prefabs and the scene wire to a handler, as "Class.Method" (Buttons.txt).
+    static HashSet<string> s_Buttons;
 
-    static bool IsHandler(MethodBase m) { return m.Name.TrimStart('_').StartsWith("invok", StringComparison.OrdinalIgnoreCase); }
-
-    static bool IsButton(MethodInfo m)
+    static bool IsButton(Type type, MethodInfo m)
     {
-        if (s_Called == null)
-        {
-            s_Called = new Dictionary<(Module, int), bool>();
-            s_Named = new HashSet<string>(s_UnityMessages.Concat(Directory.EnumerateFiles(Engine.ResourcesRoot, "*.prefab", SearchOption.AllDirectories)
-                .SelectMany(File.ReadLines).Select(line => line.Trim().Split(' ')).Where(w => w.Length == 3 && w[0] == "event").Select(w => w[2])));
-            const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-            foreach (Type t in new[] { typeof(UILogic).Assembly, typeof(Engine).Assembly }.SelectMany(a => a.GetTypes()))
-                foreach (MethodBase code in t.GetMethods(all).Cast<MethodBase>().Concat(t.GetConstructors(all))) Scan(code);
-        }
-        if (s_Named.Contains(m.Name)) return false;
-        foreach (MethodInfo def in new[] { m, m.GetBaseDefinition() })
-            if (s_Called.TryGetValue((def.Module, def.MetadataToken), out bool byOther) && (byOther || !IsHandler(m))) return false;
-        return true;
-    }
-
-    static readonly Dictionary<short, OpCode> s_OpCodes = typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static)
-        .Select(f => (OpCode)f.GetValue(null)).ToDictionary(op => op.Value);
-
-    static void Scan(MethodBase code)
-    {
-        byte[] il = code.GetMethodBody()?.GetILAsByteArray();
-        Type[] typeArgs = code.DeclaringType.IsGenericType ? code.DeclaringType.GetGenericArguments() : null;
-        Type[] methodArgs = code.IsGenericMethod ? code.GetGenericArguments() : null;
-        for (int i = 0; il != null && i < il.Length; )
-        {
-            OpCode op = s_OpCodes[il[i] == 0xFE ? unchecked((short)(0xFE00 | il[i + 1])) : il[i]];
-            i += op.Size;
-            if (op.OperandType == OperandType.InlineString) s_Named.Add(code.Module.ResolveString(BitConverter.ToInt32(il, i)));
-            if (op.OperandType == OperandType.InlineMethod)
-                try
-                {
-                    MethodBase called = code.Module.ResolveMethod(BitConverter.ToInt32(il, i), typeArgs, methodArgs);
-                    bool byOther = !IsHandler(code) || code.Name == called.Name && code.DeclaringType != called.DeclaringType;
-                    foreach (MethodBase def in new[] { called, (called as MethodInfo)?.GetBaseDefinition() ?? called })
-                        s_Called[(def.Module, def.MetadataToken)] = byOther || s_Called.GetValueOrDefault((def.Module, def.MetadataToken));
-                }
-                catch (ArgumentException) { }
-            i += op.OperandType switch
-            {
-                OperandType.InlineNone => 0,
-                OperandType.ShortInlineBrTarget or OperandType.ShortInlineI or OperandType.ShortInlineVar => 1,
-                OperandType.InlineVar => 2,
-                OperandType.InlineI8 or OperandType.InlineR => 8,
-                OperandType.InlineSwitch => 4 + 4 * BitConverter.ToInt32(il, i),
-                _ => 4,
-            };
-        }
+        if (s_Buttons == null)
+            using (StreamReader list = new StreamReader(typeof(GameHost).Assembly.GetManifestResourceStream("Buttons.txt")))
+                s_Buttons = new HashSet<string>(list.ReadToEnd().Split('\n').Where(line => line.Contains(':') && !line.StartsWith("#"))
+                    .SelectMany(line => line.Split(':')[1].Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(method => line.Split(':')[0] + "." + method)));
+        for (Type t = type; t != null; t = t.BaseType)
+            if (s_Buttons.Contains(t.Name + "." + m.Name)) return true;
+        return false;
     }
 
     static object ToParameter(string arg, Type type)

@@ -7,6 +7,9 @@ using Xunit;
 
 public class ShopTests
 {
+    /// <summary>Each test starts from the same random numbers, so its roads are the same in every run of it.</summary>
+    public ShopTests() { UnityEngine.Random.seed = 1; }
+
     static int Currency(CURRENCY_TYPE type) { return (int)GameRunningData.m_pIns.CurrencyInfoMap[type].CurrencyValue; }
 
     static bool Shown(MonoBehaviour tip) { return tip.gameObject.activeInHierarchy; }
@@ -46,11 +49,19 @@ public class ShopTests
         GameSession.Start();
         int gold = Currency(CURRENCY_TYPE.GOLD);
         string shown = GameSession.Play("call InitPanelLogic.Invoke_ShopButton", "call PowerupsPanelLogic.Invoke_BuyCoin2",
-            "call PGIAPManager.SMSPurchaseResult SUCCESS;0;7", "call PayManager.SuccessBuySuperPackage", "call PayManager.Invoke_BuyCoin2",
-            "call PopPackageLogic.Invoke_CloseMonthPackageToday", "call GameRunningData.UpdateGold 50000",
-            "call MonthPackageTodayTip.Invoke_CloseMonthPackageToday", "frames 5");
-        Assert.Equal(5, shown.Split(" is no button").Length - 1);
+            "call PGIAPManager.PurchaseSuccess 7", "call PGIAPManager.OnBillingResult SUCCESS;0;7", "call QBLogic.OnQPayJS2Client Gold",
+            "call ServerControl.CallBackJava A;B;C;QA", "call PGIAPManager.SMSPurchaseResult SUCCESS;0;7",
+            "call PayManager.SuccessBuySuperPackage", "call PayManager.Invoke_BuyCoin2", "call PopPackageLogic.Invoke_CloseMonthPackageToday",
+            "call GameRunningData.UpdateGold 50000", "call MonthPackageTodayTip.Invoke_CloseMonthPackageToday", "frames 5");
+        Assert.Equal(9, shown.Split(" is no button").Length - 1);
         Assert.Contains("no live component for MonthPackageTodayTip", shown);   // its tip is not shown
+        Assert.True(Shown(PopPackageLogic.m_pIns.failureBuyTipObj));
+        Assert.Equal(gold, Currency(CURRENCY_TYPE.GOLD));
+
+        // The package tab's button, which the game's code also calls; its buy buttons answer unpaid.
+        GameSession.Play("call FailureBuyTip.Invoke_CloseFailureBuy", "call PowerupsPanelLogic.Invoke_PackageCard",
+            "call PowerupsPanelLogic.Invoke_BuySuperPackageBtn", "frames 5");
+        Assert.True(PowerupsPanelLogic.m_pIns.OptionItems[(int)OptionItem.Package].activeSelf);
         Assert.True(Shown(PopPackageLogic.m_pIns.failureBuyTipObj));
         Assert.Equal(gold, Currency(CURRENCY_TYPE.GOLD));
     }
