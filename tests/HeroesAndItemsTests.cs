@@ -7,6 +7,9 @@ using Xunit;
 
 public class HeroesAndItemsTests
 {
+    /// <summary>Each test starts from the same random numbers, so its roads are the same in every run of it.</summary>
+    public HeroesAndItemsTests() { UnityEngine.Random.seed = 1; }
+
     static GameRunningData Data { get { return GameRunningData.m_pIns; } }
 
     static HERO_STATE State(int _hero) { return Data.LoadedHeroInfoMap[_hero].RoleRunningInfoObj.HeroState; }
@@ -207,6 +210,7 @@ public class HeroesAndItemsTests
     [Fact]
     public void ChipsCollectedInARunUnlockTheirHero()
     {
+        UnityEngine.Random.seed = 2;   // roads with no FatherChip of their own on the way
         OpenCharacterPanel();
         GameSession.Play("click UI Root/PopPackage/startBtnPrefab(Clone)", "frames 5");
         // What a chip picked up on the road does (StudyItem), for the 30 that BHFather takes.

@@ -6,6 +6,9 @@ using Xunit;
 
 public class MenuAndRunTests
 {
+    /// <summary>Each test starts from the same random numbers, so its roads are the same in every run of it.</summary>
+    public MenuAndRunTests() { UnityEngine.Random.seed = 1; }
+
     static PANEL_NAME Panel { get { return UILogic.m_pIns.CurPanelName; } }
 
     static Vector3 Runner { get { return RoleControl.m_pIns.transform.position; } }
@@ -87,6 +90,30 @@ public class MenuAndRunTests
         Assert.Equal(score, GameRunningData.m_pIns.SingleStatisticsInfo.Score);
     }
 
+    [Fact]
+    public void ARunOfAHeroAtItsTopLevelCountsOnceInTheRecordsAndItsDoubledGoldIsPaid()
+    {
+        GameSession.Start();
+        GameSession.Start(keepSaves: true);
+        GameRunningData data = GameRunningData.m_pIns;
+        data.UpdateGold(100000);
+        data.UpdateGem(1000);
+        GameSession.Play("call InitPanelLogic.Invoke_CharacterPanel", "frames 5", "key Escape", "frames 5", "call InitPanelLogic.Invoke_CharacterPanel",
+            "frames 5", "click UI Root/PopPackage/upgradeBtnPrefab(Clone)", "frames 5");
+        for (int i = 0; i < 30 && !data.RoleLevelMax(data.CurHeroType); i++) GameSession.Play("call UpgradePanelLogic.Invoke_UpgradeNormal");
+        GameSession.Play("call MaxLevelTip.Invoke_CloseMaxLevel", "call UpgradePanelLogic.Invoke_Return", "frames 5",
+            "click UI Root/PopPackage/startBtnPrefab(Clone)", "frames 5");
+        int gold = (int)data.CurrencyInfoMap[CURRENCY_TYPE.GOLD].CurrencyValue;
+        HeroesAndItemsTests.RunToItsEnd();
+        CurStatistics run = (CurStatistics)RoleRunLogic.m_pIns.CurStatisticsInfo;
+        int runGold = run.Gold;
+        Assert.True(Until(() => run.Gold == runGold * 2));   // the top level's double gold, paid after the settlement
+        GameSession.Play("frames 150");
+        Assert.Equal(gold + run.Gold, (int)data.CurrencyInfoMap[CURRENCY_TYPE.GOLD].CurrencyValue);
+        Assert.Equal(1, data.TotalStatisticsInfo.GamePlayCount);
+        Assert.Equal(runGold, data.TotalStatisticsInfo.Gold);
+    }
+
     /// <summary>A frame of a run in which the player swipes into the lane of the next power-up ahead, once it is near.</summary>
     static void Steer()
     {
@@ -115,7 +142,7 @@ public class MenuAndRunTests
         GameSession.Play("click PKTutorialDialogManager/Dialog(Clone)/Mask", "frames 60", "click PKTutorialDialogManager/Dialog(Clone)/Mask",
             "call MainPanelLogic.Invoke_BuyRevive");
         Assert.True(Until(() => { Steer(); return GameUIController.m_pIns.haveShowResurrect; }));
-        GameSession.Play("key Escape", "frames 5");
+        GameSession.Play("call MainPanelLogic.Invoke_ResurrectNoReturn", "frames 5");
         Assert.Equal(MACHINE_STATE.SLOT_SPIN, UI_SlotMachine.m_pIns.m_State);
         Assert.Equal(0, LotteryManager.m_pIns.LRunningData.LotteryCount);
         GameSession.Play("call UI_SlotMachine.PullSlot", "frames 200");
@@ -124,15 +151,16 @@ public class MenuAndRunTests
     }
 
     [Fact]
-    public void PauseStopsTheRunBackToGameGoesOnAfterTheCountAndReturnLeavesToTheMenu()
+    public void PauseStopsTheRunItsResumeGoesOnAfterTheCountAndReturnLeavesToTheMenu()
     {
         StartRun();
+        Assert.False(MainPanelLogic.m_pIns.GameNewRecord.activeSelf);   // no record passed: no banner
         GameSession.Play("call MainPanelLogic.Invoke_Pause", "frames 1", "swipe left");
         Vector3 stopped = Runner;
         GameSession.Play("frames 30");
         Assert.Equal(PANEL_NAME.PAUSE_PANEL, Panel);
         Assert.Equal(stopped, Runner);
-        GameSession.Play("key Escape", "frames 60");
+        GameSession.Play("call PausePanelLogic.Invoke_BackToGame", "frames 60");
         Assert.Equal(PANEL_NAME.MAIN_PANEL, Panel);
         Assert.Equal(stopped, Runner);   // the count of four seconds runs first
         Assert.True(Until(() => Runner.z > stopped.z, 150));

@@ -8,6 +8,9 @@ using Xunit;
 
 public class PkAndQuizTests
 {
+    /// <summary>Each test starts from the same random numbers, so its roads are the same in every run of it.</summary>
+    public PkAndQuizTests() { UnityEngine.Random.seed = 1; }
+
     /// <summary>A start of the game (a new one unless the saves are kept) with the tutorial run switched off in the
     /// options, as a player who knows the game does. PKLogic is a plain singleton, which a new process starts without.</summary>
     static void Start(bool keepSaves = false)

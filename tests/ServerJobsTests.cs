@@ -3,11 +3,15 @@
 // stand-in (stubs/GameServer) running on a free port with a fresh state file, and offline with it stopped.
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class ServerJobsTests : IDisposable
 {
+    /// <summary>Each test starts from the same random numbers, so its roads are the same in every run of it.</summary>
+    public ServerJobsTests() { UnityEngine.Random.seed = 1; }
+
     ServerStandIn m_Server;
 
     static PANEL_NAME Panel { get { return UILogic.m_pIns.CurPanelName; } }
@@ -241,6 +245,20 @@ public class ServerJobsTests : IDisposable
         Assert.Equal(gem + 30, Currency(CURRENCY_TYPE.GEM));
         Assert.False(Shown("UI Root/LanternShopPanel/GiftItems4"));   // a gift to be had once
         Assert.Equal("0", GameObject.Find("UI Root/LanternShopPanel/lanternNumText").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void TheLanternBadgeCountsOnlyWhatCanStillBeExchanged()
+    {
+        StartGame();
+        GameRunningData.m_pIns.AcceptReward(ChipType.Lantern, 400);   // as a redeem code's or a mail's award gives them: two suits' worth
+        CharacterPanel();
+        GameSession.Play("call CharacterPanelLogic.Invoke_EnterLanternShop", "frames 5",
+            "call LanternShopPanelLogic.Invoke_ClothesExchange UI Root/LanternShopPanel/ClothesExBtnItems2",
+            "call ExchangeClothSuccessTip.Invoke_CloseGetClothesSuccessPanel", "call LanternShopPanelLogic.Invoke_Return", "frames 5");
+        Assert.Equal(PANEL_NAME.CHARACTER_PANEL, Panel);
+        int giftsToHave = Singleton<LanternLogic>.Instance.GiftsConfig.Values.Count(price => price <= 200);
+        Assert.Contains("CanExchangeTypeNumText: " + (2 + giftsToHave), GameSession.Play("labels"));   // XiaoMing's suit is owned
     }
 
     [Fact]

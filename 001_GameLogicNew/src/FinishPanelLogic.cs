@@ -328,8 +328,8 @@ public class FinishPanelLogic : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Sets the gem and coin multipliers, plays the bonus effects, writes the scaled gems and gold
-	/// into the totals, and unlocks the panel only after the longest animations end.
+	/// Sets the gem and coin multipliers, plays the bonus effects, adds the scaled gems and gold
+	/// to the currency, and unlocks the panel only after the longest animations end.
 	/// </summary>
 	IEnumerator RoleMaxReward()
 	{
@@ -385,7 +385,6 @@ public class FinishPanelLogic : MonoBehaviour
 		// The cast drops any fraction; e.g. 7 gems at 1.5 gives 10.
 		RoleRunLogic.m_pIns.CurStatisticsInfo.Gem = (int)(RoleRunLogic.m_pIns.CurStatisticsInfo.Gem * gemRate);
 		RoleRunLogic.m_pIns.CurStatisticsInfo.Gold = (int)(RoleRunLogic.m_pIns.CurStatisticsInfo.Gold * coinRate);
-		GameRunningData.m_pIns.UpdateTotalStatisticsInfo(RoleRunLogic.m_pIns.CurStatisticsInfo);
 		GameRunningData.m_pIns.UpdateCurrencyInfo(RoleRunLogic.m_pIns.CurStatisticsInfo);
 		// Waits for both clips in sequence so the player cannot leave while the effects still
 		// play.

@@ -285,6 +285,7 @@ public class LanternShopPanelLogic : BaseWin
             RefreshLanternNum();
             //解锁对应装扮
             Singleton<ChangeSuitManager>.Instance.UnlockRoleOneSuit(roleClothesMap[_index].RoleNum, roleClothesMap[_index].SuitNum);
+            LocalInfoLogic.m_pIns.SetInt("Clothes" + _index.ToString(), 1);
             
             //更新状态
             ClothesExchangeStateInit();
