@@ -24,7 +24,7 @@ public class HeroesAndItemsTests
 
     /// <summary>A game after its first start (which has the tutorial) to the character panel: the first tap shows the
     /// daily award, closing it comes back.</summary>
-    static void OpenCharacterPanel()
+    internal static void OpenCharacterPanel()
     {
         GameSession.Start();
         GameSession.Start(keepSaves: true);

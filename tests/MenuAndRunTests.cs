@@ -93,13 +93,11 @@ public class MenuAndRunTests
     [Fact]
     public void ARunOfAHeroAtItsTopLevelCountsOnceInTheRecordsAndItsDoubledGoldIsPaid()
     {
-        GameSession.Start();
-        GameSession.Start(keepSaves: true);
+        HeroesAndItemsTests.OpenCharacterPanel();
         GameRunningData data = GameRunningData.m_pIns;
         data.UpdateGold(100000);
         data.UpdateGem(1000);
-        GameSession.Play("call InitPanelLogic.Invoke_CharacterPanel", "frames 5", "key Escape", "frames 5", "call InitPanelLogic.Invoke_CharacterPanel",
-            "frames 5", "click UI Root/PopPackage/upgradeBtnPrefab(Clone)", "frames 5");
+        GameSession.Play("click UI Root/PopPackage/upgradeBtnPrefab(Clone)", "frames 5");
         for (int i = 0; i < 30 && !data.RoleLevelMax(data.CurHeroType); i++) GameSession.Play("call UpgradePanelLogic.Invoke_UpgradeNormal");
         GameSession.Play("call MaxLevelTip.Invoke_CloseMaxLevel", "call UpgradePanelLogic.Invoke_Return", "frames 5",
             "click UI Root/PopPackage/startBtnPrefab(Clone)", "frames 5");
