@@ -90,6 +90,7 @@ public class BounceTrickLogic : MonoBehaviour {
         RoleControl.m_pIns.m_characterState = CharacterState.Running;
         BInBounceState = false;
         RoleControl.m_pIns.BInBounceState = false;
+        BounceTimeLength = 0;
     }
 
     void Update()
