@@ -528,7 +528,7 @@ public class CameraFocus : MonoBehaviour
 
 			if (newOffsetY * lastDirection >= 0 && Mathf.Abs(newOffsetY) < Mathf.Abs(OffsetY))
             {
-                transform.position = new Vector3(currentPosition.x, currentPosition.y + newOffsetY, currentPosition.z);
+                transform.position = new Vector3(currentPosition.x, transform.position.y + newOffsetY, currentPosition.z);
                 lastDirection = (newOffsetY < 0) ? -1 : 1;
             }
             else
