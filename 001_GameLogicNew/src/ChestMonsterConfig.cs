@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// Parsed from one MonsterInfo XML element. List fields are ';'-separated, and empty pieces, such
@@ -50,7 +51,7 @@ public class ChestMonsterInfo {
         string[] tempArr3 = _disRange.Split(';');
         RangeDis2Show = new KeyValuePair<int, int>(int.Parse(tempArr3[0]), int.Parse(tempArr3[1]));
 
-        StartRunDistance = float.Parse(_startRunDis);
+        StartRunDistance = float.Parse(_startRunDis, CultureInfo.InvariantCulture);
 
         // Needs three values: coin count, value per coin, spacing. "5;10;2" gives 5 coins worth 10
         // each, 2 apart.
@@ -61,8 +62,8 @@ public class ChestMonsterInfo {
 
         // Constant-speed seconds first, then slow-down seconds.
         string[] tempArr5 = _rateTime.Split(';');
-        ConstantTime = float.Parse(tempArr5[0]);
-        SlowDownTime = float.Parse(tempArr5[1]);
+        ConstantTime = float.Parse(tempArr5[0], CultureInfo.InvariantCulture);
+        SlowDownTime = float.Parse(tempArr5[1], CultureInfo.InvariantCulture);
 
         RazzTimeLst = new List<float>();
         string[] tempArr6 = _razz.Split(';');
@@ -70,10 +71,10 @@ public class ChestMonsterInfo {
             if (string.IsNullOrEmpty(tempArr6[i])) {
                 continue;
             }
-            RazzTimeLst.Add(float.Parse(tempArr6[i]));
+            RazzTimeLst.Add(float.Parse(tempArr6[i], CultureInfo.InvariantCulture));
         }
 
-        SlowDownRate = float.Parse(_slowRate);
+        SlowDownRate = float.Parse(_slowRate, CultureInfo.InvariantCulture);
 
         // Without at least "type;amount", DeadDropReward keeps its default value.
         string[] tempArr7 = _deadAward.Split(';');
