@@ -36,13 +36,15 @@ public class ChestMonsterLogic : MonoBehaviour {
         // SlowDownTime more it becomes StartRunAway. Both timers stay paused until DriveUpdate
         // starts them.
         CurTimer4Rate.Reset(DRIVE_TYPE.ONCE, curChestMonsterInfo.ConstantTime, () => {
+            if (CurState == ChestMonsterState.Dead) return;
             CurState = ChestMonsterState.SlowDownRate;
             CurTimer4Rate.Reset(DRIVE_TYPE.ONCE, curChestMonsterInfo.SlowDownTime, () => { 
+                if (CurState == ChestMonsterState.Dead) return;
                 CurState = ChestMonsterState.StartRunAway;
             });
         });
 
-        razz(curChestMonsterInfo.RazzTimeLst);
+        razz(curChestMonsterInfo.RazzTimeLst == null ? null : new List<float>(curChestMonsterInfo.RazzTimeLst));
         // Distancer gets a value from the configured range.
         Distancer.Reset(UnityEngine.Random.Range(curChestMonsterInfo.RangeDis2Show.Key, curChestMonsterInfo.RangeDis2Show.Value));
         CollectMap.Clear();
@@ -54,8 +56,8 @@ public class ChestMonsterLogic : MonoBehaviour {
     }
 
     /// <summary>
-    /// Counts down each razz delay in turn by removing the head, which consumes the config's
-    /// RazzTimeLst itself, so a second Init on the same info finds it shorter.
+    /// Counts down each razz delay in turn by removing the head of the given list, which Init
+    /// passes as a copy of the config's RazzTimeLst.
     /// </summary>
     void razz(IList<float> _razzTimeLst) {
         if (_razzTimeLst == null || _razzTimeLst.Count == 0) {
