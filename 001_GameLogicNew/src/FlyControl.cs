@@ -25,6 +25,8 @@ public class FlyControl : MonoBehaviour
 		SceneBuilder.m_pIns.PlaneSceneBuilder.Reset();
 		SceneBuilder.m_pIns.PlaneSceneBuilder.ClearAllRoads();
 		RoleControl.m_pIns.ResetDataInAir();
+		distanceFlag = false;
+		timeFlag = false;
 	}
 	
 	/// <summary>
