@@ -147,11 +147,14 @@ public class PkAndQuizTests
     [Fact]
     public void WinningTheFinalMakesTheChampionAndOpensTheNextRoom()
     {
+        UnityEngine.Random.seed = 2;   // the first opponent's skill adds to its score at the race's end
         Start();
         StartFirstPKRace();
         for (int turn = 4; turn >= 1; turn--)
         {
-            if (turn < 4) GameSession.Play("call PKTreeViewPanelLogic.Invoke_StartPKGame", "call ItemBeginPanelLogic.Invoke_StartGame", "frames 5");
+            if (turn < 4) GameSession.Play("call PKTreeViewPanelLogic.Invoke_StartPKGame", "call ItemBeginPanelLogic.Invoke_StartGame", "frames 90");
+            PKStatisticsInfo rival = PKLogic.m_pIns.CurNPCMap[PKLogic.m_pIns.NPCType].CurStatisticsInfo;
+            Assert.Equal((int)rival.Length, rival.Score);   // its own run's score: no bonus of an earlier race carried in
             WinPKRace();
             GameSession.Play("call PKContrastPanelLogic.Invoke_Continue", "frames 60");
         }

@@ -32,7 +32,7 @@ namespace GameLogicNew
         private PKHistory pkHistoryInfo;
 
         //存储得分，因为collider不能加1分的接口，只能粗暴地存在这里了
-        private int sumDeltaScore = 0;
+        private IDictionary<PKNPCType, int> deltaScoreMap = new Dictionary<PKNPCType, int>();
 
         private PKLogic()
         {
@@ -282,6 +282,7 @@ namespace GameLogicNew
                     item.Value.CurCollectionInfo.Reset();
                     item.Value.CurStatisticsInfo.Reset();
                 }
+                deltaScoreMap.Clear();
                 BossLogicManager.m_pIns.CloseBossModel();
             }
             else
@@ -534,12 +535,12 @@ namespace GameLogicNew
         {
             CurNPCMap[_npcType].CurStatisticsInfo.MonsterKill++;
             int tKillCount = CurNPCMap[_npcType].CurStatisticsInfo.MonsterKill;
-            int tMutiFlag = 1;
+            int tMutiFlag = _multiArr.Length - 1;
             for (int i = 0; i < _needArr.Length; i++)
             {
                 // Takes each tier's requirement from the kill count until it goes negative; the
                 // tier index is the first one not reached. If every tier is reached, the flag
-                // stays 1.
+                // stays at the top tier.
                 tKillCount -= _needArr[i];
                 if (tKillCount < 0)
                 {
@@ -580,13 +581,13 @@ namespace GameLogicNew
         }
 
         /// <summary>
-        /// Score is always recomputed from distance, gold and kills, then the shared delta total is
+        /// Score is always recomputed from distance, gold and kills, then that rival's delta total is
         /// added. A call with 0 only refreshes the score.
         /// </summary>
         public void UpdateScore(PKNPCType _npcType, int _deltaScore = 0)
         {
-            sumDeltaScore += _deltaScore;
-            CurNPCMap[_npcType].CurStatisticsInfo.Score = computeScore((int)CurNPCMap[_npcType].CurStatisticsInfo.Length, CurNPCMap[_npcType].CurStatisticsInfo.Gold, CurNPCMap[_npcType].CurStatisticsInfo.MonsterKill) + sumDeltaScore;
+            deltaScoreMap[_npcType] = deltaScoreMap.GetValueByKey(_npcType) + _deltaScore;
+            CurNPCMap[_npcType].CurStatisticsInfo.Score = computeScore((int)CurNPCMap[_npcType].CurStatisticsInfo.Length, CurNPCMap[_npcType].CurStatisticsInfo.Gold, CurNPCMap[_npcType].CurStatisticsInfo.MonsterKill) + deltaScoreMap[_npcType];
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace GameLogicNew
                     _npc.CurStatisticsInfo.Gold += (int)_param;
                 } },
                 { BuffType.SCORE_NUM, (PKCurNPC _npc, float _param) => {
-                    // Score buffs go through UpdateScore, so the value is added into the shared
+                    // Score buffs go through UpdateScore, so the value is added into that rival's
                     // delta total and not straight onto Score.
                     PKLogic.m_pIns.UpdateScore(_npc.NPCType4ThisTurn, (int)_param);
                 } }
