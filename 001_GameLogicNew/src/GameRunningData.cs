@@ -659,7 +659,7 @@ public class GameRunningData : MonoBehaviour {
                 LocalInfoLogic.m_pIns.GetString(curTotalConfigInfo.Name, (LANGUAGE_TYPE.CHINESE + string.Empty)).Convert2EnumType<LANGUAGE_TYPE>(), null);
             } else if (curTotalConfigInfo.PropertyType == typeof(float)) {//这里不能进行数据每次及时存储
                 curTotalConfigInfo.SetValue(GameConfigInfo,
-                    float.Parse(LocalInfoLogic.m_pIns.GetString(curTotalConfigInfo.Name, "1.0f")), null);
+                    float.Parse(LocalInfoLogic.m_pIns.GetString(curTotalConfigInfo.Name, "1")), null);
             } else if (curTotalConfigInfo.PropertyType == typeof(bool)) {
                 // Bools are stored as ints, and only 1 reads as true; unstored, the value chosen above stays.
                 curTotalConfigInfo.SetValue(GameConfigInfo,
