@@ -114,9 +114,8 @@ public class HTLiquidSpriteSheet : MonoBehaviour
                 {
                     for (int l = 0; l < unitHeight; l++)
                     {
-                        // Pixels are stored column by column, while SetPixels expects rows, so
-                        // each tile comes out transposed unless it is square.
-                        splitColors[h*unitHeight + l] = texture.GetPixel(unitWidth*i + h, unitHeight*j + l);
+                        // Pixels are stored row by row, as SetPixels expects.
+                        splitColors[l*unitWidth + h] = texture.GetPixel(unitWidth*i + h, unitHeight*j + l);
                     }
                 }
 
