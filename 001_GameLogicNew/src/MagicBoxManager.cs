@@ -52,9 +52,9 @@ public class MagicBoxManager : MonoBehaviour
 
 	public bool Upgrade(MagicBoxType _mbType)
 	{
-		// CommonCurLevel indexes the level map, so a level equal to the map count is already past
-		// the last entry.
-		if(MBRunningData.CommonCurLevel >= MBConfig.MBConfigInfo.MBConfigMap[_mbType].Map.Count)
+		// CommonCurLevel indexes the level map, so a level at the last entry (map count minus one)
+		// is already the max level.
+		if(MBRunningData.CommonCurLevel >= MBConfig.MBConfigInfo.MBConfigMap[_mbType].Map.Count - 1)
 		{
 			MyDebug.LogError("Has Been Max Level!!");
 			return false;
