@@ -211,8 +211,8 @@ public class MailViewItem:MonoBehaviour
 	public void Invoke_Click()
 	{
 		SoundController.m_pIns.PlaySoundByName("Button");
-		// Only a null map opens the detail view; an empty map still goes through the accept path.
-		if (mailInfo.AttachmentMap == null)
+		// A null or empty map opens the detail view; any attachment goes through the accept path.
+		if (mailInfo.AttachmentMap == null || mailInfo.AttachmentMap.Count == 0)
 		{
 			openMail();
 		}
