@@ -62,14 +62,12 @@ public class ModelLogic : MonoBehaviour
 	public void InitRoleModel(string _roleID)
 	{
 		ModelRoot.localScale = Vector3.one;
-		// This prefix test runs before upper-casing, so a lower-case ID never matches an
-		// upper-case model name and the model is switched anyway.
+		// Cache keys are upper-case IDs, so the prefix test and the lookup need the same case.
+		_roleID = _roleID.ToUpper();
 		if (CurrentModel != null && CurrentModel.name.StartsWith(_roleID))
 		{
 			return;
 		}
-		// Cache keys are upper-case IDs, so the lookup needs the same case.
-		_roleID = _roleID.ToUpper();
 
 		if (cacheMap.ContainsKey(_roleID)) //缓存中存在
 		{
@@ -121,9 +119,8 @@ public class ModelLogic : MonoBehaviour
 		CurrentModel.transform.localRotation = Quaternion.identity;
 		if (CharacterPanelLogic.m_pIns.PreSeeRoleType != GameLogicNew.RoleLogicNew.HeroType.IronFaceMan) //机械战士不换表情
 		{
-			// The expression component is fetched only once and is not refetched when the model
-			// changes.
-			if (null == expressionLogicObj)
+			// The expression component is refetched whenever the model changes.
+			if (null == expressionLogicObj || expressionLogicObj.gameObject != CurrentModel)
 			{
 				expressionLogicObj = CurrentModel.GetComponent<ExpressionLogic>();
 			}
