@@ -71,14 +71,14 @@ public class MonsterControl : MonoBehaviour {
 
         // A dash kills within 5 units with no fever bonus; the melee check after it uses a wider 7
         // and adds fever.
-        if ( RoleDistance() < 5.0f && 
+        if ( Mathf.Abs(RoleDistance()) < 5.0f && 
              this.m_monsterState != MonsterState.DEAD && RoleControl.m_pIns.m_bDash)
         {
             BeAttack();
             return;
         }
 
-        if ( RoleDistance() < 7.0f && 
+        if ( Mathf.Abs(RoleDistance()) < 7.0f && 
             this.m_monsterState != MonsterState.DEAD && 
              RoleLogic.m_pIns.m_CurrentAnimEvent.m_bKilling)
         {
