@@ -41,6 +41,7 @@ public class ObstacleSpilingLong : ObstacleMove
 	{
 		HelpCollider.OnHitEvent += hitLogic;
 		HelpCollider.Reset();
+		MoveFlag = false;
 	}
 
 	void OnDisable()
