@@ -91,6 +91,9 @@ public class PkAndQuizTests
         Assert.True(rival.activeInHierarchy);
         GameSession.Play("frames 5");
         Assert.Equal(rival.transform.position.z, PKProgressbar.m_pIns.NPCInfo.CurPos.z, 3);
+        GameSession.Play("frames 60");
+        PKControl control = rival.GetComponent<PKControl>();
+        Assert.Equal(control.CurPropety.NPCRunSpeed, control.RunSpeed);   // after its opening boost, its level's speed
         WinPKRace();
         Assert.Equal(PANEL_NAME.PKCONTRASTPANEL, UILogic.m_pIns.CurPanelName);
         Assert.False(PKContrastPanelLogic.m_pIns.AgainBtn.activeSelf);

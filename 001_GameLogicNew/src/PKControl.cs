@@ -370,8 +370,8 @@ public class PKControl : MonoBehaviour
 
     private void init(NPCSetting _setting, NPCProperty _property)
     {
-        AccelerationReset();
         RunSpeed = _property.NPCRunSpeed;
+        AccelerationReset();
         NPCAI _ai = PKLogic.m_pIns.NPCConfigInfo.AIMap[_property.AILevel];
         TimeLength4Switch = _ai.SwitchCD;
         SwitchPro = _ai.SwitchPro;
@@ -557,8 +557,8 @@ public class PKControl : MonoBehaviour
 
     private void AccelerationReset( )
     {
-        // Each init starts with a 2 s boost at speed 22. CallUpdate drops it back to 14 once
-        // m_fTimer passes 2.
+        // Each init starts with a 2 s boost at speed 22. CallUpdate drops it back to the
+        // configured run speed once m_fTimer passes 2.
         m_fAccelerationTime = 2.0f;
         m_fTimer = 0f;
         RunSpeed = 22f;
@@ -618,7 +618,7 @@ public class PKControl : MonoBehaviour
         m_fTimer += Time.deltaTime;
         if ( m_fTimer > m_fAccelerationTime && m_bChangeSpeed)
         {
-            RunSpeed = 14;
+            RunSpeed = CurPropety.NPCRunSpeed;
             m_bChangeSpeed = false;
         }
         //相对自己
