@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using Xunit;
 
@@ -29,5 +30,19 @@ public class DataTests
         PKNPCConfigInfo pk = new PKNPCConfigInfo();
         foreach (PKNPCType npc in Enum.GetValues(typeof(PKNPCType))) Assert.Contains(1, pk.Map[npc].Keys);
         Assert.True(pk.GetTurnCount() > 0);
+    }
+
+    [Fact]
+    public void TheConfigsReadTheirDecimalNumbersOnAPhoneWhoseLocaleWritesADecimalComma()
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            NPCProperty level2 = new PKNPCConfigInfo().Map[PKNPCType.Role1][2];
+            Assert.Equal(13.2f, level2.NPCRunSpeed);
+            Assert.Equal(2.8f, level2.CoinFactor.Key);
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
 using System;
+using System.Globalization;
 /// <summary>
 /// Map Key:PKNPCType
 /// SettingMap Key:各NPCType下不同NPC
@@ -262,10 +263,9 @@ public struct NPCProperty
 		NPCLevel = int.Parse (_level);
 		NPCHP = int.Parse (_hp);
 		NPCAtk = int.Parse (_atk);
-		// float.Parse uses the current culture, so a decimal point in the XML may not parse where
-		// ',' is the decimal separator.
-		NPCRunSpeed = float.Parse (_runSpeed);
-		NPCDeltaSpeed = float.Parse (_deltaSpeed);
+		// Speeds are parsed with the invariant culture, so the XML always uses a decimal point.
+		NPCRunSpeed = float.Parse (_runSpeed, CultureInfo.InvariantCulture);
+		NPCDeltaSpeed = float.Parse (_deltaSpeed, CultureInfo.InvariantCulture);
 		ItemLevel = int.Parse (_itemLevel);
 		AILevel = int.Parse (_aiLevel);
 		CoinFactor = getKeyValue (_cf);
@@ -278,7 +278,7 @@ public struct NPCProperty
 		string[] nf = _src.Split (';');
 		// Expects "float;int", e.g. "0.5;30" gives Key 0.5 and Value 30. A value with no ';'
 		// throws IndexOutOfRangeException; extra parts after the second are ignored.
-		return new KeyValuePair<float, int> (float.Parse (nf[0]), int.Parse (nf[1]));
+		return new KeyValuePair<float, int> (float.Parse (nf[0], CultureInfo.InvariantCulture), int.Parse (nf[1]));
 	}
 	public override string ToString()
 	{
@@ -320,11 +320,11 @@ public struct NPCAI
 	public NPCAI(string _level, string _switchCD, string _switchPro, string _atkCD, string _farDis, string _followCD)
 	{
 		AILevel = int.Parse (_level);
-		SwitchCD = float.Parse (_switchCD);
+		SwitchCD = float.Parse (_switchCD, CultureInfo.InvariantCulture);
 		SwitchPro = int.Parse (_switchPro);
-		AtkCD = float.Parse (_atkCD);
+		AtkCD = float.Parse (_atkCD, CultureInfo.InvariantCulture);
 		FarDis = int.Parse (_farDis);
-		FollowCD = float.Parse (_followCD);
+		FollowCD = float.Parse (_followCD, CultureInfo.InvariantCulture);
 	}
 	public override string ToString()
 	{
