@@ -61,9 +61,8 @@ public class PKTutorialDialogManager : MonoBehaviour
 	{
 		this.dialogIndex = _index;
 		this.callBack = _callBack;
-		// Content.Index is used directly as the prefab index here, without the -1 applied by
-		// TutorialDialogManager.
-		GameObject prefab = TutorialDialogManager.m_pIns.DialogPrefabLst[ContentLst[_index].Index];
+		// Content.Index is one-based, so the -1 applied by TutorialDialogManager is applied here too.
+		GameObject prefab = TutorialDialogManager.m_pIns.DialogPrefabLst[ContentLst[_index].Index - 1];
 		// The old dialog goes first, so only one exists at a time.
 		destroyDialog();
 		DialogObj = (GameObject)Instantiate (prefab);
