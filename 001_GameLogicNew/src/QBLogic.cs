@@ -29,8 +29,9 @@ public class QBLogic : MonoBehaviour
 		Debug.LogError("qbLoginCallBack = \t" + _msg);
 		string[] _params = _msg.Split(';'); //通过约定参数返回内容格式内容格式为STATE_CODE;content STATE_CODE:为1表示响应成功2：表示响应成功3：表示响应失败 content:为具体响应string内容
 		// Login succeeds only when the content part is exactly "true". Indexes 2 and 3 are read
-		// without a length check, so a reply with fewer than four parts throws here.
+		// only from a successful reply with at least four parts.
 		InitPanelLogic.m_pIns.QBLoginCallBack((_params.Length >= 2 && _params[1].Equals("true")) ? true : false);
+		if(_params.Length < 4 || !_params[1].Equals("true")) return;
 
 		QB_UserID = string.Empty + _params[2];
 		QB_UserName = string.Empty + _params[3];
