@@ -90,9 +90,19 @@ public class RankAwardTip : MonoBehaviour {
         rankAwardTween.PlayForward();
     }
 
+    Vector3[] awardBaseScale;
+
     //设置Icon当前数值
     private void setAwardIcon(int _typeNumebr)
     {
+        if (awardBaseScale == null)
+        {
+            awardBaseScale = new Vector3[awardPic.Length];
+            for (int j = 0; j < awardPic.Length; j++)
+            {
+                awardBaseScale[j] = awardPic[j].transform.localScale;
+            }
+        }
         // Hides slots from index _typeNumebr upward and shows the first _typeNumebr slots.
         // _typeNumebr must not exceed awardPic.Length; 0 hides every slot.
         for (int i = awardPic.Length - 1; i >= _typeNumebr; i--)
@@ -103,9 +113,9 @@ public class RankAwardTip : MonoBehaviour {
         {
             awardPic[i].gameObject.SetActive(true);
             // The factor is 0.1 * (6 + n): 2 slots give 0.8 and 4 give 1.0. It multiplies the
-            // slot's current localScale, not a fixed base size.
-            Vector3 _scale = new Vector3(awardPic[i].transform.localScale.x * (0.1f * (6 + _typeNumebr)),
-                awardPic[i].transform.localScale.y * (0.1f * (6 + _typeNumebr)), 1f);
+            // slot's base localScale, recorded on the first call.
+            Vector3 _scale = new Vector3(awardBaseScale[i].x * (0.1f * (6 + _typeNumebr)),
+                awardBaseScale[i].y * (0.1f * (6 + _typeNumebr)), 1f);
             awardPic[i].transform.localScale = _scale;
         }
     }
