@@ -121,7 +121,7 @@ public class RoleAnimEvent : MonoBehaviour
 		}
 
 		//因为本身相机抖动实现就是根据相机自身旋转来做的，因此再调用animation控制摄像机会产生无限叠加的效果
-		Vector3 _origRotValue = Quaternion.ToEulerAngles(CameraFocus.m_pIns.transform.localRotation);
+		Vector3 _origRotValue = CameraFocus.m_pIns.transform.localRotation.eulerAngles;
 
 		//产生一个抖动偏移量来抖动,并记下偏移值
 		if (lastShakeOffset < 0)

@@ -110,9 +110,6 @@ namespace UnityEngine
 
         public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
 
-        [Obsolete("Use Quaternion.eulerAngles instead. This function was deprecated because it uses radians instead of degrees")]
-        public static Vector3 ToEulerAngles(Quaternion rotation) { return ToEulerRad(rotation); }
-
         static Vector3 ToEulerRad(Quaternion q)
         {
             q = Normalize(q);
