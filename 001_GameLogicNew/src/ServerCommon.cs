@@ -23,12 +23,12 @@ public class ServerCommon{
 			return 0;
 		string[] result = version.Split(new char[]{'.'});
 		int rt = 0;
-		int step = 1000;
+		int step = 1000000;
 		for( int i = 0 ; i<result.Length;i++){
 			rt += int.Parse(result[i]) * step;
-			step/=10;
 			if(step == 1)
 				break;
+			step/=1000;
 		}
 		return rt;
 	}
