@@ -216,6 +216,7 @@ public class MenuAndRunTests
         TapDialog();
         Assert.False(GameUIController.m_pIns.m_PauseGame || TutorialAttack.m_pIns.AttackTip.activeSelf);
         Assert.True(Until(() => TutorialSwitchRoad.LeftTutorialFlag));
+        Assert.True(((TutorialTurn)TutorialManager.m_pIns.TutorialLst[0]).m_LeftArrow.activeSelf);   // the arrow that the turn hint shows
         GameSession.Play("swipe left", "frames 10");
         Assert.True(Runner.x < -1.5f);
         GameSession.Play("frames 5", "key Space", "frames 1");   // a tap: the attack the dialog taught

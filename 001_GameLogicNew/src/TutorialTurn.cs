@@ -111,11 +111,13 @@ public class TutorialTurn : TutorialBase
 
     void ShowLeftArrow()
     {
+        m_LeftArrow.SetActive(true);
         m_LeftArrow.animation.Play("ShowLeftArrow");
     }
 
     void ShowRightArrow()
     {
+        m_RightArrow.SetActive(true);
         m_RightArrow.animation.Play("ShowRightArrow");
     }
 
