@@ -329,9 +329,11 @@ public class UILogic : MonoBehaviour {
 						continue;
 					}
 				}
-				// The position tween is read from the panel root here, and it is assumed to exist.
+				// The position tween is read from the panel root here, and it may be missing.
 				TweenPosition tweenPosition = _panelObj.Value.GetComponent<TweenPosition>();//界面动画
-				tweenPosition.PlayReverse();
+				if(tweenPosition != null){
+					tweenPosition.PlayReverse();
+				}
 				_panelObj.Value.SetActive(false);
 			}
 		}
