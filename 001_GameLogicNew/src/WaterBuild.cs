@@ -18,6 +18,10 @@ public class WaterBuild : MonoBehaviour {
 	}
     public void ChangeWater()
     {
+        for (; m_z > 0; --m_z) Z_Move_Sub_One();
+        for (; m_z < 0; ++m_z) Z_Move_Add_One();
+        for (; m_x > 0; --m_x) X_Move_Sub_One();
+        for (; m_x < 0; ++m_x) X_Move_Add_One();
         if (SceneBuilder.m_pIns.CurRoadType == RoadShapeType.ROAD_WALL)
         {
             for (int i = 0; i < WaterNumber; ++i)
