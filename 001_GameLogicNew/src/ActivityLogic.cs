@@ -198,9 +198,9 @@ public class ActivityLogic : MonoBehaviour{
 						if(ArrActivityContent2.Length == 2){
 							ActivityType contentType = ArrActivityContent2[0].Convert2EnumType<ActivityType>();
 							if(contentType == ActivityType.COIN){
-								CoinRate = float.Parse(ArrActivityContent2[1]);
+								CoinRate = float.Parse(ArrActivityContent2[1], System.Globalization.CultureInfo.InvariantCulture);
 							}else if(contentType == ActivityType.GEM){
-								GemRate = float.Parse(ArrActivityContent2[1]);
+								GemRate = float.Parse(ArrActivityContent2[1], System.Globalization.CultureInfo.InvariantCulture);
 							}else{
 								Debug.LogError("ActivityType Type Not Exists!");
 							}

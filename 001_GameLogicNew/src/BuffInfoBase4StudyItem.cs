@@ -33,7 +33,7 @@ public class BuffInfoBase4StudyItem
                 continue;
             }
             string[] pair = buffStrArr[i].Split(':');
-            BuffLst.Add(new StudyItemBuff(pair[0].Convert2EnumType<BuffType>(), float.Parse(pair[1])));
+            BuffLst.Add(new StudyItemBuff(pair[0].Convert2EnumType<BuffType>(), float.Parse(pair[1], System.Globalization.CultureInfo.InvariantCulture)));
         }
     }
 

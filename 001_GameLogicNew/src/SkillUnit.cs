@@ -14,7 +14,7 @@ public class SkillUnit
         string[] evArr = _evStr.Split(',');
         for (int i = 0; i < evArr.Length; i++)
         {
-            LevelEVMap.Add(i + 1, float.Parse(evArr[i]));
+            LevelEVMap.Add(i + 1, float.Parse(evArr[i], System.Globalization.CultureInfo.InvariantCulture));
         }
     }
 

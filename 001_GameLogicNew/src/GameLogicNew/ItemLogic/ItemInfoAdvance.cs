@@ -14,7 +14,7 @@ namespace GameLogicNew.ItemLogic
             this.Desc = _desc;
             this.MaxCount = int.Parse(_maxCount);
             this.Level = int.Parse(_level);
-            this.EffectValue = float.Parse(_effectValue);
+            this.EffectValue = float.Parse(_effectValue, System.Globalization.CultureInfo.InvariantCulture);
             this.PurchaseNeed = _purchaseStr.Conver2CurrencyTypeValuePairArr();
             this.UpgradeNeed = _upgradeStr.Conver2CurrencyTypeValuePairArr();
         }
