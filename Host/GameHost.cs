@@ -122,9 +122,9 @@ public static class GameHost
             case "call": return Call(rest);
             case "click":
                 GameObject target = At(rest);
-                NGUIButton button = target == null ? null : target.GetComponent<NGUIButton>();
+                UIButton button = target == null ? null : target.GetComponent<UIButton>();
                 if (button == null) return "no button at " + rest;
-                Engine.Call(button, typeof(NGUIButton).GetMethod("OnClick"), null);
+                Engine.Call(button, typeof(UIButton).GetMethod("OnClick"), null);
                 return "";
             case "type":
                 int colon = rest.IndexOf(':');

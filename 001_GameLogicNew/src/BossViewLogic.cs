@@ -9,11 +9,11 @@ public class BossViewLogic : MonoBehaviour
 
     public GameObject BossIconObj;
 
-    public NGUIProgressBar DistanceBar;
+    public UIProgressBar DistanceBar;
 
     public GameObject HPObj;
 
-    public NGUIProgressBar HPBar;
+    public UIProgressBar HPBar;
 
     public GameObject RunAwayTipAnimObj;
 

@@ -18,8 +18,8 @@ public class CharacterPanelLogic : MonoBehaviour {
     #region
     [SerializeField] private List<GameObject> HeroCircleLst;
 	
-    [SerializeField]private NGUIButton suitBtn;
-    [SerializeField]private NGUIButton startBtnPrefab;
+    [SerializeField]private UIButton suitBtn;
+    [SerializeField]private UIButton startBtnPrefab;
 	[SerializeField] private List<UIPlayTween> forceColseTweenLst;
 
     public GameObject[] QinZiHideObj;
@@ -37,7 +37,7 @@ public class CharacterPanelLogic : MonoBehaviour {
     public UILabel TotalCoinsTxt;
     public UILabel TotalGemsTxt;
 
-    private NGUIButton fullTxtBtn;
+    private UIButton fullTxtBtn;
 
     #region switchRole button
 
@@ -89,7 +89,7 @@ public class CharacterPanelLogic : MonoBehaviour {
     #region button_Upgrade
 
     [SerializeField]
-    private NGUIButton upgradeBtnPrefab;
+    private UIButton upgradeBtnPrefab;
     private GameObject _button_Upgrade;
     #endregion
 
@@ -139,7 +139,7 @@ public class CharacterPanelLogic : MonoBehaviour {
     #endregion
 
     #region button_OneClickMax
-    [SerializeField]private NGUIButton button_OneClickMaxPrefab;
+    [SerializeField]private UIButton button_OneClickMaxPrefab;
     private GameObject _button_OneClickMax;
     #endregion
     #region SpecialOfferBtn
@@ -174,7 +174,7 @@ public class CharacterPanelLogic : MonoBehaviour {
 	private void Awake()
 	{
 		m_pIns = this;
-        fullTxtBtn = FullTxt.GetComponent<NGUIButton>();
+        fullTxtBtn = FullTxt.GetComponent<UIButton>();
         effect = RoleModel.m_pIns.Effect;
 		// Every tween listed here is handed to InitPanelLogic so it can be force-closed from
 		// there.
@@ -193,7 +193,7 @@ public class CharacterPanelLogic : MonoBehaviour {
 
 	private void loadStartBtn()
 	{
-        var startBtn = Instantiate(startBtnPrefab) as NGUIButton;
+        var startBtn = Instantiate(startBtnPrefab) as UIButton;
         EventDelegate.Set(startBtn.onClick, () => {
             Invoke_StartGame();
         });
@@ -380,7 +380,7 @@ public class CharacterPanelLogic : MonoBehaviour {
     public GameObject button_Upgrade {
         get {
             if (null == _button_Upgrade) {
-                var upgradeBtn = Instantiate(upgradeBtnPrefab) as NGUIButton;
+                var upgradeBtn = Instantiate(upgradeBtnPrefab) as UIButton;
                 EventDelegate.Set(upgradeBtn.onClick, () => {
                     Invoke_Upgrade();
                 });
@@ -798,7 +798,7 @@ public class CharacterPanelLogic : MonoBehaviour {
     public GameObject button_OneClickMax{
         get {
             if(null == _button_OneClickMax){
-                var oneClickMaxBtn = Instantiate(button_OneClickMaxPrefab) as NGUIButton;
+                var oneClickMaxBtn = Instantiate(button_OneClickMaxPrefab) as UIButton;
                 EventDelegate.Set(oneClickMaxBtn.onClick, () => {
                     SoundController.m_pIns.PlaySoundByName("Button");
                     // During the tutorial, the purchase is blocked while a forced upgrade or

@@ -569,11 +569,11 @@ public static class ExMethod
 	/// </summary>
 	/// <param name="slider">Slider.</param>
 	/// <param name="_value">Value.</param>
-	public static void SetValue(this NGUISlider slider, float _value = 0)
+	public static void SetValue(this UISlider slider, float _value = 0)
 	{
 		slider.value = _value;
 	}
-	public static void SetValue(this NGUIProgressBar progressBar, float _value = 0)
+	public static void SetValue(this UIProgressBar progressBar, float _value = 0)
 	{
 		progressBar.value = _value;
 	}

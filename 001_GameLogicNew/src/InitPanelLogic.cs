@@ -413,7 +413,7 @@ public class InitPanelLogic : MonoBehaviour
     #region 跳过教程按钮
 
     [SerializeField]
-    NGUIButton StepBtnPrefab;
+    UIButton StepBtnPrefab;
 
     GameObject stepBtn;
     /// <summary>
@@ -426,7 +426,7 @@ public class InitPanelLogic : MonoBehaviour
         {
             if (null == stepBtn)
             {
-                NGUIButton tempBtn = UnityEngine.Object.Instantiate(StepBtnPrefab) as NGUIButton;
+                UIButton tempBtn = UnityEngine.Object.Instantiate(StepBtnPrefab) as UIButton;
                 EventDelegate.Set(tempBtn.onClick, () => { Invoke_StepTutor(); });
                 stepBtn = tempBtn.gameObject;
                 stepBtn.transform.parent = UILogic.m_pIns.PopPackageRootTrans;

@@ -213,7 +213,7 @@ public class LanternShopPanelLogic : BaseWin
             OptionCards[i].spriteName = "UI_Down";
             // The button's normal sprite is also set, or NGUI would restore the old sprite after a
             // hover or press.
-            OptionCards[i].gameObject.GetComponent<NGUIButton>().normalSprite = "UI_Down";
+            OptionCards[i].gameObject.GetComponent<UIButton>().normalSprite = "UI_Down";
         }
 
         // The enum value is used as the tab index, so NewClothes and SpringFestivalGift must match
@@ -224,7 +224,7 @@ public class LanternShopPanelLogic : BaseWin
         OptionNamesPic[_index].SetActive(false);
         OptionNamesLabel[_index].SetActive(true);
         OptionCards[_index].spriteName = "UI_Up";
-        OptionCards[_index].gameObject.GetComponent<NGUIButton>().normalSprite = "UI_Up";
+        OptionCards[_index].gameObject.GetComponent<UIButton>().normalSprite = "UI_Up";
 
         // Scrolls the newly shown list back to the top every time its tab is picked.
         OptionItems[_index].gameObject.GetComponent<UIScrollView>().verticalScrollBar.value = 0;

@@ -9,8 +9,8 @@ public class MailDetailPanel : MonoBehaviour {
 	[SerializeField]private UILabel titleTxt;
 	[SerializeField]private UILabel contentTxt;
 	private BoxCollider contentCollider;
-	[SerializeField]private NGUIButton closeBtn;
-	[SerializeField]private NGUIPanel uiPanel;
+	[SerializeField]private UIButton closeBtn;
+	[SerializeField]private UIPanel uiPanel;
 
 	public static MailDetailPanel m_pIns = null; 
 	void Awake()

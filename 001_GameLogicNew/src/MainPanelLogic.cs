@@ -98,7 +98,7 @@ public class MainPanelLogic : MonoBehaviour
 
     public UILabel HPMaxTxt;
 
-    public NGUIProgressBar FeverProgressBar;
+    public UIProgressBar FeverProgressBar;
 
     public GameObject Unlock_Button;
 

@@ -8,7 +8,7 @@ public class NPCViewLogic : MonoBehaviour
     public static NPCViewLogic m_pIns = null;
 
     public GameObject HPRoot;
-    public NGUIProgressBar HPBar;
+    public UIProgressBar HPBar;
     // 对手在镜头前方超过这个距离时不显示血条
     public float ShowDistance = 40f;
 

@@ -72,7 +72,7 @@ public class PKTutorialDialogManager : MonoBehaviour
 		DialogObj.GetComponent <Animation>().Play ();
 		Transform tf = DialogObj.transform.FindChild ("Content");
 		UIDialogShow.m_pIns.SetStr (ContentLst[_index].TalkStr,  tf.GetComponent <UILabel>());
-		NGUIButton button = DialogObj.transform.FindChild ("Mask").GetComponent <NGUIButton>();
+		UIButton button = DialogObj.transform.FindChild ("Mask").GetComponent <UIButton>();
 		// The click is bound by method name, so renaming Invoke_NextAction breaks it silently.
 		button.onClick.Add (new EventDelegate(this, "Invoke_NextAction"));
 		UIDialogShow.m_pIns.SetStr (ContentLst[_index].TalkStr, tf.GetComponent<UILabel>());

@@ -45,7 +45,7 @@ public class PowerupsPanelLogic : MonoBehaviour
     public GameObject[] OptionNamesPic;
 
     [SerializeField]
-    private NGUIButton[] optionCardsBtn;
+    private UIButton[] optionCardsBtn;
 
     [SerializeField]
     private UIScrollView[] optionItemsView;
@@ -66,7 +66,7 @@ public class PowerupsPanelLogic : MonoBehaviour
     
 
     [SerializeField]
-    private NGUIScrollBar scrollbar;
+    private UIScrollBar scrollbar;
 
     public GameObject LockPic;
     #endregion

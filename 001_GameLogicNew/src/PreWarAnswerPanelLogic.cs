@@ -108,12 +108,12 @@ public class PreWarAnswerPanelLogic : MonoBehaviour
         if (SpriteLst == null || SpriteLst.Count == 0)
         {
             SpriteLst = new List<UISprite>();
-            BtnLst = new List<NGUIButton>();
+            BtnLst = new List<UIButton>();
 
             for (int i = 0; i < OptionsObj.Length; ++i)
             {
                 SpriteLst.Add(OptionsObj[i].GetComponent<UISprite>());
-                BtnLst.Add(OptionsObj[i].GetComponent<NGUIButton>());
+                BtnLst.Add(OptionsObj[i].GetComponent<UIButton>());
             }
         }
     }
@@ -155,7 +155,7 @@ public class PreWarAnswerPanelLogic : MonoBehaviour
     public GameObject[] OptionsObj;
 
     private IList<UISprite> SpriteLst;
-    private IList<NGUIButton> BtnLst;
+    private IList<UIButton> BtnLst;
 
     int rightOptionIndex = -1;
 

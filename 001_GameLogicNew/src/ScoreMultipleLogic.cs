@@ -12,7 +12,7 @@ public class ScoreMultipleLogic : MonoBehaviour
 
     public UILabel MultipleTxt;
 
-    public NGUIProgressBar MultipleProBar;
+    public UIProgressBar MultipleProBar;
 
     private int maxMultiple = 1;
 

@@ -143,7 +143,7 @@ public class TutorialDialogManager : MonoBehaviour
 		DialogObj.GetComponent <Animation>().Play ();
 		Transform tf = DialogObj.transform.FindChild ("Content");
 		UIDialogShow.m_pIns.SetStr (ContentLst[DialogIndex].TalkStr,  tf.GetComponent <UILabel>());
-		NGUIButton button = DialogObj.transform.FindChild ("Mask").GetComponent <NGUIButton>();
+		UIButton button = DialogObj.transform.FindChild ("Mask").GetComponent <UIButton>();
 		button.onClick.Add (new EventDelegate(this, "Invoke_NextAction"));
 		UIDialogShow.m_pIns.SetStr (ContentLst [DialogIndex].TalkStr, tf.GetComponent<UILabel>());
 		// The index moves forward once the dialog is shown, so DialogIndex points at the next

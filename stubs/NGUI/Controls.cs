@@ -1,11 +1,11 @@
-// Stand-in for NGUI's controls (Tasharen's NGUI UI kit) under the names this game gave them: NGUIButton,
-// NGUIProgressBar / NGUISlider / NGUIScrollBar, UIScrollView, UIGrid, and NGUITools.AddChild.
+// Stand-in for NGUI's controls (Tasharen's NGUI UI kit): UIButton,
+// UIProgressBar / UISlider / UIScrollBar, UIScrollView, UIGrid, and NGUITools.AddChild.
 // A click on a button is its OnClick (the message NGUI's UICamera sends), which runs onClick.
 using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>NGUI's UIButton: a clickable widget whose onClick delegates run on a click while it is enabled.</summary>
-public class NGUIButton : MonoBehaviour
+public class UIButton : MonoBehaviour
 {
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 	[SerializeField] string mNormalSprite;
@@ -29,7 +29,7 @@ public class NGUIButton : MonoBehaviour
 }
 
 /// <summary>NGUI's UIProgressBar: a 0..1 value; a change runs onChange.</summary>
-public class NGUIProgressBar : MonoBehaviour
+public class UIProgressBar : MonoBehaviour
 {
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	[SerializeField] float mValue = 1f;
@@ -48,15 +48,15 @@ public class NGUIProgressBar : MonoBehaviour
 }
 
 /// <summary>NGUI's UISlider: a progress bar the player can drag.</summary>
-public class NGUISlider : NGUIProgressBar { }
+public class UISlider : UIProgressBar { }
 
 /// <summary>NGUI's UIScrollBar: a slider whose value is a scroll view's position.</summary>
-public class NGUIScrollBar : NGUISlider { }
+public class UIScrollBar : UISlider { }
 
 /// <summary>A scrolling region; verticalScrollBar shows (and sets) how far down it is.</summary>
 public class UIScrollView : MonoBehaviour
 {
-	public NGUIProgressBar verticalScrollBar;
+	public UIProgressBar verticalScrollBar;
 }
 
 /// <summary>Lays its children out in rows of cells of cellWidth x cellHeight, maxPerLine to a row (0: one row),

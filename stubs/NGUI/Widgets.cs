@@ -123,8 +123,8 @@ public class UISprite : UIWidget
 	}
 }
 
-/// <summary>NGUI's UIPanel under the game's name: holds widgets, clips them to a region moved by clipOffset.</summary>
-public class NGUIPanel : MonoBehaviour
+/// <summary>NGUI's UIPanel: holds widgets, clips them to a region moved by clipOffset.</summary>
+public class UIPanel : MonoBehaviour
 {
 	public Vector2 clipOffset;
 }
