@@ -238,7 +238,7 @@ public class MonsterControl : MonoBehaviour {
         Vector3 rolePos = roadTransform.InverseTransformPoint(RoleControl.m_pIns.transform.position);
         Vector3 monsterPos = roadTransform.InverseTransformPoint(this.gameObject.transform.position);
         Debug.Log("rolePos  "+ rolePos.z+ "MonPos  "+monsterPos.z);
-        TouchScreenInput.ttt = "" + rolePos.z + "  " + monsterPos.z;
+        TouchScreenInput.LastAttackPositions = "" + rolePos.z + "  " + monsterPos.z;
         return monsterPos.z - rolePos.z;
 
     }

@@ -107,7 +107,7 @@ public class MonsterManager : MonoBehaviour
 			return;
 		} 
         // This is the same distance as RoleDistance, but it also logs and writes to
-        // TouchScreenInput.ttt on every attack.
+        // TouchScreenInput.LastAttackPositions on every attack.
         if (control.DebugRoleDistance() < 13)
         {
             control.BeAttack();

@@ -10,7 +10,7 @@ public class TouchScreenInput : MonoBehaviour
     public static TouchScreenInput m_pIns = null;
 
     public static int attNum = 0;               // 攻击次数 (调试)
-    public static string ttt = string.Empty;     // 最近一次攻击时人物与怪物的位置 (调试)
+    public static string LastAttackPositions = string.Empty;     // 最近一次攻击时人物与怪物的位置 (调试)
 
     /// <summary>
     /// Screen distance in pixels a touch has to move to count as a swipe rather than a tap.
