@@ -1,4 +1,4 @@
-// Heroes, suits, power-ups, hero upgrade, start items and the magic box, played from the game's start (issue 11).
+// Heroes, suits, power-ups, hero upgrade, start items and the magic box, played from the game's start.
 using System;
 using System.Linq;
 using GameLogicNew.RoleLogicNew;

@@ -1,4 +1,4 @@
-// The menu, a run (its power-ups and slot machine), pause, the tutorial, the options and the music, played from the game's start (issue 10).
+// The menu, a run (its power-ups and slot machine), pause, the tutorial, the options and the music, played from the game's start.
 using System;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// The jobs that talk to the game's server (issue 12): mail, redeem codes, rank, the lantern shop and its activity,
+// The jobs that talk to the game's server: mail, redeem codes, rank, the lantern shop and its activity,
 // sharing, server time and the version check, played from the game's start through the host with the server
 // stand-in (stubs/GameServer) running on a free port with a fresh state file, and offline with it stopped.
 using System;

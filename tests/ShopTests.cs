@@ -1,4 +1,4 @@
-// The shop, packages and purchases (issue 14): buying through PayManager, PGIAPManager and the phone plug-in's
+// The shop, packages and purchases: buying through PayManager, PGIAPManager and the phone plug-in's
 // stand-in, which answers unpaid; only these tests' own calls set it to answer paid. The packages that pop by
 // themselves do so when the server's channel info switches their tips on (ENABLE_IAP_TIP).
 using System;
