@@ -188,7 +188,7 @@ public class CharacterPanelLogic : MonoBehaviour {
         });
         // Stretches the background to the screen aspect with an 800-unit height as the reference.
         // For example, on 1920x1080 the width is 800 / 1080 * 1920 ≈ 1422.2, rounded to 1422.
-        BG.width = Mathf.RoundToInt(Convert.ToSingle(800) / Screen.height * Screen.width);
+        BG.width = Mathf.RoundToInt(800f / Screen.height * Screen.width);
 	}
 
 	private void loadStartBtn()

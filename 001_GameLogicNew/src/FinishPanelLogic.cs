@@ -152,7 +152,7 @@ public class FinishPanelLogic : MonoBehaviour
 
 		// Stretches the background to the screen's aspect on an 800-unit tall layout; e.g.
 		// 1920x1080 gives 800/1080*1920 = 1422.
-		BG.width = Mathf.RoundToInt((Convert.ToSingle(800) / Screen.height) * Screen.width);
+		BG.width = Mathf.RoundToInt((800f / Screen.height) * Screen.width);
 
 	}
 

@@ -61,7 +61,7 @@ public class InitPanelLogic : MonoBehaviour
 
         // Scales the background width to the screen aspect at a fixed height of 800 units; on
         // 1920x1080, 800/1080*1920 = 1422.2, rounded to 1422.
-        BG.width = Mathf.RoundToInt(Convert.ToSingle(800f) / Screen.height * Screen.width);
+        BG.width = Mathf.RoundToInt(800f / Screen.height * Screen.width);
         // Truncated rather than rounded, plus 3, so this layer is slightly wider than BG (1425 on
         // 1920x1080).
         LastBG.width = (int)(800f / Screen.height * Screen.width) + 3;

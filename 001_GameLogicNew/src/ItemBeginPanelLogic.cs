@@ -20,7 +20,7 @@ public class ItemBeginPanelLogic : MonoBehaviour
 
         MagicBoxManager.m_pIns.SetMagicBoxEffect(magicBoxEffect);
 
-        BG.width = Mathf.RoundToInt(Convert.ToSingle(800f) / Screen.height * Screen.width);
+        BG.width = Mathf.RoundToInt(800f / Screen.height * Screen.width);
     }
 
     [SerializeField]

@@ -165,7 +165,7 @@ public class LanternShopPanelLogic : BaseWin
         GiftsExchangeStateInit();
         // Scales the background width from an 800-high design to the screen's aspect ratio, e.g.
         // 1920x1080 gives 800/1080*1920 ≈ 1422.
-        BG.width = Mathf.RoundToInt(Convert.ToSingle(800) / Screen.height * Screen.width);
+        BG.width = Mathf.RoundToInt(800f / Screen.height * Screen.width);
     }
 
 

@@ -18,7 +18,7 @@ public class MailDetailPanel : MonoBehaviour {
 		m_pIns = this;
 		// Widens the background for the screen aspect at a reference height of 800; a 16:9 screen
 		// gives about 1422.
-		BG.width = Mathf.RoundToInt(System.Convert.ToSingle(800f) / Screen.height * Screen.width);
+		BG.width = Mathf.RoundToInt(800f / Screen.height * Screen.width);
 	}
 
 	public void Bind(Mail _mailInfo,MonoBehaviour _target,string _method)

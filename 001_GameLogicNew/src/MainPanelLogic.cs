@@ -259,7 +259,7 @@ public class MainPanelLogic : MonoBehaviour
         QinZiPanelLogic.m_pIns.RegistQinZiHide(Score_Txt.gameObject);
         // Scales the background width so it keeps an 800-unit height; at 1920x1080 this gives
         // round(800/1080*1920) = 1422.
-        BG.width = Mathf.RoundToInt(Convert.ToSingle(800) / Screen.height * Screen.width);
+        BG.width = Mathf.RoundToInt(800f / Screen.height * Screen.width);
     }
 
     // Use this for initialization

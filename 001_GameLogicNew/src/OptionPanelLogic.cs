@@ -49,7 +49,7 @@ public class OptionPanelLogic : MonoBehaviour {
 
         // Stretches the background to the screen aspect at a fixed 800-unit height, e.g. a
         // 1920x1080 screen gives 800/1080*1920, about 1422.
-        BG.width = Mathf.RoundToInt(Convert.ToSingle(800f) / Screen.height * Screen.width);
+        BG.width = Mathf.RoundToInt(800f / Screen.height * Screen.width);
     }
 
     public void SomeInit() {

@@ -123,7 +123,7 @@ public class PowerupsPanelLogic : MonoBehaviour
 
         // Stretches the background to the screen aspect at a reference height of 800. For example,
         // on 1920x1080 the width is 800 / 1080 * 1920 ≈ 1422.
-        BG.width = Mathf.RoundToInt(Convert.ToSingle(800f) / Screen.height * Screen.width);
+        BG.width = Mathf.RoundToInt(800f / Screen.height * Screen.width);
     }
 
     void OnEnable()

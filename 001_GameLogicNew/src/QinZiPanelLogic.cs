@@ -69,7 +69,7 @@ public class QinZiPanelLogic : MonoBehaviour
         init();
         // Stretches the background to the screen aspect at a fixed height of 800. Example: a
         // 1920x1080 screen gives 800 / 1080 * 1920 ≈ 1422.
-        BG.width = Mathf.RoundToInt(Convert.ToSingle(800.0f) / Screen.height * Screen.width);
+        BG.width = Mathf.RoundToInt(800f / Screen.height * Screen.width);
     }
 
     private UILabel FormerScore;

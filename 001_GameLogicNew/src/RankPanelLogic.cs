@@ -61,7 +61,7 @@ public class RankPanelLogic : MonoBehaviour
         EventDelegate.Add(GetComponent<TweenPosition>().onFinished, () => PopPackageLogic.m_pIns.CallBack_RefreshUI(ItemRoot));
         // Scales the background width for an 800-unit-high reference. For example, 1920x1080 gives
         // 800/1080*1920 ≈ 1422.
-        BG.width = Mathf.RoundToInt(Convert.ToSingle(800)/Screen.height*Screen.width);
+        BG.width = Mathf.RoundToInt(800f/Screen.height*Screen.width);
     }
 
     private UISprite nextButtonTxt

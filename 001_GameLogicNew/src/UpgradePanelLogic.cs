@@ -49,7 +49,7 @@ public class UpgradePanelLogic : MonoBehaviour
 		
 		// Stretches the background to screen aspect at an 800-unit height, e.g. 1920x1080 gives
 		// 800/1080*1920 = 1422.
-		BG.width = Mathf.RoundToInt(System.Convert.ToSingle(800f) / Screen.height * Screen.width);
+		BG.width = Mathf.RoundToInt(800f / Screen.height * Screen.width);
 	}
 	
 	public void InitShow()
