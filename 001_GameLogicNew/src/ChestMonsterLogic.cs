@@ -44,7 +44,7 @@ public class ChestMonsterLogic : MonoBehaviour {
             });
         });
 
-        razz(curChestMonsterInfo.RazzTimeLst == null ? null : new List<float>(curChestMonsterInfo.RazzTimeLst));
+        razz(new List<float>(curChestMonsterInfo.RazzTimeLst));
         // Distancer gets a value from the configured range.
         Distancer.Reset(UnityEngine.Random.Range(curChestMonsterInfo.RangeDis2Show.Key, curChestMonsterInfo.RangeDis2Show.Value));
         CollectMap.Clear();
