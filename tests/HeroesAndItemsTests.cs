@@ -173,14 +173,15 @@ public class HeroesAndItemsTests
     {
         OpenCharacterPanel();
         Data.UpdateGold(4000 - Currency(CURRENCY_TYPE.GOLD));
+        ItemClassManager.m_pIns.GetItem(GameLogicNew.ItemLogic.ItemType.IBPlane, 98, true);   // one short of the 99 held at most
         GameSession.Play("click UI Root/PopPackage/startBtnPrefab(Clone)", "frames 5", "call ItemBeginPanelLogic.Invoke_BuyIBPlane",
-            "call ItemBeginPanelLogic.Invoke_BuyIBMoreHP", "call ItemBeginPanelLogic.Invoke_BuyIBDash", "frames 5");
-        Assert.Equal(0, Currency(CURRENCY_TYPE.GOLD));   // 2000 each: the third is refused
-        Assert.Equal(new[] { 1, 1, 0 }, new[] { Stock(GameLogicNew.ItemLogic.ItemType.IBPlane), Stock(GameLogicNew.ItemLogic.ItemType.IBMoreHP), Stock(GameLogicNew.ItemLogic.ItemType.IBDash) });
+            "call ItemBeginPanelLogic.Invoke_BuyIBPlane", "call ItemBeginPanelLogic.Invoke_BuyIBMoreHP", "call ItemBeginPanelLogic.Invoke_BuyIBDash", "frames 5");
+        Assert.Equal(0, Currency(CURRENCY_TYPE.GOLD));   // 2000 each: the second plane (a full stock) and the dash are refused
+        Assert.Equal(new[] { 99, 1, 0 }, new[] { Stock(GameLogicNew.ItemLogic.ItemType.IBPlane), Stock(GameLogicNew.ItemLogic.ItemType.IBMoreHP), Stock(GameLogicNew.ItemLogic.ItemType.IBDash) });
         CurStatistics run = (CurStatistics)RoleRunLogic.m_pIns.CurStatisticsInfo;
         GameSession.Play("call ItemBeginPanelLogic.Invoke_StartGame", "frames 150");
         Assert.Equal(PANEL_NAME.MAIN_PANEL, UILogic.m_pIns.CurPanelName);
-        Assert.Equal(0, Stock(GameLogicNew.ItemLogic.ItemType.IBPlane) + Stock(GameLogicNew.ItemLogic.ItemType.IBMoreHP));
+        Assert.Equal(new[] { 98, 0 }, new[] { Stock(GameLogicNew.ItemLogic.ItemType.IBPlane), Stock(GameLogicNew.ItemLogic.ItemType.IBMoreHP) });
         Assert.True(RoleRunLogic.m_pIns.IBPaperPlane);
         Assert.True(FlyControl.m_pIns.BeInAir);
         int hp = (int)RoleRunLogic.m_pIns.CurHeroPropertyLevelMap[RolePropertyType.HP];

@@ -106,11 +106,17 @@ public class ItemBeginPanelLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// Spends the currency as a side effect when it returns true; on false nothing is spent and
-    /// only the button sound plays.
+    /// Spends the currency as a side effect when it returns true; on false (a full stock or too
+    /// little currency) nothing is spent and only the button sound plays.
     /// </summary>
     private bool couldBuyIBItem(int _itemType, int _itemNum = 1)
     {
+        if (!ItemClassManager.m_pIns.CouldGetItem(_itemType, _itemNum))
+        {
+            SoundController.m_pIns.PlaySoundByName("Button");
+
+            return false;
+        }
         CurrencyTypeValuePair[] tempCurrencyNeed = ItemClassManager.m_pIns.GetCurrencyNeed4Purchase(_itemType, _itemNum);
         if (!GameRunningData.m_pIns.CurrencyInfoMap.IsCurrencyEnough(tempCurrencyNeed))
         {

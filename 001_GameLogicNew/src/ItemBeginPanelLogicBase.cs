@@ -49,13 +49,13 @@ public abstract class ItemInShopBase : MonoBehaviour
         ItemDesc.SetText(ItemClassManager.m_pIns.GetItemDesc(CurItemType));
     }
     /// <summary>
-    /// Checks the price and spends it in one step; if the later GetItem fails, the currency is
-    /// already gone.
+    /// Checks the stock's room and the price and spends it in one step, so the later GetItem
+    /// takes the items.
     /// </summary>
     virtual protected bool couldBuyIPItem(int _itemType, int _itemNum = 1)
     {
         CurrencyTypeValuePair[] tempCurrencyNeed = ItemClassManager.m_pIns.GetCurrencyNeed4Purchase(_itemType, _itemNum);
-        if (!GameRunningData.m_pIns.CurrencyInfoMap.IsCurrencyEnough(tempCurrencyNeed))
+        if (!ItemClassManager.m_pIns.CouldGetItem(_itemType, _itemNum) || !GameRunningData.m_pIns.CurrencyInfoMap.IsCurrencyEnough(tempCurrencyNeed))
         {
             return false;
         }

@@ -222,6 +222,14 @@ public class ItemClassManager
         return ItemRunningObj.GetItem(_itemType, _count, _forceFlag);
     }
 
+    /// <summary>
+    /// Whether GetItem without _forceFlag takes _count more: the stock stays within the item's MaxCount.
+    /// </summary>
+    public bool CouldGetItem(int _itemType, int _count = 1)
+    {
+        return GetItemSurplusNumber(_itemType) + _count <= ItemConfigObj.ItemConfigMap[_itemType][1].MaxCount;
+    }
+
     public int GetItemSurplusNumber(int _itemType)
     {
         return ItemRunningObj.GetItemSurplusNumber(_itemType);

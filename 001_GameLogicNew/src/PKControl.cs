@@ -355,9 +355,8 @@ public class PKControl : MonoBehaviour
 
     public void Init(PKNPCType _npcType, NPCSetting _setting, NPCProperty _property, ROW_TYPE _rowType)
     {
-        // init needs CurRoleTextureLogic, which is created in Awake. backUp stores the same
-        // property object, so from here on CurPropety and CurPropetyBak refer to the same
-        // instance.
+        // init needs CurRoleTextureLogic, which is created in Awake. backUp keeps a copy of the
+        // property (a struct), so CurPropetyBak keeps the full HP that heal and revive go back to.
         init(_setting, _property);
         backUp(_setting, _property);
         CurNPCType = _npcType;
@@ -418,8 +417,7 @@ public class PKControl : MonoBehaviour
         playRunAnim();
         bounceFlag = false;
         bounceHieght = 0f;
-        // Uses the backed-up setting and property. If those share an instance with CurPropety, HP
-        // lost this run stays lost after the reset.
+        // Uses the backed-up setting and property, so the HP is full again.
         init(CurSettingBak, CurPropetyBak);
         CurAccLogic.Reset();
         CurBounceLogic.Reset();

@@ -3,8 +3,8 @@ using GameLogicNew.RoleLogicNew;
 /// <summary>
 /// 排行榜逻辑: ranks are 1-based against RankInfo.RankConfigLst, a score ranking above every entry
 /// it beats (so Count + 1 is the last place). BestRank is the player's place, the one last shown
-/// until a run's best score raises it (the rank panel's rows are built at BestRank and its climb
-/// moves the row at LastRank); LastRank the place last shown on the rank panel (saved under
+/// until a run's best score raises it (the rank panel's rows are built at LastRank and its climb
+/// moves that row up to BestRank); LastRank the place last shown on the rank panel (saved under
 /// "BestRank", as ShowRankPanelTip does); BestRole the hero of the best run (saved under "BestRole").
 /// </summary>
 public class RankLogic

@@ -123,10 +123,10 @@ public class RankPanelLogic : MonoBehaviour
                 itemInfo = Instantiate(RankItem, Vector3.zero, Quaternion.identity);
             }
 
-            // BestRank is 1-based. Once the player's row is placed, flag becomes 1 so later rows
-            // read the previous config entry. With BestRank 3, rows 0 and 1 use config 0 and 1,
-            // row 2 is the player, and row 3 uses config 2.
-            if ((RankLogic.m_pIns.BestRank - 1) == i)
+            // LastRank is 1-based: the row the updates and the climb move. Once the player's row is
+            // placed, flag becomes 1 so later rows read the previous config entry. With LastRank 3,
+            // rows 0 and 1 use config 0 and 1, row 2 is the player, and row 3 uses config 2.
+            if ((RankLogic.m_pIns.LastRank - 1) == i)
             {
                 itemInfo.InitItemDec("Icon_Num" + (i + 1) , "Head_Son", "你", GameRunningData.m_pIns.SingleStatisticsInfo.Score , true);
                 flag = 1;

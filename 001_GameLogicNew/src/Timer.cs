@@ -49,8 +49,11 @@ public class Timer {
     }
 
     public void DriveUpdateTimes() {
-        // Repeats: it fires and restarts from 0, ignoring IsFinish, so pausing does not stop a
-        // TIMES timer.
+        if (IsFinish) {
+            return;
+        }
+
+        // Repeats: it fires and restarts from 0 until it is paused.
         if (timeCounter >= srcTime) {
             timeCounter = 0;
             if (callBack != null) {
@@ -83,7 +86,7 @@ public class Timer {
     }
 
     public void PauseCount(bool _state) {
-        // True pauses and false resumes; on a ONCE timer both act through IsFinish.
+        // True pauses and false resumes, through IsFinish.
         IsFinish = _state; 
     }
     
