@@ -91,7 +91,7 @@ public class ItemRunningData
 
     public bool GetItem(int _itemType, int _count, bool _forceFlag)
     {
-        int maxCount = config.ItemConfigMap[_itemType][1].MaxCount;
+        int maxCount = GetMaxCount(_itemType);
         int curCount = (int)ItemTypeCountMap[_itemType] + _count;
         if (curCount > maxCount)
         {
@@ -103,6 +103,14 @@ public class ItemRunningData
         }
         setCount(_itemType, curCount);
         return true;
+    }
+
+    /// <summary>
+    /// How many of the item can be held: MaxCount, the same on every level.
+    /// </summary>
+    public int GetMaxCount(int _itemType)
+    {
+        return config.ItemConfigMap[_itemType][1].MaxCount;
     }
 
     /// <summary>
@@ -227,7 +235,7 @@ public class ItemClassManager
     /// </summary>
     public bool CouldGetItem(int _itemType, int _count = 1)
     {
-        return GetItemSurplusNumber(_itemType) + _count <= ItemConfigObj.ItemConfigMap[_itemType][1].MaxCount;
+        return GetItemSurplusNumber(_itemType) + _count <= ItemRunningObj.GetMaxCount(_itemType);
     }
 
     public int GetItemSurplusNumber(int _itemType)
